@@ -1,0 +1,11 @@
+using System;
+
+namespace LargeObjectTransfer
+{
+    public interface IContentDownloader : IDisposable
+    {
+        void DownloadContent(IDownloadableContent content, long totalSize, IDownloadConfirmation confirmation);
+
+        void DownloadContent(IDownloadableContent content, long totalSize, IDownloadConfirmation confirmation, string destFolder, string fileName);
+    }
+}

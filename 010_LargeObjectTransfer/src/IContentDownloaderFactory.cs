@@ -1,0 +1,7 @@
+namespace LargeObjectTransfer
+{
+    public interface IContentDownloaderFactory
+    {
+        IContentDownloader GetNewInstance();
+    }
+}

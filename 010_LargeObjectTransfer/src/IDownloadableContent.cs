@@ -1,0 +1,7 @@
+namespace LargeObjectTransfer
+{
+    public interface IDownloadableContent
+    {
+        byte[] GetNextPortion(long portionSize);
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Windows.Forms;
+using Common.ExceptionHndl;
+using Common.ExceptionHndl.ExceptionSource;
+using Evnevia.Data.Xml.SchemaInstances;
+using Evnevia.Data.Xml.ValueInstances;
+using Evnevia.Data.Xml.AttributeValues;
+using Evnevia.UI.Controls.ETreeViews.PlugInControls;
+using Evnevia.Data.Xml.SchemaParsers;
+using Evnevia.ApplicationParameter;
+using Evnevia.UI.Controls.MsgDialog;
+using Evnevia.UI.Controls.MessageControls;
+using Common.LoggerHelper;
+using Evnevia.Composer.Designer.CInterface;
+using System.IO;
+
+namespace Evnevia.Composer.Designer.CTreeViews.CTreeNode.PlugInControls
+{
+	/// <summary>
+	/// Summary description for CTreeViewBinaryFileBox.
+	/// </summary>
+	public class CTreeViewBinaryFileBox : TreeViewFileBox
+	{
+		/// <summary>
+		/// FileName false is set here; the dissemination box below sets it to true instead.
+		/// </summary>
+		public CTreeViewBinaryFileBox() : base() { base.FileName = false; }
+		/// <summary>
+		/// After leaving the editor, selection moves to the next editable node and the tree gets
+		/// focus back, so focus keeps moving field by field.
+		/// </summary>
+		protected override void OnLeave(EventArgs e)
+		{
+			base.OnLeave (e);
+			// Errors are swallowed, for example when there is no selected node or it is not a
+			// CTreeNodeBase, so losing focus never throws.
+			try
+			{
+				this.TreeNode.TreeView.SelectedNode = PlugInControlHelper.GetNextEditableTreeNode((CTreeNodeBase)this.TreeNode.TreeView.SelectedNode);
+				this.TreeNode.TreeView.SelectedNode.EnsureVisible();
+				this.TreeNode.TreeView.Invalidate();
+				this.TreeNode.TreeView.Focus();
+			}
+			catch{}
+		}
+	}
+
+	/// <summary>
+	/// Also keeps the node's "fileName" and "format" attributes in step with the chosen file.
+	/// </summary>
+	public class CTreeViewCCTBinaryFileBox : CTreeViewBinaryFileBox
+	{
+		private const string FileNameKey = "fileName";
+		private const string FormatKey = "format";
+		public CTreeViewCCTBinaryFileBox() : base() {}
+		public override void ClearValue()
+		{
+			// Attribute keys are matched trimmed and without regard to case.
+			base.ClearValue();
+			if (this.TreeNode is CTreeNodeBase){
+				AttributeValueCollection attrValues = ((CTreeNodeBase)this.TreeNode).ValueInstance.AttributeValues;
+				foreach(AttributeValue value in attrValues)
+					if (String.Compare(value.Key.Trim(), FileNameKey, true) == 0)
+						value.Value = String.Empty;
+					else if (String.Compare(value.Key.Trim(), FormatKey, true) == 0)
+						value.Value = String.Empty;
+			}
+		}
+
+		public override void SetValue()
+		{
+			base.SetValue();
+			if (this.TreeNode is CTreeNodeBase){
+				AttributeValueCollection attrValues = ((CTreeNodeBase)this.TreeNode).ValueInstance.AttributeValues;
+				// For "C:\x\report.pdf" this gives fileName "report" and format ".pdf".
+				FileInfo info = new FileInfo(this.ControlInputValue);
+				string fileName = info.Name;
+				// Replace removes every match of the extension, not just the last one, so
+				// "a.pdf.pdf" ends up as "a".
+				if (info.Extension.Length > 0)
+					fileName = fileName.Replace(info.Extension, string.Empty);
+				foreach(AttributeValue value in attrValues)
+					if (String.Compare(value.Key.Trim(), FileNameKey, true) == 0)
+						value.Value = fileName;
+					else if (String.Compare(value.Key.Trim(), FormatKey, true) == 0)
+						value.Value = info.Extension;
+			}
+		}
+		protected override void OnLeave(EventArgs e)
+		{
+			// The base class already moves to the next node, so this runs that step a second time,
+			// starting from the node it just chose.
+			base.OnLeave (e);
+			try
+			{
+				this.TreeNode.TreeView.SelectedNode = PlugInControlHelper.GetNextEditableTreeNode((CTreeNodeBase)this.TreeNode.TreeView.SelectedNode);
+				this.TreeNode.TreeView.SelectedNode.EnsureVisible();
+				this.TreeNode.TreeView.Invalidate();
+				this.TreeNode.TreeView.Focus();
+			}
+			catch{}
+		}
+	}
+}

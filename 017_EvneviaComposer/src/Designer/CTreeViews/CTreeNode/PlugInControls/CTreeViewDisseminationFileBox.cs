@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using Common.ExceptionHndl;
+using Common.ExceptionHndl.ExceptionSource;
+using Evnevia.Data.Xml.SchemaInstances;
+using Evnevia.Data.Xml.ValueInstances;
+using Evnevia.UI.Controls.ETreeViews.PlugInControls;
+using Evnevia.Data.Xml.SchemaParsers;
+using Evnevia.ApplicationParameter;
+using Evnevia.UI.Controls.MsgDialog;
+using Evnevia.UI.Controls.MessageControls;
+using Common.LoggerHelper;
+using Evnevia.Composer.Designer.CInterface;
+using System.IO;
+using Common.StringHelper;
+
+namespace Evnevia.Composer.Designer.CTreeViews.CTreeNode.PlugInControls
+{
+	/// <summary>
+	/// Summary description for CTreeViewDisseminationFileBox.
+	/// </summary>
+	public class CTreeViewDisseminationFileBox : CTreeViewBinaryFileBox
+	{
+		public CTreeViewDisseminationFileBox() : base() { base.FileName = true; }
+
+		/// <summary>
+		/// Keeps only the file name, e.g. "C:\x\a.pdf" becomes "a.pdf". The file is not copied, and
+		/// the base SetValue is not called.
+		/// </summary>
+		public override void SetValue()
+		{
+			if (!CheckNullEmptyString.IsNullEmptyString(this.ControlInputValue)){
+				FileInfo info = new FileInfo(this.ControlInputValue);
+				base.Value = info.Name;
+			}
+			else
+				base.Value = String.Empty;
+		}
+		protected override void OnLeave(EventArgs e)
+		{
+			// The base class also moves the selection, so the move happens twice.
+			base.OnLeave (e);
+			try
+			{
+				this.TreeNode.TreeView.SelectedNode = PlugInControlHelper.GetNextEditableTreeNode((CTreeNodeBase)this.TreeNode.TreeView.SelectedNode);
+				this.TreeNode.TreeView.SelectedNode.EnsureVisible();
+				this.TreeNode.TreeView.Invalidate();
+				this.TreeNode.TreeView.Focus();
+			}
+			catch{}
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using System.Drawing.Design;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using System.Windows.Forms.Design.Behavior;
+namespace Evnevia.Reader
+{
+    /// <summary>
+    /// File name editor for xml data files.
+    /// </summary>
+    public class DataFileEditor : FileNameEditor
+    {
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        public DataFileEditor()
+        {
+        }
+
+        /// <summary>
+        /// Initializes the dialog setting for loaded file 
+        /// </summary>
+        /// <param name="openFileDialog">dialog name</param>
+        protected override void InitializeDialog(OpenFileDialog openFileDialog)
+        {
+            base.InitializeDialog(openFileDialog);
+            // This replaces the base filter, so the dialog lists only .xml files.
+            openFileDialog.Filter = "Xml files (*.xml)|*.xml";
+        }
+    }
+}

@@ -1,0 +1,187 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+using System.Resources;
+
+namespace Evnevia.UI.Controls.EControls
+{
+    /// <summary>
+    /// This is the overload of System.Windows.Forms.RichTextBox
+    /// The RichTextBox wouldn't support paging. It only dump the text from the given page to the bottom of the paper.
+    /// By hack the printing with API function, this class support print with paging.
+    /// </summary>
+    public class ERichTextBox : System.Windows.Forms.RichTextBox
+    {
+        private int checkPrint;
+        private PrintDialog printDialog;
+        private PrintPreviewDialog printPreviewDialog;
+        private PrintDocument printDocument;
+        /// <summary>
+        /// Converts hundredths of an inch, the unit of PrintPageEventArgs bounds, into twips, the
+        /// unit EM_FORMATRANGE expects: one inch is 100 × 14.4 = 1440 twips.
+        /// </summary>
+        private const double anInch = 14.4;
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        public ERichTextBox()
+            : base()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ERichTextBox));
+            this.printDocument = new System.Drawing.Printing.PrintDocument();
+            this.printDialog = new System.Windows.Forms.PrintDialog();
+            this.printPreviewDialog = new System.Windows.Forms.PrintPreviewDialog();
+            // 
+            // printDocument
+            // 
+            this.printDocument.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.printDocument_BeginPrint);
+            this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument_PrintPage);
+            // 
+            // printDialog
+            // 
+            this.printDialog.AllowSelection = true;
+            this.printDialog.AllowSomePages = true;
+            this.printDialog.Document = this.printDocument;
+            // 
+            // printPreviewDialog
+            // 
+            this.printPreviewDialog.AutoScrollMargin = new System.Drawing.Size(0, 0);
+            this.printPreviewDialog.AutoScrollMinSize = new System.Drawing.Size(0, 0);
+            this.printPreviewDialog.ClientSize = new System.Drawing.Size(400, 300);
+            this.printPreviewDialog.Enabled = true;
+            this.printPreviewDialog.Icon = ((System.Drawing.Icon)(resources.GetObject("printPreviewDialog.Icon")));
+            this.printPreviewDialog.Location = new System.Drawing.Point(244, 17);
+            this.printPreviewDialog.MinimumSize = new System.Drawing.Size(375, 250);
+            this.printPreviewDialog.Name = "printPreviewDialog";
+            this.printPreviewDialog.TransparencyKey = System.Drawing.Color.Empty;
+            this.printPreviewDialog.Visible = false;
+            this.printPreviewDialog.UseAntiAlias = true;
+
+        }
+
+        /// <summary>
+        /// Print the current document by the current printer setting.
+        /// </summary>
+        public void Print()
+        {
+            if (printDialog.ShowDialog() == DialogResult.OK)
+                printDocument.Print();
+        }
+        public void PrintPreview()
+        {
+            printPreviewDialog.Document = printDocument;
+            printPreviewDialog.WindowState = FormWindowState.Maximized;
+            printPreviewDialog.ShowDialog();
+        }
+
+        /// <summary>
+        /// These structs are copied to native memory as they are, so the field order must stay
+        /// identical to the Win32 CHARRANGE, FORMATRANGE and RECT layouts.
+        /// </summary>
+        private struct CHARRANGE
+        {
+            public int cpMin;
+            public int cpMax;
+        }
+        private struct FORMATRANGE
+        {
+            public IntPtr hdc;
+            public IntPtr hdcTarget;
+            public RECT rc;
+            public RECT rcPage;
+            public CHARRANGE chrg;
+        }
+        private struct RECT
+        {
+            public int Left;
+            public int Top;
+            public int Right;
+            public int Bottom;
+        }
+        [DllImport("USER32.dll")]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+
+        private const int WM_USER = 0x400;
+        private const int EM_FORMATRANGE = WM_USER + 57;
+
+        /// <summary>
+        /// This function will print the text in this RichTextBox to a page according to the passed e
+        /// </summary>
+        public int Print(int charFrom, int charTo, PrintPageEventArgs e)
+        {
+            //Calculate the area to render and print
+            RECT rectToPrint;
+            // Renders the characters from charFrom to charTo that fit within one page's margins.
+            // Returns the index of the first character that did not fit, which becomes charFrom
+            // for the next page.
+            rectToPrint.Top = (int)(e.MarginBounds.Top * anInch);
+            rectToPrint.Bottom = (int)(e.MarginBounds.Bottom * anInch);
+            rectToPrint.Left = (int)(e.MarginBounds.Left * anInch);
+            rectToPrint.Right = (int)(e.MarginBounds.Right * anInch);
+
+            //Calculate the size of the page
+            RECT rectPage;
+            rectPage.Top = (int)(e.PageBounds.Top * anInch);
+            rectPage.Bottom = (int)(e.PageBounds.Bottom * anInch);
+            rectPage.Left = (int)(e.PageBounds.Left * anInch);
+            rectPage.Right = (int)(e.PageBounds.Right * anInch);
+
+            // The HDC must be released before returning, because e.Graphics cannot draw while it
+            // is held.
+            IntPtr hdc = e.Graphics.GetHdc();
+
+            FORMATRANGE fmtRng;
+            fmtRng.chrg.cpMax = charTo;				//Indicate character from to character to 
+            fmtRng.chrg.cpMin = charFrom;
+            fmtRng.hdc = hdc;                    //Use the same DC for measuring and rendering
+            fmtRng.hdcTarget = hdc;              //Point at printer hDC
+            fmtRng.rc = rectToPrint;             //Indicate the area on page to print
+            fmtRng.rcPage = rectPage;            //Indicate size of page
+
+            IntPtr res = IntPtr.Zero;
+            IntPtr wparam = IntPtr.Zero;
+            // A nonzero wParam makes the control render the range; zero would only measure it.
+            wparam = new IntPtr(1);
+
+            IntPtr lparam = IntPtr.Zero;
+            lparam = Marshal.AllocCoTaskMem(Marshal.SizeOf(fmtRng));
+            Marshal.StructureToPtr(fmtRng, lparam, false);
+
+
+            res = SendMessage(base.Handle, EM_FORMATRANGE, wparam, lparam);
+
+            // The native copy is freed only after SendMessage returns, since the control reads it
+            // during the call.
+            Marshal.FreeCoTaskMem(lparam);
+            e.Graphics.ReleaseHdc(hdc);
+            return res.ToInt32();
+        }
+
+
+        private void printDocument_BeginPrint(object sender, PrintEventArgs e)
+        {
+            // Each print or preview run restarts at the first character. Without this, a print
+            // after a preview would start where the preview stopped.
+            checkPrint = 0;
+        }
+
+        private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            // checkPrint carries the first unprinted character from page to page. Pages continue
+            // until it reaches TextLength.
+            checkPrint = Print(checkPrint, TextLength, e);
+            if (checkPrint < TextLength)
+                e.HasMorePages = true;
+            else
+                e.HasMorePages = false;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Evnevia.UI.Controls.ETreeViews
+{
+    /// <summary>
+    /// OnClickEventHandler delegate
+    /// </summary>
+    public delegate void OnClickEventHandler(object sender, EventArgs e);
+}

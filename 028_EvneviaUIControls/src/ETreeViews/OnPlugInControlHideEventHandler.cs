@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace Evnevia.UI.Controls.ETreeViews
+{
+    /// <summary>
+    /// OnPlugInControlHideEventHandler delegate
+    /// </summary>
+    public delegate void OnPlugInControlHideEventHandler(Control controlPlugIn);
+}

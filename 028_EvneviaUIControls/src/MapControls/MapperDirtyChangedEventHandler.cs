@@ -1,0 +1,9 @@
+using System;
+
+namespace Evnevia.UI.Controls.MapControls
+{
+    /// <summary>
+    /// MapperDirtyChangedEventHandler
+    /// </summary>
+    public delegate void MapperDirtyChangedEventHandler(object sender, Boolean bDirty);
+}

@@ -1,0 +1,67 @@
+using Evnevia.ValueObjects;
+
+using Common.ObjectHelper;
+
+namespace Evnevia.ValueObjects.DomainObjects.SDCTLoggerDO
+{
+	/// <summary>
+	/// Summary description for SDCTAttachmentLogMessageDO.
+	/// </summary>
+	public class SDCTAttachmentLogMessageDO : AbstractValueObject
+	{
+		private int attachmentMsgID = 0;
+		private int attachmentRefID = 0;
+		private string logMessage = string.Empty;
+
+		/// <summary>
+		/// Holds one log message that belongs to an attachment.
+		/// </summary>
+		public SDCTAttachmentLogMessageDO()
+		{
+		}
+
+		/// <summary>
+		/// Each setter takes the shared lock and renews ModifiedDateTime. It does not call
+		/// SetDirty, so callers must mark the object dirty themselves.
+		/// </summary>
+		public int AttachmentMessageID
+		{
+			get{return attachmentMsgID;}
+			set
+			{
+				TimedLock __lock__ =TimedLock.Lock(syncRoot); try {
+					attachmentMsgID=value;
+					RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+
+		public int AttachmentRefID
+		{
+			get{return attachmentRefID;}
+			set
+			{
+				TimedLock __lock__=TimedLock.Lock(syncRoot); try {
+					attachmentRefID = value;
+					RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+
+		public string LogMessage
+		{
+			get{return logMessage;}
+			set
+			{
+				TimedLock __lock__=TimedLock.Lock(syncRoot); try { logMessage = value;
+					RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+
+	
+	}
+}

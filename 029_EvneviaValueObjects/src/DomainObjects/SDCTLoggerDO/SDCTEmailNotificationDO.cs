@@ -1,0 +1,123 @@
+using Evnevia.ValueObjects;
+
+using Common.ObjectHelper;
+
+namespace Evnevia.ValueObjects.DomainObjects.SDCTLoggerDO
+{
+	/// <summary>
+	/// Summary description for SDCTEmailNotificationDO.
+	/// </summary>
+	public class SDCTEmailNotificationDO : AbstractValueObject
+	{
+		private int sdctEmailNotifyID = 0;
+		private int sdctLogRefID = 0;
+		private string  recipientName = string.Empty;
+		private string  recipientEmailAddress = string.Empty;
+		private string  recipientOrganization = string.Empty;
+		private string  recipientPhoneNo = string.Empty;
+		private string  recipientFaxNo = string.Empty;
+
+		/// <summary>
+		/// Holds one notification recipient that belongs to a log entry.
+		/// </summary>
+		public SDCTEmailNotificationDO()
+		{
+		}
+
+		/// <summary>
+		/// Every setter locks syncRoot and renews ModifiedDateTime. Getters read without the lock,
+		/// and no setter marks the object dirty.
+		/// </summary>
+		public int SdctEmailNotifyID
+		{
+			get{return sdctEmailNotifyID;}
+			set
+			{
+				TimedLock __lock__=TimedLock.Lock(syncRoot); try {
+					sdctEmailNotifyID=value;RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+		
+		/// <summary>
+		/// Links the recipient to its owning log entry. It stays 0 until set.
+		/// </summary>
+		public int SdctLogRefID
+		{
+			get{return sdctLogRefID;}
+			set
+			{
+				TimedLock __lock__=TimedLock.Lock(syncRoot); try {
+					sdctLogRefID = value;RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+
+		public string  RecipientName
+		{
+			get{return recipientName;}
+			set
+			{
+				TimedLock __lock__=TimedLock.Lock(syncRoot); try {
+					recipientName = value;
+					RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+
+		public string  RecipientEmailAddress
+		{
+			get{return recipientEmailAddress;}
+			set
+			{
+				TimedLock __lock__=TimedLock.Lock(syncRoot); try {
+					recipientEmailAddress = value;
+					RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+
+		public string  RecipientOrganization
+		{
+			get{return recipientOrganization;}
+			set
+			{
+				TimedLock __lock__=TimedLock.Lock(syncRoot); try {
+					recipientOrganization = value;
+					RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+
+		public string  RecipientPhoneNo
+		{
+			get{return recipientPhoneNo;}
+			set
+			{
+				TimedLock __lock__=TimedLock.Lock(syncRoot); try {
+					recipientPhoneNo = value;
+					RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+
+		public string  RecipientFaxNo
+		{
+			get{return recipientFaxNo;}
+			set
+			{
+				TimedLock __lock__=TimedLock.Lock(syncRoot); try {
+					recipientFaxNo = value;
+					RenewalModifiedDate();
+}
+				finally{__lock__.Dispose();}
+			}
+		}
+	}
+}

@@ -1,5 +1,4 @@
 using System;
-using Common.DatabaseConnection;
 using System.Globalization;
 
 namespace Common.DetermineValueHelper
@@ -8,11 +7,8 @@ namespace Common.DetermineValueHelper
 	/// Summary description for Nullval.
 	/// </summary>
 	[Serializable]
-	public sealed class NullVal
+	public static class NullVal
 	{
-		private NullVal()
-		{
-		}
 
 		/// <summary>
 		/// Returns args[1] when args[0] is null or an empty string; DBNull is returned unchanged.
@@ -57,7 +53,7 @@ namespace Common.DetermineValueHelper
 		/// <summary>
 		/// Null, DBNull and an empty string all give strNullVal; whitespace counts as a value.
 		/// </summary>
-		public static string IfNullStringVal(string arg, string strNullVal)
+		public static string IfNullStringVal(this string arg, string strNullVal)
 		{
 			try
 			{
@@ -84,7 +80,7 @@ namespace Common.DetermineValueHelper
 			}
 		}
 
-		public static string IfNullStringVal(object arg, string strNullVal)
+		public static string IfNullStringVal(this object arg, string strNullVal)
 		{
 			try
 			{
@@ -115,7 +111,7 @@ namespace Common.DetermineValueHelper
 		/// Any value whose text is non-empty goes to Convert.ToInt32, so "abc" or an out-of-range
 		/// long throws instead of giving the default.
 		/// </summary>
-		public static int IfNullIntegerVal(object arg, int intNullVal)
+		public static int IfNullIntegerVal(this object arg, int intNullVal)
 		{
 
 			try
@@ -143,7 +139,7 @@ namespace Common.DetermineValueHelper
 
 		}
 		
-		public static bool IfNullBoolVal(object arg, bool boolNullVal)
+		public static bool IfNullBoolVal(this object arg, bool boolNullVal)
 		{
 
 			try
@@ -171,7 +167,7 @@ namespace Common.DetermineValueHelper
 
 		}
 
-		public static long IfNullLongVal(object arg, long lngNullVal)
+		public static long IfNullLongVal(this object arg, long lngNullVal)
 		{
 			
 			try
@@ -234,7 +230,7 @@ namespace Common.DetermineValueHelper
 		/// Unlike the other converters, this one turns unparseable text into the default instead of
 		/// throwing. Text is read as en-US, month first.
 		/// </summary>
-		public static DateTime IfNullDateTimeVal(object arg, DateTime dteNullVal)
+		public static DateTime IfNullDateTimeVal(this object arg, DateTime dteNullVal)
 		{
 
 			try

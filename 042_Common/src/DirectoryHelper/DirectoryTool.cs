@@ -1,5 +1,4 @@
 using System.IO;
-using Common.DatabaseConnection;
 using Common.FileHelper ;
 using Common.StringHelper;
 using Common.LoggerHelper;

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Common.StringHelper;
-using Common.DatabaseConnection ;
 
 namespace Common.ExceptionHelper 
 {
@@ -10,18 +9,15 @@ namespace Common.ExceptionHelper
 	/// </summary>
 	/// 
 	[Serializable]
-	public class ExceptionMessageHelper
+	public static class ExceptionMessageHelper
 	{
-		private ExceptionMessageHelper()
-		{
-		}
 
 		/// <summary>
 		/// Produces the message, each inner message on its own tab-indented line, with the "Inner
 		/// Exception:" header only before the first, then the outer stack trace. Inner stack traces
 		/// are not included. Null gives an empty string.
 		/// </summary>
-		public static string PrepareTracingExceptionMessage (Exception ex)
+		public static string PrepareTracingExceptionMessage (this Exception ex)
 		{
 			StringBuilder theSBuilder =  new StringBuilder(255);
 			
@@ -61,6 +57,15 @@ namespace Common.ExceptionHelper
 			}
 
 			return theSBuilder.ToString();
+		}
+
+		/// <summary>
+		/// Produces the message of a NullReferenceException raised when the named instance is null
+		/// inside the named procedure.
+		/// </summary>
+		public static string PrepareExceptionMessageNullReferenceExceptionInstance(string instanceName, string procName)
+		{
+			return String.Format("{0} - {1} is a null reference instance.", procName, instanceName);
 		}
 
 	}

@@ -34,7 +34,7 @@ namespace Common.FileHelper
         /// </summary>
         static private ILog iLog = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
-        private const string PCPathSign = "\\";
+        private static readonly string PCPathSign = Path.DirectorySeparatorChar.ToString();
 
         private const string SlashSign = "/";
 
@@ -729,9 +729,8 @@ namespace Common.FileHelper
         {
             try
             {
-                // Only backslash is treated as a separator, so forward-slash paths come back as
-                // one element.
-                char[] delimiter = new char[] { char.Parse(FileTool.PCPathSign) };
+                // Both backslash and slash are treated as separators.
+                char[] delimiter = new char[] { '\\', '/' };
                 string[] strReturn = null;
 
                 if (CheckNullEmptyString.IsNullEmptyString(folderName) == false)
@@ -1012,31 +1011,28 @@ namespace Common.FileHelper
                 //Judgment of the parameter.
                 if (!CheckNullEmptyString.IsNullEmptyString(unc))
                 {
-                    // A trailing backslash is appended because the directory passed to
-                    // GetDiskFreeSpaceEx must end with one.
-                    if (string.Compare(unc.Substring(unc.Length - 1, 1), FileTool.PCPathSign) != 0)
+                    // The drive is the one whose root is the longest prefix of the full path, so a
+                    // folder on a mounted volume reads that volume's space.
+                    string fullPath = Path.GetFullPath(unc);
+                    DriveInfo drive = null;
+
+                    foreach (DriveInfo info in DriveInfo.GetDrives())
                     {
-                        unc += FileTool.PCPathSign;
+                        string root = info.RootDirectory.FullName;
+
+                        if (fullPath.StartsWith(root, StringComparison.OrdinalIgnoreCase)
+                            && (drive == null || root.Length > drive.RootDirectory.FullName.Length))
+                        {
+                            drive = info;
+                        }
                     }
 
-                    // The current directory is saved and restored around the native call, so the
-                    // process keeps the working directory it had before.
-                    string currentDirectory = Directory.GetCurrentDirectory();
-
-                    try
+                    if (drive != null && drive.IsReady)
                     {
-                        // The return value of the native call is ignored. On failure the outputs
-                        // keep their zero values.
-                        FileTool.GetDiskFreeSpaceEx(unc, ref freeBytes, ref totalBytes, ref totalFreeBytes);
+                        freeBytes = drive.AvailableFreeSpace;
+                        totalFreeBytes = drive.TotalFreeSpace;
+                        totalBytes = drive.TotalSize;
                     }
-                    catch
-                    {
-                        throw;
-                    }
-                    finally
-                    {
-                        Directory.SetCurrentDirectory(currentDirectory);
-                    }                    
                 }
             }
             catch (Exception exc)

@@ -12,14 +12,11 @@ namespace Common.LoggerHelper
 	/// Log4NetHelper
 	/// </summary>
 	[Serializable()]
-	public sealed class Log4NetHelper
+	public static class Log4NetHelper
 	{
 		/// <summary>
 		/// Log4NetHelper
 		/// </summary>
-		private Log4NetHelper()
-		{
-		}
 
 		/// <summary>
 		/// GetLogger
@@ -165,7 +162,7 @@ namespace Common.LoggerHelper
 		/// </summary>
 		/// <param name="ilog"></param>
 		/// <param name="msg"></param>
-		public static void WriteExceptionLog(log4net.ILog ilog, string msg)
+		public static void WriteExceptionLog(this log4net.ILog ilog, string msg)
 		{
 			try
 			{
@@ -184,7 +181,7 @@ namespace Common.LoggerHelper
 		/// <param name="ilog"></param>
 		/// <param name="msg"></param>
 		/// <param name="msgList"></param>
-		public static void WriteExceptionLog(log4net.ILog ilog, string msg, ref ArrayList msgList)
+		public static void WriteExceptionLog(this log4net.ILog ilog, string msg, ref ArrayList msgList)
 		{
 			try
 			{
@@ -255,7 +252,7 @@ namespace Common.LoggerHelper
 		/// <param name="ilog"></param>
 		/// <param name="msg"></param>
 		/// <param name="procName"></param>
-		public static void WriteExceptionLog(log4net.ILog ilog, string msg, string procName)
+		public static void WriteExceptionLog(this log4net.ILog ilog, string msg, string procName)
 		{
 			try
 			{
@@ -276,7 +273,7 @@ namespace Common.LoggerHelper
 		/// <param name="msg"></param>
 		/// <param name="procName"></param>
 		/// <param name="msgList"></param>
-		public static void WriteExceptionLog(log4net.ILog ilog, string msg, string procName, ref ArrayList msgList)
+		public static void WriteExceptionLog(this log4net.ILog ilog, string msg, string procName, ref ArrayList msgList)
 		{
 			try
 			{
@@ -347,7 +344,7 @@ namespace Common.LoggerHelper
 		/// <param name="ilog"></param>
 		/// <param name="ex"></param>
 		/// <param name="procName"></param>
-		public static void WriteExceptionLog(log4net.ILog ilog, Exception ex, string procName)
+		public static void WriteExceptionLog(this log4net.ILog ilog, Exception ex, string procName)
 		{
 			try
 			{
@@ -368,7 +365,7 @@ namespace Common.LoggerHelper
 		/// <param name="ex"></param>
 		/// <param name="procName"></param>
 		/// <param name="msgList"></param>
-		public static void WriteExceptionLog(log4net.ILog ilog, Exception ex, string procName, ref ArrayList msgList)
+		public static void WriteExceptionLog(this log4net.ILog ilog, Exception ex, string procName, ref ArrayList msgList)
 		{
 			try
 			{

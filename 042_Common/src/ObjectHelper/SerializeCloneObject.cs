@@ -1,5 +1,4 @@
 using System;
-using Common.StreamHelper;
 
 namespace Common.ObjectHelper
 {

@@ -6,13 +6,10 @@ namespace Common.StringHelper
 	/// Summary description for CheckNullEmptyString.
 	/// </summary>
 	[Serializable]
-	public sealed class CheckNullEmptyString
+	public static class CheckNullEmptyString
 	{
-		private CheckNullEmptyString()
-		{
-		}
 
-        public static bool IsNullEmptyString(object arg)
+        public static bool IsNullEmptyString(this object arg)
         {
             try
             {
@@ -46,7 +43,7 @@ namespace Common.StringHelper
         }
 
 
-		public static bool IsNullEmptyString(string arg)
+		public static bool IsNullEmptyString(this string arg)
 		{
 			try
 			{

@@ -360,12 +360,12 @@ namespace Common.StringHelper
 			numText = SpellNumberValue(intNum, undMasc, oneThousand, comBetTh);
 
 			//Fractional Part
-			if (fracType == NumberToEnglishWordEnum.EnglishFractionType.NoSet 
+			if (fracType == NumberToEnglishWordEnum.EnglishFractionType.Nil 
 				&& Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(undNameSing))
 				fracType = NumberToEnglishWordEnum.EnglishFractionType.PureDecimalNumber;
 			// With NoSet the type is chosen from the unit name: no name gives a pure decimal
 			// reading, a name gives a currency reading with cents.
-			if (fracType == NumberToEnglishWordEnum.EnglishFractionType.NoSet 
+			if (fracType == NumberToEnglishWordEnum.EnglishFractionType.Nil 
 				&& !Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(undNameSing))
 				fracType = NumberToEnglishWordEnum.EnglishFractionType.Cent;
 			switch (fracType)

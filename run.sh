@@ -1,0 +1,47 @@
+#!/usr/bin/env bash
+# The suite's commands: setup, test, and one start command a program.
+set -e
+cd "$(dirname "$0")"
+top=$(pwd)
+export MONO_IOMAP=all
+export TEMP="${TEMP:-${TMPDIR:-/tmp}}"
+export TMP="${TMP:-$TEMP}"
+
+runner() {
+  ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+}
+
+case "${1:-}" in
+  setup)
+    pkgs="mono-devel libgdiplus xvfb xauth"
+    missing=""
+    for p in $pkgs; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
+    if [ -n "$missing" ]; then
+      apt-get update -qq
+      DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null
+    fi
+    # A Windows host always has HKLM\SOFTWARE; Mono's machine registry starts empty.
+    mkdir -p /etc/mono/registry/LocalMachine/software
+    ;;
+  build)
+    dotnet build Evnevia.sln -v q -nologo
+    ;;
+  test)
+    dotnet build Evnevia.sln -v q -nologo
+    out=tests/Evnevia.Tests/bin/Debug
+    shift
+    xvfb-run -a -s "-screen 0 1280x1024x24" mono "$(runner)" "$out/Evnevia.Tests.dll" -noshadow -parallel none "$@" | tee /tmp/evnevia-tests.log
+    status=${PIPESTATUS[0]}
+    totals=$(grep -E "^\s*=== TEST EXECUTION SUMMARY|Total: " /tmp/evnevia-tests.log | tail -1)
+    passed=$(echo "$totals" | sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \3 \4/p')
+    if [ -n "$passed" ]; then
+      set -- $passed
+      echo "$(( $1 - $2 - $3 )) passed, $2 failed"
+    fi
+    exit $status
+    ;;
+  *)
+    echo "usage: bash run.sh setup|build|test" >&2
+    exit 2
+    ;;
+esac

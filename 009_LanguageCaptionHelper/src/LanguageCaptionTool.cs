@@ -470,14 +470,14 @@ namespace LanguageCaptionHelper {
 		/// Fetches TextMSG and ToolTip from one row with a single search, instead of filtering the
 		/// table twice.
 		/// </summary>
-		public static void GetLangTextAndToolTip(TextReader trXML, string strLangCode, string strContainerName, string strIdentity, out string strText, out string strToolTip) {
+		public static void GetLangTextAndToolTip(TextReader trXML, string strLangCode, string strContainerName, string strIdentity, ref string strText, ref string strToolTip) {
 			DataSet dsLang = null;
 			string strDTName = String.Empty;
 
 			try {
 				try {
-					// The out values are set before anything can throw, as C# requires for out
-					// parameters. They stay empty when the parsed data set is null.
+					// The ref values are cleared before anything can throw.
+					// They stay empty when the parsed data set is null.
 					strText = String.Empty;
 					strToolTip = String.Empty;
 
@@ -487,7 +487,7 @@ namespace LanguageCaptionHelper {
 					dsLang = DataSetFromToXML.GetDataSetFromXML(trXML);
 					if (dsLang != null) {
 						strDTName = dsLang.Tables[0].TableName;
-						GetLangTextAndToolTip(dsLang, strLangCode, strContainerName, strIdentity, out strText, out strToolTip, strDTName);
+						GetLangTextAndToolTip(dsLang, strLangCode, strContainerName, strIdentity, ref strText, ref strToolTip, strDTName);
 					}
 				}
 				catch {
@@ -504,7 +504,7 @@ namespace LanguageCaptionHelper {
 			}
 		}
 
-		public static void GetLangTextAndToolTip(XmlReader rdXML, string strLangCode, string strContainerName, string strIdentity, out string strText, out string strToolTip) {
+		public static void GetLangTextAndToolTip(XmlReader rdXML, string strLangCode, string strContainerName, string strIdentity, ref string strText, ref string strToolTip) {
 			DataSet dsLang = null;
 			string strDTName = String.Empty;
 			
@@ -519,7 +519,7 @@ namespace LanguageCaptionHelper {
 					dsLang = DataSetFromToXML.GetDataSetFromXML(rdXML);
 					if (dsLang != null) {
 						strDTName = dsLang.Tables[0].TableName;
-						GetLangTextAndToolTip(dsLang, strLangCode, strContainerName, strIdentity, out strText, out strToolTip, strDTName);
+						GetLangTextAndToolTip(dsLang, strLangCode, strContainerName, strIdentity, ref strText, ref strToolTip, strDTName);
 					}
 				}
 				catch {
@@ -536,7 +536,7 @@ namespace LanguageCaptionHelper {
 			}
 		}
 
-		public static void GetLangTextAndToolTip(Stream strmXML, string strLangCode, string strContainerName, string strIdentity, out string strText, out string strToolTip) {
+		public static void GetLangTextAndToolTip(Stream strmXML, string strLangCode, string strContainerName, string strIdentity, ref string strText, ref string strToolTip) {
 			DataSet dsLang = null;
 			string strDTName = String.Empty;
 
@@ -551,7 +551,7 @@ namespace LanguageCaptionHelper {
 					dsLang = DataSetFromToXML.GetDataSetFromXML(strmXML);
 					if (dsLang != null) {
 						strDTName = dsLang.Tables[0].TableName;
-						GetLangTextAndToolTip(dsLang, strLangCode, strContainerName, strIdentity, out strText, out strToolTip, strDTName);
+						GetLangTextAndToolTip(dsLang, strLangCode, strContainerName, strIdentity, ref strText, ref strToolTip, strDTName);
 					}
 				}
 				catch {
@@ -568,7 +568,7 @@ namespace LanguageCaptionHelper {
 			}
 		}
 
-		public static void GetLangTextAndToolTip(string strXMLFile, string strLangCode, string strContainerName, string strIdentity, out string strText, out string strToolTip) {			
+		public static void GetLangTextAndToolTip(string strXMLFile, string strLangCode, string strContainerName, string strIdentity, ref string strText, ref string strToolTip) {			
 			DataSet dsLang = null;
 			string strDTName = String.Empty;
 			string strString = String.Empty;
@@ -584,7 +584,7 @@ namespace LanguageCaptionHelper {
 					dsLang = DataSetFromToXML.GetDataSetFromXML(strXMLFile);
 					if (dsLang != null) {
 						strDTName = dsLang.Tables[0].TableName;
-						GetLangTextAndToolTip(dsLang, strLangCode, strContainerName, strIdentity, out strText, out strToolTip, strDTName);
+						GetLangTextAndToolTip(dsLang, strLangCode, strContainerName, strIdentity, ref strText, ref strToolTip, strDTName);
 					}
 				}
 				catch {
@@ -601,11 +601,11 @@ namespace LanguageCaptionHelper {
 			}
 		}
 		
-		public static void GetLangTextAndToolTip(DataSet DS, string strLangCode, string strContainerName, string strIdentity, out string strText, out string strToolTip) {
-			GetLangTextAndToolTip(DS, strLangCode, strContainerName, strIdentity, out strText, out strToolTip, DefaultLangCapDTName);
+		public static void GetLangTextAndToolTip(DataSet DS, string strLangCode, string strContainerName, string strIdentity, ref string strText, ref string strToolTip) {
+			GetLangTextAndToolTip(DS, strLangCode, strContainerName, strIdentity, ref strText, ref strToolTip, DefaultLangCapDTName);
 		}
         
-		public static void GetLangTextAndToolTip(DataSet DS, string strLangCode, string strContainerName, string strIdentity, out string strText, out string strToolTip, string strTableName) {
+		public static void GetLangTextAndToolTip(DataSet DS, string strLangCode, string strContainerName, string strIdentity, ref string strText, ref string strToolTip, string strTableName) {
 			DataTable dtLang = null;
 
 			try {
@@ -619,7 +619,7 @@ namespace LanguageCaptionHelper {
 						if (DS.Tables.Contains(strTableName)) {
 							dtLang = DS.Tables[strTableName];
 							if (dtLang != null) {
-								GetLangTextAndToolTip(dtLang, strLangCode, strContainerName, strIdentity, out strText, out strToolTip);
+								GetLangTextAndToolTip(dtLang, strLangCode, strContainerName, strIdentity, ref strText, ref strToolTip);
 							}
 						}
 					}
@@ -634,7 +634,7 @@ namespace LanguageCaptionHelper {
 		/// <summary>
 		/// One row supplies both values; when nothing matches, both stay empty.
 		/// </summary>
-		public static void GetLangTextAndToolTip(DataTable DT, string strLangCode, string strContainerName, string strIdentity, out string strText, out string strToolTip) {
+		public static void GetLangTextAndToolTip(DataTable DT, string strLangCode, string strContainerName, string strIdentity, ref string strText, ref string strToolTip) {
 			StringBuilder sbFilter = new StringBuilder(255);
             DataRow drLang = null;
 

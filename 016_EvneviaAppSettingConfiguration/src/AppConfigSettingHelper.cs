@@ -74,9 +74,9 @@ namespace Evnevia.AppSettingConfiguration
 			StringBuilder sb = new StringBuilder(255);
 			if(ver != null)
 				sb.AppendFormat("{0}.{1}.{2}",
-					StringPadHelper.PadStringValue(ver.Major.ToString(), "0", 1, StringPadHelper.StringPadDirection.Left),
-					StringPadHelper.PadStringValue(ver.Minor.ToString(), "0", 2, StringPadHelper.StringPadDirection.Left),
-					StringPadHelper.PadStringValue(ver.Build.ToString(), "0", 2, StringPadHelper.StringPadDirection.Left));
+					StringPadHelper.PadStringValue(ver.Major.ToString(), "0", 1, StringPadHelper.StringPadDirection.PadLeft),
+					StringPadHelper.PadStringValue(ver.Minor.ToString(), "0", 2, StringPadHelper.StringPadDirection.PadLeft),
+					StringPadHelper.PadStringValue(ver.Build.ToString(), "0", 2, StringPadHelper.StringPadDirection.PadLeft));
 			return sb.ToString();
 		}
 

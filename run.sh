@@ -22,6 +22,12 @@ case "${1:-}" in
     fi
     # A Windows host always has HKLM\SOFTWARE; Mono's machine registry starts empty.
     mkdir -p /etc/mono/registry/LocalMachine/software
+    # Acrobat stand-in (stubs/Interop.Acrobat): its ProgIDs as installing Acrobat registers them, HKCR\<ProgID>\CLSID.
+    for p in AcroExch.App:5C0F7A3E-9B0D-4F7E-8E51-3A6C2D1B7E01 AcroExch.AVDoc:5C0F7A3E-9B0D-4F7E-8E51-3A6C2D1B7E02 AcroExch.PDDoc:5C0F7A3E-9B0D-4F7E-8E51-3A6C2D1B7E03; do
+      d=/etc/mono/registry/ClassesRoot/$(echo "${p%%:*}" | tr A-Z a-z)/clsid
+      mkdir -p "$d"
+      printf '<values>\n<value name=""\ntype="string">{%s}</value>\n</values>\n' "${p#*:}" > "$d/values.xml"
+    done
     ;;
   build)
     dotnet build Evnevia.sln -v q -nologo

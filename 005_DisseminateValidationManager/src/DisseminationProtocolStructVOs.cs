@@ -8,13 +8,6 @@ namespace DisseminateValidationManager
     namespace ValueObjects
     {
         /// <summary>
-        /// Nil is the default. The DomainDataFileVO constructor sets it until the parser assigns
-        /// WDD or UDD.
-        /// </summary>
-        public enum DomainDataFileType { Nil, WDD, UDD };
-        public enum ValueObjectStatus { Nil, Warning, Error, PartialError };
-
-        /// <summary>
         /// Date created: 13/10/2009<br/>
         /// Date lastmodified: 23/10/2009<br/>
         /// This value object contains the dissemination protocol information

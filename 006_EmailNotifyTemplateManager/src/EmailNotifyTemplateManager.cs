@@ -236,8 +236,8 @@ namespace EmailNotifyTemplateManager
         protected string DetermineDomainFilesStatus(DomainDataFileVO dfVO)
         {
             // Starts as Passed and is lowered only by the checks below. The compares against
-            // Passed are case-insensitive string matches on the enum name.
-            string strStatus = ValueObjectStatus.Passed.ToString();
+            // Passed are case-insensitive string matches on DllVars.PassedStatus.
+            string strStatus = DllVars.PassedStatus;
             try
             {
                 if (dfVO != null)
@@ -267,7 +267,7 @@ namespace EmailNotifyTemplateManager
                         }
 
                         // if the domain file + its dest. folder doesn't have error, then check attachment
-                        if (string.Compare(strStatus, ValueObjectStatus.Passed.ToString(), true) == 0 && dfVO.Attachments != null && dfVO.Attachments.Count > 0)
+                        if (string.Compare(strStatus, DllVars.PassedStatus, true) == 0 && dfVO.Attachments != null && dfVO.Attachments.Count > 0)
                         {
                             foreach(FileInfoVO attFVO in dfVO.Attachments)
                             {
@@ -290,7 +290,7 @@ namespace EmailNotifyTemplateManager
 
                         // if the domain file + its dest. folder + attachment doesn't have error, then check Schema File
                         // Schemafile may be either in *.xsd or *.nvdl
-                        if (string.Compare(strStatus, ValueObjectStatus.Passed.ToString(), true) == 0 && dfVO.SchemaFileList != null && dfVO.SchemaFileList.Count > 0)
+                        if (string.Compare(strStatus, DllVars.PassedStatus, true) == 0 && dfVO.SchemaFileList != null && dfVO.SchemaFileList.Count > 0)
                         {
                             foreach(SchemaFileInfoVO sfiVO in dfVO.SchemaFileList)
                             {
@@ -308,7 +308,7 @@ namespace EmailNotifyTemplateManager
 
                                 // Stops scanning further schema entries once a schema folder error
                                 // is found; the code-list folders of that entry are then skipped.
-                                if(string.Compare(strStatus, ValueObjectStatus.Passed.ToString(), true)!=0)
+                                if(string.Compare(strStatus, DllVars.PassedStatus, true)!=0)
                                 {
                                     break;
                                 }

@@ -31,7 +31,7 @@ namespace EmailNotifyTemplateManager
 		/// <summary>
 		/// the WEBT applicartion resource.
 		/// </summary>
-		protected WebtConfigurationVO.WebtAppConfigSetting wmsAppConfig = WebtConfigurationVO.WebtAppConfigSetting.GetInstance();
+		protected Evnevia.ValueObjects.WebtConfigurationVO.WebtAppConfigSetting wmsAppConfig = Evnevia.ValueObjects.WebtConfigurationVO.WebtAppConfigSetting.GetInstance();
 
 		#endregion
 

@@ -23,12 +23,12 @@ namespace Evnevia.ComposerCommon
 				}    
 				if ( prefix == null ) prefix = string.Empty ;
 				counter++ ;
-				string fileName = parent_dir.FullName + @"\" + prefix + counter + extension ;
+				string fileName = parent_dir.FullName + Path.DirectorySeparatorChar + prefix + counter + extension ;
 				FileInfo file_info = new FileInfo ( fileName ) ;
 				while ( file_info.Exists) 
 				{
 					counter ++ ;
-					fileName=   parent_dir.FullName + @"\" + prefix + counter + extension ;
+					fileName=   parent_dir.FullName + Path.DirectorySeparatorChar + prefix + counter + extension ;
 					file_info = new FileInfo ( fileName ) ;
 				}
 				FileStream stream = file_info.Create ( ) ;
@@ -43,8 +43,8 @@ namespace Evnevia.ComposerCommon
 		}
 		public static string GetInitialFilePath ( string strWorkDir, string strFolder, MineNor.IntegrityValidation.EvneviaInfo info )
 		{
-			string strReturn = GetInitialFilePath ( strWorkDir + @"\" + strFolder );
-			if ( info.IsGovernment ) strReturn = GetInitialFilePath ( strReturn + @"\" + info.Version );
+			string strReturn = GetInitialFilePath ( strWorkDir + Path.DirectorySeparatorChar + strFolder );
+			if ( info.IsGovernment ) strReturn = GetInitialFilePath ( strReturn + Path.DirectorySeparatorChar + info.Version );
 			return strReturn;
 		}
 	}

@@ -27,41 +27,11 @@ namespace Evnevia.ComposerCommon
 
 		private RSAParameters GetRSAParametersFromCertificate(X509Certificate cert)
 		{
-			const uint X509_ASN_ENCODING = 0x00000001;
-			const uint PKCS_7_ASN_ENCODING = 0x00010000;
-			const uint RSA_CSP_PUBLICKEYBLOB = 19;
-
 			RSAParameters Key = new RSAParameters();
-			uint certEncodingType = X509_ASN_ENCODING | PKCS_7_ASN_ENCODING;
-			byte[] b;
-			byte[] byteKeyValue = cert.GetPublicKey();
-			uint cb = 0;
 			try
 			{ 
-				if (Win32.CryptDecodeObject(certEncodingType, RSA_CSP_PUBLICKEYBLOB, byteKeyValue, (uint) byteKeyValue.Length, 0, null, ref cb))
-				{
-					b = new byte[cb];
-					if (Win32.CryptDecodeObject(certEncodingType,RSA_CSP_PUBLICKEYBLOB,byteKeyValue,(uint) byteKeyValue.Length,0, b,ref cb))
-					{
-						PUBKEYBLOBHEADERS header = new PUBKEYBLOBHEADERS();
-						int iHeaderSize = Marshal.SizeOf(header);
-						IntPtr buf = Marshal.AllocHGlobal(iHeaderSize);
-						Marshal.Copy(b, 0, buf, iHeaderSize);
-						header = (PUBKEYBLOBHEADERS) Marshal.PtrToStructure(buf, typeof(PUBKEYBLOBHEADERS));
-						Marshal.FreeHGlobal(buf);
-
-						byte[] exp = BitConverter.GetBytes(header.pubexp);
-						Array.Reverse(exp);
-						Key.Exponent = (byte[]) exp.Clone();
-
-
-						int iModLen = (int) header.bitlen / 8;
-						byte[] m = new byte[iModLen];
-						Array.Copy(b, iHeaderSize, m, 0, iModLen);
-						Array.Reverse(m);
-						Key.Modulus = (byte[]) m.Clone();
-					}
-				}
+				// The framework decodes the certificate's public key; crypt32 is there on Windows only.
+				Key = ((RSA)new X509Certificate2(cert).PublicKey.Key).ExportParameters(false);
 			}
 			catch
 			{

@@ -333,8 +333,8 @@ namespace Evnevia.ComposerCommon
         }
 
         /// <summary>
-        /// Returns true when any X509 certificate in KeyInfo verifies the signature; false is
-        /// passed so only the signature is checked, not the certificate's validity.
+        /// Returns true when any X509 certificate in KeyInfo verifies the signature; true
+        /// (verifySignatureOnly) is passed so only the signature is checked, not the certificate's validity.
         /// </summary>
         private static bool CheckSignatureWithCertificateChain(X509SignedXml signedXml)
         {
@@ -350,7 +350,7 @@ namespace Evnevia.ComposerCommon
                 foreach (X509Certificate certificate in x509Data.Certificates)
                 {
                     X509Certificate2 certificate2 = certificate as X509Certificate2 ?? new X509Certificate2(certificate);
-                    if (signedXml.CheckSignature(certificate2, false))
+                    if (signedXml.CheckSignature(certificate2, true))
                         return true;
                 }
             }

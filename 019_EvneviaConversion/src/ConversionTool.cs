@@ -11,7 +11,6 @@ using Common.FileHelper;
 using Common.DirectoryHelper;
 using Common.ExceptionHelper;
 using log4net;
-using Common.Debug;
 using XmlManipulationHelper;
 using System.Collections;
 using PDFLib;
@@ -421,7 +420,7 @@ namespace Evnevia.Conversion
 						// 10/26/2005 - in release version, one templateSpace doesn't have only one template file.
 						// due to the reason above, need to find a best mapping namespace..
 				
-						if (pdfOutput.TemplateNamespace != null)
+						if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(pdfOutput.TemplateNamespace))
 						{
 							NamespaceToLocalDirectory local_ns_dir = FindMatchNamespaceToLocalDirectory(pdfOutput.TemplateNamespace);					
 							if ( local_ns_dir != null )

@@ -157,12 +157,5 @@ namespace Evnevia.ValueObjects
         }
     }
 
-    /// <summary>
-    /// ValueObject錯誤事件委任
-    /// </summary>
-    /// <param name="sender"></param>
-    /// <param name="e"></param>
-    [Serializable]
-    public delegate void ErrorOccurHandler(object sender, ValueObjectErrorEventArgs e);
    
 } // end namespace

@@ -72,7 +72,9 @@ namespace MineNor
 			ResourceManager resManager = new ResourceManager("System.Xml", typeof (XmlSchema).Assembly);
 			if(resManager != null)
 			{
-				errorMsg = Common.DetermineValueHelper.NullVal.IfNullStringVal(resManager.GetString(errorCode),string.Empty);
+				// Mono's System.Xml has no "System.Xml" resource set: no message, so no special case.
+				try { errorMsg = Common.DetermineValueHelper.NullVal.IfNullStringVal(resManager.GetString(errorCode),string.Empty); }
+				catch (MissingManifestResourceException) { }
 			}
 
 			return (errorMsg);

@@ -236,7 +236,7 @@ namespace XmlManipulationHelper
                                                                                       " ",
                                                                                       xr.Depth * mIndentSpaceLength,
                                                                                       StringPadHelper.StringPadDirection.
-                                                                                          Left);
+                                                                                          PadLeft);
                                         elm.AppendFormat("{0}<{1}", indStr, xr.Name);
                                         if (xr.HasAttributes)
                                         {
@@ -266,7 +266,7 @@ namespace XmlManipulationHelper
                                                                                           " ",
                                                                                           xr.Depth * mIndentSpaceLength,
                                                                                           StringPadHelper.
-                                                                                              StringPadDirection.Left);
+                                                                                              StringPadDirection.PadLeft);
                                             elm.AppendFormat("\r\n{0}", indStr);
                                         }
 
@@ -288,7 +288,7 @@ namespace XmlManipulationHelper
                                                                                                   mIndentSpaceLength,
                                                                                                   StringPadHelper.
                                                                                                       StringPadDirection.
-                                                                                                      Left);
+                                                                                                      PadLeft);
                                                     elm.AppendFormat("</{0}>\r\n", xr.Name);
                                                 }
                                                 IgnoreWhitespaceRead(xr);
@@ -312,7 +312,7 @@ namespace XmlManipulationHelper
                                                                                   " ",
                                                                                   xr.Depth * mIndentSpaceLength,
                                                                                   StringPadHelper.StringPadDirection.
-                                                                                      Left);
+                                                                                      PadLeft);
                                     sb.AppendFormat("{0}</{1}>\r\n", indStr, xr.Name);
                                     IgnoreWhitespaceRead(xr);
                                     break;

@@ -111,7 +111,7 @@ namespace PDFLib
                     // The watcher is started before the document opens, so prompts raised by Open,
                     // OpenAVDoc or the script call are closed. Without it a modal prompt could
                     // stall the call.
-                    KillPDFPromptWindowForm = new KillWindowFormHelper.KillWinFormByName(AcrobatPromptMessageFormTitleList, KillWindowFormHelper.KillFormType.CloseForm);//Start checking PDF prompt message box when export data
+                    KillPDFPromptWindowForm = new KillWindowFormHelper.KillWinFormByName(AcrobatPromptMessageFormTitleList, KillWindowFormHelper.KillFormType.ChildFormOnly);//Start checking PDF prompt message box when export data
                     KillPDFPromptWindowForm.ProceedKillForm();
 
 
@@ -285,8 +285,13 @@ namespace PDFLib
                 { }
                 finally
                 {
-                    if (AcroApp1 != null)
-                        Marshal.ReleaseComObject(AcroApp1);
+                    try
+                    {
+                        if (AcroApp1 != null)
+                            Marshal.ReleaseComObject(AcroApp1);
+                    }
+                    catch (Exception ex)
+                    { }
                     AcroApp1 = null;
                 }
                 try
@@ -365,7 +370,7 @@ namespace PDFLib
                     AcroPDDoc1 = new Interop.Acrobat.AcroPDDocClass();
                     AcroAVDoc1 = new Interop.Acrobat.AcroAVDocClass();
 
-                    KillPDFPromptWindowForm = new KillWindowFormHelper.KillWinFormByName(AcrobatPromptMessageFormTitleList, KillWindowFormHelper.KillFormType.CloseForm);//Start checking PDF prompt message box when import data
+                    KillPDFPromptWindowForm = new KillWindowFormHelper.KillWinFormByName(AcrobatPromptMessageFormTitleList, KillWindowFormHelper.KillFormType.ChildFormOnly);//Start checking PDF prompt message box when import data
                     KillPDFPromptWindowForm.ProceedKillForm();
 
                  

@@ -7,10 +7,7 @@ using System.IO;
 using Common.ObjectHelper;
 using Common.ExceptionHelper;
 using Common.FileHelper;
-using Common.SystemMgt;
 using Common.StringHelper;
-using Common.XmlPropertyHelper;
-using Common.SchemaValidationErrorHandler;
 
 namespace DisseminateValidationManager.ValueObjects
 {

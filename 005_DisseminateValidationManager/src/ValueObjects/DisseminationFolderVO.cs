@@ -8,9 +8,6 @@ using Common.DateTimeHelper;
 using Common.FileHelper;
 using Common.StringHelper;
 using Common.ExceptionHelper;
-using Common.XmlPropertyHelper;
-using Common.SystemMgt;
-using Evnevia.ValueObjects.DatabaseConfigurationVO;
 using XmlManipulationHelper;
 
 namespace DisseminateValidationManager.ValueObjects

@@ -7,9 +7,6 @@ using Common.ObjectHelper;
 using Common.FileHelper;
 using Common.StringHelper;
 using Common.ExceptionHelper;
-using Common.XmlPropertyHelper;
-using Common.SystemMgt;
-using Evnevia.ValueObjects.DatabaseConfigurationVO;
 using XmlManipulationHelper;
 
 namespace DisseminateValidationManager.ValueObjects

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Xml.Serialization;
 
-using Common.Interface;
 using Common.ObjectHelper;
 using Common.StringHelper;
 using Common.FileHelper;

@@ -7,8 +7,6 @@ using Common.ObjectHelper;
 using Common.ExceptionHelper;
 using Common.StringHelper;
 using Common.FileHelper;
-using Common.SystemMgt;
-using Common.XmlPropertyHelper;
 using Evnevia.ValueObjects.WebtConfigurationVO;
 
 namespace DisseminateValidationManager.ValueObjects

@@ -4,7 +4,6 @@ using System.Reflection;
 
 using Common.StringHelper;
 using Common.FileHelper;
-using Common.FileInfoHelper;
 
 
 using log4net;

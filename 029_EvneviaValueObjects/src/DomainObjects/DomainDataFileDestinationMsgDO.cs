@@ -1,7 +1,5 @@
 using System;
 using Common.ObjectHelper;
-using Common.LogMessageHelper;
-using DBService.DbServiceSpecificException;
 
 namespace Evnevia.ValueObjects.DomainObjects
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Reflection;
 using Common.ObjectHelper;
-using Common.AESEncryptionHelper;
 
 namespace Evnevia.ValueObjects.SdctAdminConfigurationVO
 {

@@ -1,4 +1,3 @@
-using CDO;
 
 namespace Evnevia.ValueObjects.SdctAdminConfigurationVO
 {

@@ -1,6 +1,5 @@
 using System;
 using Evnevia.ValueObjects;
-using Evnevia.ValueObjects.Exceptions;
 
 namespace Evnevia.ValueObjects.SdctAdminConfigurationVO
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using Common.ObjectHelper;
-using Common.AESEncryptionHelper;
 
 namespace Evnevia.ValueObjects.SdctCommRemoteConfigurationVO
 {

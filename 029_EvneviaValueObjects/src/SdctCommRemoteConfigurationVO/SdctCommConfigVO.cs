@@ -1,5 +1,4 @@
 using Common.ObjectHelper;
-using Common.AESEncryptionHelper;
 
 namespace Evnevia.ValueObjects.SdctCommRemoteConfigurationVO
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using Common.StringHelper;
-using Common.ErrorHandler;
 using Common.NumericHelper;
-using Common.LogError;
 
 namespace Evnevia.ValueObjects.SdctConfigurationVO
 {

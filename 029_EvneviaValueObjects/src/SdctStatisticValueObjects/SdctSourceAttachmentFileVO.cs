@@ -1,11 +1,7 @@
 using System;
 using System.Collections;
-using Common.ErrorHandler;
-using Common.LogError;
 using Common.StringHelper;
-using Common.DataConversionHelper;
 using Common.NumericHelper;
-using Common.DBHelper;
 
 using Evnevia.ValueObjects.DomainObjects.SDCTLoggerDO;
 

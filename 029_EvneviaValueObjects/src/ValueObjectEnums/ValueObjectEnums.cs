@@ -21,15 +21,15 @@ namespace Evnevia.ValueObjects.ValueObjectEnums
 		#region public 
 		public enum WindowsServiceState
 		{
-			[Description("Service is not found in the machine")] NIL = 0,
-			[Description("Service is started")] Started = 1,
-			[Description("Service is stopped")]  Stopped = 2
+			[Description("Service is not found in the machine")] NOT_INSTALL = 0,
+			[Description("Service is started")] RUNNING = 1,
+			[Description("Service is stopped")]  STOPPED = 2
 		}
 		#endregion 
 
 		#region public method 
 		/// <summary>
-		/// Any failure returns NIL. Names are matched ignoring case. Numeric strings and integers
+		/// Any failure returns NOT_INSTALL. Names are matched ignoring case. Numeric strings and integers
 		/// are cast without a range check, so 7 becomes an undefined WindowsServiceState.
 		/// </summary>
 		public static WindowsServiceState CovertToWindowsServiceState( Object arg )
@@ -46,9 +46,9 @@ namespace Evnevia.ValueObjects.ValueObjectEnums
 				else if (arg is int || arg is long || arg is short)
 					return (WindowsServiceState) Convert.ToInt32(arg);
 				else
-					return WindowsServiceState.NIL;
+					return WindowsServiceState.NOT_INSTALL;
 			}
-			catch {return WindowsServiceState.NIL;}
+			catch {return WindowsServiceState.NOT_INSTALL;}
 		}
 		#endregion 
 	}
@@ -116,7 +116,7 @@ namespace Evnevia.ValueObjects.ValueObjectEnums
 		
 			/// <summary>
 			/// The search compares the exact, case-sensitive description text and scans by
-			/// reflection on every call without using the cache. Unknown text returns NIL.
+			/// reflection on every call without using the cache. Unknown text returns NOT_INSTALL.
 			/// </summary>
 			public static WindowsServiceStateEnum.WindowsServiceState FromDescription(string description)
 			{
@@ -132,7 +132,7 @@ namespace Evnevia.ValueObjects.ValueObjectEnums
 						}
 					}
 				}
-				return WindowsServiceStateEnum.WindowsServiceState.NIL;
+				return WindowsServiceStateEnum.WindowsServiceState.NOT_INSTALL;
 			}
 
 			public static string GetDescription(WindowsServiceStateEnum.WindowsServiceState value, string defaultValue)

@@ -192,7 +192,7 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
                 // A login ID is needed only for authenticated SMTP. Anonymous access may leave it
                 // blank, and the password is not checked.
                 if ((CheckNullEmptyString.IsNullEmptyString(obj.NotificationSMTPLoginID)) &&
-                    (obj.NotificationSMTPAuthentication != SdctConfigVO.CdoProtocolsAuthentication.cdoAnonymous))
+                    (obj.NotificationSMTPAuthentication != CDO.CdoProtocolsAuthentication.cdoAnonymous))
                     throw new ArgumentNullException("Sdct email notification SMTP server login id is null reference.");
             }
         }

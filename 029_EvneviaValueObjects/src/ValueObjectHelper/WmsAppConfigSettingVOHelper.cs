@@ -15,12 +15,10 @@ using Common.StringHelper;
 using Common.ObjectHelper;
 using Common.LoggerHelper;
 using Common.ExceptionHelper;
-using Common.FileinfoHelper;
 using Common.FileHelper;
 using Common.DirectoryHelper;
 using Common.SystemHelper;
 using Common.DetermineValueHelper;
-using Common.ConvertHelper;
 
 using Evnevia.ValueObjects.WmsConfigurationVO;
 

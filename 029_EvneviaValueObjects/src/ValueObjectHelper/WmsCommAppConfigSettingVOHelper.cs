@@ -7,7 +7,6 @@ using DBHelper.DataTableHelper;
 using DBHelper.DataSetHelper;
 
 using Common.ObjectHelper;
-using Common.ExceptionFilterTool;
 using Common.ExceptionHelper;
 using Common.FileHelper;
 using Common.StringHelper;
@@ -17,8 +16,6 @@ using Common.LoggerHelper;
 using Evnevia.WinSvrConfiguration;
 using Evnevia.ValueObjects.WmsCommRemoteConfigurationVO;
 
-using StringHelper = Common.StringHelper;
-using DetermineValueHelper = Common.DetermineValueHelper;
 
 namespace Evnevia.ValueObjects.ValueObjectHelper
 {

@@ -1,4 +1,3 @@
-using CDO;
 using Common.NumericHelper;
 
 namespace Evnevia.ValueObjects.WebtAdminConfigurationVO

@@ -3,9 +3,7 @@ using System.Data;
 using System.Collections;
 using System.Reflection;
 
-using Common.SchemaHelper;
 using Common.StringHelper;
-using Common.ValueObjectBase;
 
 namespace Evnevia.ValueObjects.WebtAdminConfigurationVO
 {

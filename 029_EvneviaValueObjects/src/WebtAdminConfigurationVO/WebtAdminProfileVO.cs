@@ -1,8 +1,6 @@
 using System;
 
-using Common.SchemaHelper;
 using Common.StringHelper;
-using Common.ValueObjectBase;
 
 namespace Evnevia.ValueObjects.WebtAdminConfigurationVO
 {

@@ -1,15 +1,10 @@
 using System;
 using System.Collections;
 
-using Common.SchemaHelper;
 using Common.StringHelper;
 using Common.ObjectHelper;
-using Common.ExceptionFilterTool;
 using Common.ExceptionHelper;
 using Common.FileHelper;
-using Common.EncrptDecryptHelper.RijndaelHelper;
-using Common.EncrptDecryptHelper.AESEncryptionHelper;
-using Common.ValueObjectBase;
 
 namespace Evnevia.ValueObjects.WebtCommRemoteConfigurationVO
 {

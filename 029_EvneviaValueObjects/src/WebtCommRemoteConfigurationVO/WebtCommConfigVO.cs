@@ -1,6 +1,4 @@
-using Common.SchemaHelper;
 using Common.StringHelper;
-using Common.ValueObjectBase;
 using Common.ObjectHelper;
 
 namespace Evnevia.ValueObjects.WebtCommRemoteConfigurationVO

@@ -1,9 +1,7 @@
 using System;
 
-using Common.SchemaHelper;
 using Common.StringHelper;
 using Common.ObjectHelper;
-using Common.ValueObjectBase;
 
 namespace Evnevia.ValueObjects.WebtCommRemoteConfigurationVO
 {

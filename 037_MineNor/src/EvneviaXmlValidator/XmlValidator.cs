@@ -164,7 +164,8 @@ namespace MineNor.EvneviaXmlValidator
 			XmlTextReader xtr = null;
 			StringReader sr2Vlader = null;
 			XmlTextReader xtr2Vlader = null;
-			XmlValidatingReader vReader = null;
+			XmlReader vReader = null;
+			XmlReaderSettings vSettings = new XmlReaderSettings();
 			try
 			{
                 mSchemaValidateErrors = new ArrayList(255);
@@ -188,11 +189,13 @@ namespace MineNor.EvneviaXmlValidator
 				
 				sr2Vlader = new StringReader(mXml);
 				xtr2Vlader = new XmlTextReader(sr2Vlader);
-				vReader = new XmlValidatingReader(xtr2Vlader);
-				vReader.XmlResolver = null;
-				vReader.ValidationType = ValidationType.Auto;
-				vReader.ValidationEventHandler +=new ValidationEventHandler(vReader_ValidationHandler);
-				vReader.Schemas.Add(xSchema);
+				// Mono's XmlValidatingReader finds no schema once its XmlResolver is null, so the
+				// schema is applied through XmlReaderSettings, still without a resolver.
+				vSettings.XmlResolver = null;
+				vSettings.ValidationType = System.Xml.ValidationType.Schema;
+				vSettings.ValidationEventHandler +=new ValidationEventHandler(vReader_ValidationHandler);
+				vSettings.Schemas.Add(xSchema);
+				vReader = XmlReader.Create(xtr2Vlader, vSettings);
 				while (vReader.Read()) {;}
 				vReader.Close();
 
@@ -202,7 +205,7 @@ namespace MineNor.EvneviaXmlValidator
 				xtr2Vlader.Close();
 				sr2Vlader.Close();
 				
-				vReader.ValidationEventHandler -=new ValidationEventHandler(vReader_ValidationHandler);
+				vSettings.ValidationEventHandler -=new ValidationEventHandler(vReader_ValidationHandler);
 				
 				if (mSchemaValidateErrors.Count > 0)
 					return (false);
@@ -222,7 +225,7 @@ namespace MineNor.EvneviaXmlValidator
 					try  // vReader 物件
 					{
 						vReader.Close();
-						vReader.ValidationEventHandler -=new ValidationEventHandler(vReader_ValidationHandler);
+						vSettings.ValidationEventHandler -=new ValidationEventHandler(vReader_ValidationHandler);
 						vReader = null;
 					}
 						// Exception 处理

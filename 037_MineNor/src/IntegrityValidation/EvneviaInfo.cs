@@ -22,7 +22,7 @@ namespace MineNor.IntegrityValidation
 
 		private ILog iLog = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
-		private const string BackSlashChar = "\\";
+		private static readonly string BackSlashChar = Path.DirectorySeparatorChar.ToString();
 		private const string SlashChar = "/";
 		private string mNamespace = string.Empty;
 		private string mVersion = string.Empty;
@@ -220,7 +220,7 @@ namespace MineNor.IntegrityValidation
 					if (  mIsGovMaterials )
 					{
 						// With no version the matched namespace prefix is replaced by Root\Wdd and
-						// the remaining path kept, slashes turned into backslashes.
+						// the remaining path kept, slashes turned into folder separators.
 						if ( Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(mVersion) ) 
 						{
 							// old namespace with domain name
@@ -260,7 +260,7 @@ namespace MineNor.IntegrityValidation
 
 		/// <summary>
 		/// Stores the schema path relative to Root\Wdd, Root\Udd or the root, lower-cased, without
-		/// a leading backslash; with fullRemainPath only the root is removed.
+		/// a leading folder separator; with fullRemainPath only the root is removed.
 		/// </summary>
 		public void SetRemainFile(string fullFile, bool fullRemainPath)
 		{

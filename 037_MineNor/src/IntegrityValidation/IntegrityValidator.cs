@@ -183,7 +183,7 @@ namespace MineNor.IntegrityValidation
 								if ( !safed.CheckIntegrity(xsdCodeListFile) )
 								{
 									mIsIntegrityValid = false;
-									mValidationList.Add(ResourcesHelper.GetFormattedMessage("E-1018", schemaFile, xsdCodeListFile, mEvneviaInfo.Version), ValidationType.CustomError);
+									mValidationList.Add(ResourcesHelper.GetFormattedMessage("E-1018", schemaFile, xsdCodeListFile.FullURI, mEvneviaInfo.Version), ValidationType.CustomError);
 								}
 								else
 									mIsIntegrityValid = true;

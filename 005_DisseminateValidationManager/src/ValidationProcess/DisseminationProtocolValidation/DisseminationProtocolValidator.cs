@@ -281,7 +281,7 @@ namespace DisseminateValidationManager.ValidationProcess.DisseminationProtocolVa
                 return;
             }
 
-            DigitalSignatureVerificationEnum dsve = DigitalSignatureVerificationEnum.DsnotSigned;
+            DigitalSignatureVerificationEnum dsve = DigitalSignatureVerificationEnum.NoDigitalSignatureTag;
             String ddFile = FileTool.FilePath(dfVO.DisseminationFolder, ddf.DomainDataFile.FileName);
             XmlDocument xd = new XmlDocument();
 
@@ -291,7 +291,7 @@ namespace DisseminateValidationManager.ValidationProcess.DisseminationProtocolVa
             {
                 dsve = XmlSignatureHelper.VerifyXmlSignature(xd);
 
-                if (dsve == DigitalSignatureVerificationEnum.DsnotValid)
+                if (dsve == DigitalSignatureVerificationEnum.InvalidDigitalSignature)
                 {
                     dfVO.DisseminationInfo.SetVOWarningStatus();
                     
@@ -299,7 +299,7 @@ namespace DisseminateValidationManager.ValidationProcess.DisseminationProtocolVa
                     ddf.DomainDataFile.AddValidationError(ValidationErrorType.ValidationWarning, String.Format("Invalid xml digital signature in the domain data file {0}.", ddFile));
                 }
                 //if the xml has a digital signature
-                if ((dsve != DigitalSignatureVerificationEnum.DsnotSigned) && (ddf != null) && (ddf.DomainDataFile != null))
+                if ((dsve != DigitalSignatureVerificationEnum.NoDigitalSignatureTag) && (ddf != null) && (ddf.DomainDataFile != null))
                 {
                     ddf.DomainDataFile.IsDigitalSigned = true;
                 }

@@ -23,8 +23,6 @@ using MineNor.IntegrityValidation;
 
 using DisseminateValidationManager.ValueObjects;
 
-using StringHelper = Common.StringHelper;
-using DetermineValueHelper = Common.DetermineValueHelper;
 
 namespace DisseminateValidationManager.ValidationProcess.SDCTConversionValidation
 {
@@ -750,7 +748,7 @@ namespace DisseminateValidationManager.ValidationProcess.SDCTConversionValidatio
 				&& !StringHelper.CheckNullEmptyString.IsNullEmptyString(sourceXmlFile.ConversionSourceFile)
 				&& File.Exists(sourceXmlFile.ConversionSourceFile))
 			{
-				DigitalSignatureVerificationEnum verfiyEnumRet = DigitalSignatureVerificationEnum.dsNoSignature;
+				DigitalSignatureVerificationEnum verfiyEnumRet = DigitalSignatureVerificationEnum.NoDigitalSignatureTag;
 				
 				XmlDocument xDoc= new XmlDocument();
 				xDoc.XmlResolver = null;
@@ -763,13 +761,13 @@ namespace DisseminateValidationManager.ValidationProcess.SDCTConversionValidatio
 					 */
 					verfiyEnumRet = XmlSignatureHelper.VerifyXmlSignature(xDoc);
 
-					if( verfiyEnumRet == DigitalSignatureVerificationEnum.dsInvalidSignature)
+					if( verfiyEnumRet == DigitalSignatureVerificationEnum.InvalidDigitalSignature)
 						sourceXmlFile.AddValidationError(ValidationErrorType.ValidationWarning,
 															string.Format( "Invalid xml digital signature in the domain data file {0}.", sourceXmlFile.ConversionSourceFile));
 
 					// Any result other than "no signature", including an invalid one, marks the
 					// file as signed. An invalid signature is only a warning.
-					if( verfiyEnumRet != DigitalSignatureVerificationEnum.dsNoSignature
+					if( verfiyEnumRet != DigitalSignatureVerificationEnum.NoDigitalSignatureTag
 						&& sourceXmlFile != null)
 					{
 						sourceXmlFile.SourceFileIsDigitalSigned = true;						

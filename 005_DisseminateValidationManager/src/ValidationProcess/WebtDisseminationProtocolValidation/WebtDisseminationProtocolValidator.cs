@@ -372,7 +372,7 @@ namespace DisseminateValidationManager.ValidationProcess.WebtDisseminationProtoc
 		{
 			if (dfVO != null && ddf != null)
 			{
-				DigitalSignatureVerificationEnum iRetValue = DigitalSignatureVerificationEnum.NOT_SIGNED;
+				DigitalSignatureVerificationEnum iRetValue = DigitalSignatureVerificationEnum.NoDigitalSignatureTag;
 				string strDDF = FileTool.FilePath(dfVO.DisseminationFolder, ddf.DomainDataFile.FileName);
 				XmlDocument xmlDocToVerify = new XmlDocument();
 				xmlDocToVerify.Load(strDDF);
@@ -381,7 +381,7 @@ namespace DisseminateValidationManager.ValidationProcess.WebtDisseminationProtoc
 				{
 					iRetValue = XmlSignatureHelper.VerifyXmlSignature(xmlDocToVerify);
 
-					if (iRetValue == DigitalSignatureVerificationEnum.VERIFY_FAILED)
+					if (iRetValue == DigitalSignatureVerificationEnum.InvalidDigitalSignature)
 					{
 						dfVO.SetVOWarningStatus();
 						ddf.AddValidationError(ValidationErrorType.ValidationWarning,
@@ -391,7 +391,7 @@ namespace DisseminateValidationManager.ValidationProcess.WebtDisseminationProtoc
 							string.Format("Invalid xml digital signature in the domain data file {0}.", strDDF));
 					}
 
-					if (iRetValue!=DigitalSignatureVerificationEnum.NOT_SIGNED && ddf!=null && ddf.DomainDataFile!=null)
+					if (iRetValue!=DigitalSignatureVerificationEnum.NoDigitalSignatureTag && ddf!=null && ddf.DomainDataFile!=null)
 						ddf.DomainDataFile.IsDigitalSigned = true;
 					else 
 						ddf.DomainDataFile.IsDigitalSigned = false;

@@ -10,7 +10,7 @@ using DBHelper;
 using DBHelper.DataSetHelper;
 using Common;
 using Common.NumberRoundingHelper;
-using Common.CustomEnums;
+using static Common.CustomEnums;
 using SearchCriteriaClass;
 using LanguageCaptionHelper;
 using Common.CustomDataTypes;
@@ -1934,9 +1934,9 @@ namespace ListSelectGridControl
 							tmpSrhColStyle.HeaderName);
 					else
 						col.HeaderText = tmpSrhColStyle.HeaderName;
-					if (tmpSrhColStyle.ColumnAdjustment == SearchGridColumnAdjustment.UseSpecifiedWidthColumnWidth)
+					if (tmpSrhColStyle.ColumnAdjustment == SearchGridColumnAdjustment.UserDefinedColumnAdjustment)
 					{
-						// A negative width under UseSpecifiedWidthColumnWidth turns the column
+						// A negative width under UserDefinedColumnAdjustment turns the column
 						// into an auto-sized one. The width is 0 for now, and the changed style is
 						// written back so CheckAutoSizeCols measures the column once data is
 						// bound.
@@ -1945,7 +1945,7 @@ namespace ListSelectGridControl
 						else
 						{
 							col.Width = 0;
-							tmpSrhColStyle.ColumnAdjustment = SearchGridColumnAdjustment.AutoColumnWidth;
+							tmpSrhColStyle.ColumnAdjustment = SearchGridColumnAdjustment.AutoColumnAdjustment;
 							m_SrhColStyleCollection[intCounter] = tmpSrhColStyle;
 						}
 					}
@@ -1977,7 +1977,7 @@ namespace ListSelectGridControl
 		public void AddTableStyleColumn()
 		{
 			// Same as the overload above, except that the width is applied whatever
-			// ColumnAdjustment says. Only a negative width switches a column to AutoColumnWidth.
+			// ColumnAdjustment says. Only a negative width switches a column to AutoColumnAdjustment.
 			try
 			{
 				DataGridKeyTrapTextBoxColumn col;
@@ -2000,7 +2000,7 @@ namespace ListSelectGridControl
 					else
 					{
 						col.Width = 0;
-						tmpSrhColStyle.ColumnAdjustment = SearchGridColumnAdjustment.AutoColumnWidth;
+						tmpSrhColStyle.ColumnAdjustment = SearchGridColumnAdjustment.AutoColumnAdjustment;
 						m_SrhColStyleCollection[intCounter] = tmpSrhColStyle;
 					}
 					if (!StringHelper.CheckNullEmptyString.IsNullEmptyString(tmpSrhColStyle.ColumnFormat))
@@ -2153,7 +2153,7 @@ namespace ListSelectGridControl
 		{
 			try
 			{
-				// Only styles marked AutoColumnWidth are measured; the others keep the width
+				// Only styles marked AutoColumnAdjustment are measured; the others keep the width
 				// AddTableStyleColumn gave them. The collection index is used as the column index
 				// in the table style, so both must list columns in the same order. Errors, such as
 				// an unbound grid, are ignored.
@@ -2167,7 +2167,7 @@ namespace ListSelectGridControl
 						if (intCounter <= intDataSourceTableColNum)
 						{
 							objSrhGridColStyle = m_SrhColStyleCollection[intCounter];
-							if (objSrhGridColStyle.ColumnAdjustment == SearchGridColumnAdjustment.AutoColumnWidth)
+							if (objSrhGridColStyle.ColumnAdjustment == SearchGridColumnAdjustment.AutoColumnAdjustment)
 								AutoSizeCol(intCounter);
 						}
 					}
@@ -3362,10 +3362,10 @@ namespace ListSelectGridControl
 					// applied, because no button is visible then.
 					if (intNumber > 0)
 						intWidthEach = objRounding.GetRoundIntegerValue(((this.pnlButton.Width-intWidthGap)/intNumber),
-							0,5,RoundingPolicy.RoundTowardNearestIntegerValue,RoundBehaviour.UseArithmeticRoundingFinalResult);
+							0,5,RoundingPolicy.RoundToNearestInteger,RoundBehaviour.CommonRound);
 					else
 						intWidthEach = objRounding.GetRoundIntegerValue(((this.pnlButton.Width-intWidthGap)),
-							0,5,RoundingPolicy.RoundTowardNearestIntegerValue,RoundBehaviour.UseArithmeticRoundingFinalResult);
+							0,5,RoundingPolicy.RoundToNearestInteger,RoundBehaviour.CommonRound);
 					// Each button has 8 px above and below it. The 48 px panel set in
 					// InitializeComponent gives 32 px buttons at y = 8. The clamp keeps a panel
 					// under 16 px tall from producing a negative height.

@@ -3,6 +3,7 @@ namespace SearchCriteriaClass
     using System;
     using System.Windows.Forms;
     using System.Drawing;
+    using DataGridComboBoxColumn;
 	/// <summary>
 	/// Every cell counts as enabled unless a CheckCellEnabled handler sets EnableValue to false.
 	/// </summary>

@@ -5,7 +5,6 @@ using Common;
 using Common.StringHelper;
 using System.Data;
 using LanguageCaptionHelper;
-using Common.ReferencedPath;
 using System.Windows.Forms;
 using System.Drawing;
 using log4net;

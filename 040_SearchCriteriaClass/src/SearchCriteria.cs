@@ -2,7 +2,6 @@ using System;
 using Common.CustomDataTypes;
 using System.Windows.Forms;
 using System.Drawing;
-using Common.ReferencedPath;
 using log4net;
 using Common.LoggerHelper;
 

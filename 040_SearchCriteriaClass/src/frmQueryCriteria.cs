@@ -16,9 +16,12 @@ using Common.NumericHelper;
 using Common.DateTimeHelper;
 using Common.DetermineValueHelper;
 using log4net;
+using DataGridComboBoxColumn;
 
 namespace SearchCriteriaClass
 {
+	using DataGridComboBoxColumn = global::DataGridComboBoxColumn.DataGridComboBoxColumn;
+
 	/// <summary>
 	/// Summary description for frmQueryCriteria.
 	/// </summary>
@@ -959,7 +962,7 @@ namespace SearchCriteriaClass
 			bool				blnCont				= true;
 			string				strOperator			= string.Empty;
 			string				strValue			= string.Empty;
-			CustomEnums.SearchColumnDataType	enumDataType	= CustomEnums.SearchColumnDataType.CDT_String;
+			CustomEnums.SearchColumnDataType	enumDataType	= CustomEnums.SearchColumnDataType.StringType;
 			bool				blnInvalidValue		= false;
 			int					intValue			= 0;
 
@@ -1000,7 +1003,7 @@ namespace SearchCriteriaClass
 						{
 							switch(enumDataType)
 							{
-								case CustomEnums.SearchColumnDataType.CDT_Integer:
+								case CustomEnums.SearchColumnDataType.IntgerType:
 							
 									try
 									{
@@ -1016,7 +1019,7 @@ namespace SearchCriteriaClass
 									}
 									break;
 								
-								case CustomEnums.SearchColumnDataType.CDT_Numeric:
+								case CustomEnums.SearchColumnDataType.NumericType:
 							
 									try
 									{
@@ -1029,7 +1032,7 @@ namespace SearchCriteriaClass
 									}
 									break;
 
-								case CustomEnums.SearchColumnDataType.CDT_DateTime:
+								case CustomEnums.SearchColumnDataType.DateTimeType:
 									// prevent user input not in DateTime format
 									try
 									{
@@ -1097,7 +1100,7 @@ namespace SearchCriteriaClass
                             Common.DetermineValueHelper.NullVal.IfNullIntegerVal(
                                             m_dtTB.Rows[intCheckRow][m_cstrDataTypeCol],0)))
 						{
-							case CustomEnums.SearchColumnDataType.CDT_Integer:
+							case CustomEnums.SearchColumnDataType.IntgerType:
 							
 								try
 								{
@@ -1112,7 +1115,7 @@ namespace SearchCriteriaClass
 								}
 								break;
 								
-							case CustomEnums.SearchColumnDataType.CDT_Numeric:
+							case CustomEnums.SearchColumnDataType.NumericType:
 							
 								try
 								{
@@ -1125,7 +1128,7 @@ namespace SearchCriteriaClass
 								}
 								break;
 
-							case CustomEnums.SearchColumnDataType.CDT_DateTime:
+							case CustomEnums.SearchColumnDataType.DateTimeType:
 								// prevent user input not in DateTime format
 								try
 								{

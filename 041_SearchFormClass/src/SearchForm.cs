@@ -6,7 +6,7 @@ using System.Reflection;
 using log4net;
 using Common.StringHelper;
 using Common.FileHelper;
-using Common.CustomEnums;
+using static Common.CustomEnums;
 using Common.CustomDataTypes;
 using LanguageCaptionHelper;
 using Common.LoggerHelper;
@@ -463,7 +463,7 @@ namespace SearchFormClass
                         textboxCol.HeaderText = SearchGridCol.HeaderName;
                     }
 
-                    if (SearchGridCol.ColumnAdjustment == SearchGridColumnAdjustment.EnteredWidth)
+                    if (SearchGridCol.ColumnAdjustment == SearchGridColumnAdjustment.UserDefinedColumnAdjustment)
                     {
                         if (SearchGridCol.ColumnWidth >= 0)
                         {
@@ -473,10 +473,10 @@ namespace SearchFormClass
                         {
                             textboxCol.Width = 0;
 
-                            // A negative width under EnteredWidth becomes width 0 with Auto
-                            // adjustment. The changed entry is written back so the collection
+                            // A negative width under UserDefinedColumnAdjustment becomes width 0 with
+                            // AutoColumnAdjustment. The changed entry is written back so the collection
                             // passed on to the form in ShowSearchForm holds Auto.
-                            SearchGridCol.ColumnAdjustment = SearchGridColumnAdjustment.Auto;
+                            SearchGridCol.ColumnAdjustment = SearchGridColumnAdjustment.AutoColumnAdjustment;
                             m_SearchColumnStyleCollection[j] = SearchGridCol;
                         }
                     }
@@ -544,7 +544,7 @@ namespace SearchFormClass
                     {
                         textboxCol.Width = 0;
 
-                        SearchGridCol.ColumnAdjustment = SearchGridColumnAdjustment.Auto;
+                        SearchGridCol.ColumnAdjustment = SearchGridColumnAdjustment.AutoColumnAdjustment;
                         m_SearchColumnStyleCollection[j] = SearchGridCol;
                     }
 

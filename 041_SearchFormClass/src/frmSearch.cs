@@ -11,10 +11,11 @@ using System.IO;
 using log4net;
 using LanguageCaptionHelper;
 using Common.StringHelper;
-using Common.CustomEnums;
+using static Common.CustomEnums;
 using Common.CustomDataTypes;
 using DBHelper;
 using FlatButtonControl;
+using SearchCriteriaClass;
 
 
 
@@ -316,6 +317,22 @@ namespace SearchFormClass
 				dgSearch.ScrollToRow(0);
 
 			FocusDataGrid();
+		}
+
+		private void frmSearch_Load(object sender, System.EventArgs e)
+		{
+			try
+			{
+				lblSearch.Text = m_strSearchDesc;
+				// The highest row index a click or key may pick.
+				m_intMAXTableRow = ((DataTable)this.dgSearch.DataSource).Rows.Count - 1;
+				// A point just inside cell (0,0): hit-testing it gives the top-left visible cell.
+				Rectangle rctCell00 = dgSearch.GetCellBounds(0, 0);
+				pointInCell00 = new Point(rctCell00.X + 4, rctCell00.Y + 4);
+				if (m_blnAutoAdjustColumnWidth) AutoSizeTable();
+				txtSearch.Focus();
+			}
+			catch { }
 		}
 
 		private void frmSearch_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -725,13 +742,13 @@ namespace SearchFormClass
 
 				if (MaxSearchColumnGridStyleCollection > 0)
 				{
-					// Style i is applied to grid column i. Only styles marked Parent are sized to
+					// Style i is applied to grid column i. Only styles marked AutoColumnAdjustment are sized to
 					// their content.
 					for (i = 0; i <= MaxSearchColumnGridStyleCollection - 1; i++)
 						if (i <= MaxCols)
 						{
 							scgsNow = SearchColumnGridStyleCollection[i];
-							if (scgsNow.ColumnAdjustment == SearchGridColumnAdjustment.Parent)
+							if (scgsNow.ColumnAdjustment == SearchGridColumnAdjustment.AutoColumnAdjustment)
 								AutoSizeCol(i);
 						}
 				}

@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 
 using Common;
-using Common.CustomClasses;
-using Common.DataControls.FilterCriteria;
 using Common.CustomDataTypes;
-using Common.CustomEnums;
+using static Common.CustomEnums;
 using LanguageCaptionHelper;
 
 namespace TextEditBoxControl
@@ -121,8 +119,8 @@ namespace TextEditBoxControl
                 // Each label handler forwards to its subscriber only when one is attached; any
                 // exception from the subscriber is caught and routed to ClassErrorHandle with this
                 // method's name instead of propagating to the label.
-                if (bd != null)
-                    bd(sender, e);
+                if (LabelDescriptionChangeUICues != null)
+                    LabelDescriptionChangeUICues(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -135,8 +133,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_Click event is raised
 			try 
 			{
-                if (be != null)
-                    be(sender, e); 
+                if (LabelDescriptionClick != null)
+                    LabelDescriptionClick(sender, e); 
 			}
 			catch(Exception err) 
 			{
@@ -149,8 +147,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_ContextMenuChanged event is raised
 			try 
 			{
-                if (bf != null)
-                    bf(sender, e);
+                if (LabelDescriptionContextMenuChanged != null)
+                    LabelDescriptionContextMenuChanged(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -163,8 +161,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_Disposed event is raised
 			try 
 			{
-                if (bg != null)
-                    bg(sender, e); 
+                if (LabelDescriptionDisposed != null)
+                    LabelDescriptionDisposed(sender, e); 
 			}
 			catch(Exception err) 
 			{
@@ -177,8 +175,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_DoubleClick event is raised
 			try 
 			{
-                if (bh != null)
-                    bh(sender, e);
+                if (LabelDescriptionDoubleClick != null)
+                    LabelDescriptionDoubleClick(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -191,8 +189,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_DragDrop event is raised
 			try 
 			{
-                if (bi != null)
-                    bi(sender, e); 
+                if (LabelDescriptionDragDrop != null)
+                    LabelDescriptionDragDrop(sender, e); 
 			}
 			catch(Exception err) 
 			{
@@ -205,8 +203,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_DragEnter event is raised
 			try 
 			{
-                if (bj != null)
-                    bj(sender, e); 
+                if (LabelDescriptionDragEnter != null)
+                    LabelDescriptionDragEnter(sender, e); 
 			}
 			catch(Exception err) 
 			{
@@ -219,8 +217,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_DragLeave event is raised
 			try 
 			{
-                if (bk != null)
-                    bk(sender, e);
+                if (LabelDescriptionDragLeave != null)
+                    LabelDescriptionDragLeave(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -233,8 +231,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_DragOver event is raised
 			try 
 			{
-                if (bl != null)
-                    bl(sender, e);
+                if (LabelDescriptionDragOver != null)
+                    LabelDescriptionDragOver(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -247,8 +245,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_FontChanged event is raised
 			try 
 			{
-                if (bm != null)
-                    bm(sender, e);
+                if (LabelDescriptionFontChanged != null)
+                    LabelDescriptionFontChanged(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -261,8 +259,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_ForeColorChanged event is raised
 			try 
 			{
-                if (bn != null)
-                    bn(sender, e);
+                if (LabelDescriptionForeColorChanged != null)
+                    LabelDescriptionForeColorChanged(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -275,8 +273,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_Leave event is raised
 			try 
 			{
-                if (bo != null)
-                    bo(sender, e);
+                if (LabelDescriptionLeave != null)
+                    LabelDescriptionLeave(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -289,8 +287,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_LostFocus event is raised
 			try 
 			{
-                if (bp != null)
-                    bp(sender, e);
+                if (LabelDescriptionLostFocus != null)
+                    LabelDescriptionLostFocus(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -303,8 +301,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_MouseDown event is raised
 			try 
 			{
-                if (bq != null)
-                    bq(sender, e);
+                if (LabelDescriptionMouseDown != null)
+                    LabelDescriptionMouseDown(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -317,8 +315,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_MouseEnter event is raised
 			try 
 			{
-                if (br != null)
-                    br(sender, e);
+                if (LabelDescriptionMouseEnter != null)
+                    LabelDescriptionMouseEnter(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -331,8 +329,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_MouseHover event is raised
 			try 
 			{
-                if (bs != null)
-                    bs(sender, e);
+                if (LabelDescriptionMouseHover != null)
+                    LabelDescriptionMouseHover(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -345,8 +343,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_MouseLeave event is raised
 			try 
 			{
-                if (bt != null)
-                    bt(sender, e);
+                if (LabelDescriptionMouseLeave != null)
+                    LabelDescriptionMouseLeave(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -359,8 +357,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_MouseMove event is raised
 			try 
 			{
-                if (bu != null)
-                    bu(sender, e);
+                if (LabelDescriptionMouseMove != null)
+                    LabelDescriptionMouseMove(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -373,8 +371,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_MouseUp event is raised
 			try 
 			{
-                if (bv != null)
-                    bv(sender, e);
+                if (LabelDescriptionMouseUp != null)
+                    LabelDescriptionMouseUp(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -387,8 +385,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_MouseWheel event is raised
 			try 
 			{
-                if (bw != null)
-                    bw(sender,e);
+                if (LabelDescriptionMouseWheel != null)
+                    LabelDescriptionMouseWheel(sender,e);
 			}
 			catch(Exception err) 
 			{
@@ -401,8 +399,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_RightToLeftChanged event is raised
 			try 
 			{
-                if (bx != null)
-                    bx(sender, e);
+                if (LabelDescriptionRightToLeftChanged != null)
+                    LabelDescriptionRightToLeftChanged(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -415,8 +413,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_SystemColorsChanged event is raised
 			try 
 			{
-                if (bz != null)
-                    bz(sender, e);
+                if (LabelDescriptionSystemColorsChanged != null)
+                    LabelDescriptionSystemColorsChanged(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -429,8 +427,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_TextAlignChanged event is raised
 			try 
 			{
-                if (ca != null)
-                    ca(sender, e);
+                if (LabelDescriptionTextAlignChanged != null)
+                    LabelDescriptionTextAlignChanged(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -443,8 +441,8 @@ namespace TextEditBoxControl
 			// Calls the label's private handler after the lblDesc_TextChanged event is raised
 			try 
 			{
-                if (cb != null)
-                    cb(sender, e);
+                if (LabelDescriptionTextChanged != null)
+                    LabelDescriptionTextChanged(sender, e);
 			}
 			catch(Exception err) 
 			{
@@ -522,6 +520,18 @@ namespace TextEditBoxControl
 		OpenFileDialog = 2,
 		SaveFileDialog = 3,
         OpenFolderDialog = 4
+	}
+
+	/// <summary>
+	/// Output format culture; each value is the Windows culture identifier (LCID) that
+	/// OutputFormatCultureInfo passes to new CultureInfo((int)value). LocalCulture is the user
+	/// default locale identifier (LOCALE_USER_DEFAULT).
+	/// </summary>
+	[Serializable]
+	public enum enumCultureInfo
+	{
+		LocalCulture = 0x0400,
+		English_United_States = 1033
 	}
 	
 	/// <summary>

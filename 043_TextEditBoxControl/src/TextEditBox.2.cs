@@ -114,20 +114,6 @@ namespace TextEditBoxControl
 		private bool m_UseOwnSearchAction = false;
 		#endregion  TextEditBox.cs Variable Storage Section
 
-		#region TextEditBox Constructor Initialization !
-
-		//Normal Constructor Method !
-		public TextEditBox()
-		{
-			// Required designer variable.
-			InitializeComponent();
-		    
-			// Intial Default Variable
-			InitialVar(); 
-		}
-
-		#endregion TextEditBox Constructor Initialization !
-
 		#region TextEditBox Dispose  & Initial Control Code  - Do not modify !
 		/// <summary> 
 		/// Clean up any resources being used.

@@ -6,9 +6,7 @@ using System.Reflection;
 using Common;
 using System.Resources;
 using Common.StringHelper;
-using Common.Validation;
-using Common.CustomEnums;
-using Common.Log;
+using static Common.CustomEnums;
 
 
 namespace TextEditBoxControl
@@ -823,7 +821,7 @@ namespace TextEditBoxControl
 		[System.ComponentModel.Category("Data"), 
 		System.ComponentModel.Description("Data source type to display data, such as DataSet, DataTable, DataView, etc"),
 		System.ComponentModel.Browsable(true), 
-		System.ComponentModel.DefaultValue(DataSourceType.NoneDataSource)]
+		System.ComponentModel.DefaultValue(DataSourceType.NotDefined)]
 		public DataSourceType DataSourceType
 		{
 			get { return m_DSType;}

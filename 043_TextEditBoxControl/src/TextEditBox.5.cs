@@ -11,7 +11,7 @@ using LanguageCaptionHelper;
 using SearchCriteriaClass;
 using SearchFormClass;
 using Common.CustomDataTypes;
-using Common.CustomEnums;
+using static Common.CustomEnums;
 using Common.StringHelper;
 using Common.NumericHelper;
 using Common.DetermineValueHelper;
@@ -44,7 +44,7 @@ namespace TextEditBoxControl
 			
 			try
 			{
-				// Only when the built-in whole-field check passes does the Validate event run, so
+				// Only when the built-in whole-field check passes does the TextEditBoxValidating event run, so
 				// a subscriber never sees input that has already failed the built-in check.
 				if(!this.WholeValidation(System.Convert.ToString("1")))
 				{
@@ -55,9 +55,9 @@ namespace TextEditBoxControl
 					#region 自訂Validate事件
 
                     myValidateEventArgs.LangCode = this.m_strLangCode;
-                    if (this.Validate != null)
+                    if (this.TextEditBoxValidating != null)
 					{
-						this.Validate(this, myValidateEventArgs);
+						this.TextEditBoxValidating(this, myValidateEventArgs);
 					}
                     // When a handler cancels, an explicit ErrorMessage takes priority over
                     // ErrorTag. The tag is looked up in the control's own language table under the
@@ -229,7 +229,7 @@ namespace TextEditBoxControl
             try
             {
                 // While the built-in search runs, m_blnValidTextContent is forced to false and
-                // then restored after the search and the SearchButtonClickEvent, so text written
+                // then restored after the search and the TextEditBoxButtonClicked event, so text written
                 // by the search is not content-validated mid-action. If an exception escapes, the
                 // flag is not restored.
                 if (!this.m_UseOwnSearchAction)
@@ -239,12 +239,12 @@ namespace TextEditBoxControl
 
                     this.PerformSearchDataAction();
 
-                    if (this.SearchButtonClickEvent != null)
-                        this.SearchButtonClickEvent(sender, e);
+                    if (this.TextEditBoxButtonClicked != null)
+                        this.TextEditBoxButtonClicked(sender, e);
                     this.m_blnValidTextContent = blnValidTextContent;
                 }
                 else
-                    this.OwnSearchAction(this, e);
+                    this.OnSearchButtonClick(this, e);
             }
             catch (Exception)
             {
@@ -272,11 +272,11 @@ namespace TextEditBoxControl
                 this.Parent.Invalidate();
                 this.Update();
 
-                // A SearchButtonSearchRecord handler may replace the data source, its type, the
+                // An OnSearchActiviated handler may replace the data source, its type, the
                 // grid column styles, the criteria and the table name. Everything it set is copied
                 // back before the grid is built from it.
-                if (this.SearchButtonSearchRecord != null)
-                    this.SearchButtonSearchRecord(this, oSearchBtnSearchRecordEvent);
+                if (this.OnSearchActiviated != null)
+                    this.OnSearchActiviated(this, oSearchBtnSearchRecordEvent);
 
                 this.m_DSType = oSearchBtnSearchRecordEvent.DataSourceType;
                 this.m_DataSource = oSearchBtnSearchRecordEvent.DataSource;
@@ -323,9 +323,9 @@ namespace TextEditBoxControl
 
                 // The event args are only copied back when a handler is attached. Without a
                 // handler, the control's search settings stay unchanged.
-                if (this.SearchCriteriaAction != null)
+                if (this.OnBeforeSearchCriteriaInvoke != null)
                 {
-                    this.SearchCriteriaAction(this, oSearchCriteriaActionEvent);
+                    this.OnBeforeSearchCriteriaInvoke(this, oSearchCriteriaActionEvent);
                     if (oSearchCriteriaActionEvent != null)
                     {
                         this.m_DSType = oSearchCriteriaActionEvent.DataSourceType;
@@ -351,7 +351,7 @@ namespace TextEditBoxControl
             try
             {
                 // The criteria dialog is only shown when criteria exist. It may return with the
-                // collection edited through the ref argument, and its out flag decides whether the
+                // collection edited through the ref argument, and its ref flag decides whether the
                 // lookup goes on.
                 if (this.m_srhQueryCollection != null && this.m_srhQueryCollection.Count > 0)
                 {
@@ -364,13 +364,13 @@ namespace TextEditBoxControl
                     oSearchCriteriaForm.ShowMSG = this.m_blnShowErrMSG;
                     oSearchCriteriaForm.FieldColumnUnableBrush = this.m_brhCriteriaFieldColumnUnable;
                     oSearchCriteriaForm.InputColumnUnableBrush = this.m_brhCriteriaInputColumnUnable;
-                    oSearchCriteriaForm.ShowSearchForm(out blnOmitSearchCritiria, ref this.m_srhQueryCollection);
+                    oSearchCriteriaForm.ShowSearchForm(ref blnOmitSearchCritiria, ref this.m_srhQueryCollection);
                 }
                 else
                     blnOmitSearchCritiria = true;
 
                 // blnOmitSearchCritiria is true both when there were no criteria and when the
-                // dialog reported it. Only then is SearchConditionAction raised and the result
+                // dialog reported it. Only then is OnSearchCriteriaActiviated raised and the result
                 // grid shown.
                 if (blnOmitSearchCritiria)
                 {
@@ -387,8 +387,8 @@ namespace TextEditBoxControl
                         this.ParentForm.Invalidate();
                     this.Update();
 
-                    if (this.SearchConditionAction != null)
-                        this.SearchConditionAction(this, oSearchEvent);
+                    if (this.OnSearchCriteriaActiviated != null)
+                        this.OnSearchCriteriaActiviated(this, oSearchEvent);
 
                     if (oSearchEvent != null)
                     {
@@ -468,10 +468,10 @@ namespace TextEditBoxControl
                         this.m_strDialogFileNames.Add(this.SaveFileDialog.FileName);
                     this.ShowOutToTextBox();
 
-                    if (this.AfterActionColumnChange != null)
+                    if (this.OnDialogBoxActivated != null)
                     {
                         System.EventArgs oAfterActionColumnChangeEvent = new EventArgs();
-                        this.AfterActionColumnChange(this, oAfterActionColumnChangeEvent);
+                        this.OnDialogBoxActivated(this, oAfterActionColumnChangeEvent);
                     }
                 }
             }
@@ -485,7 +485,7 @@ namespace TextEditBoxControl
             try
             {
                 // The dialog result is ignored. After Cancel, the current FileName or FileNames
-                // are still written to the text box and AfterActionColumnChange is still raised.
+                // are still written to the text box and OnDialogBoxActivated is still raised.
                 this.OpenFileDialog.ShowDialog();
                 if (this.OpenFileDialog.Multiselect)
                 {
@@ -511,10 +511,10 @@ namespace TextEditBoxControl
 
                 this.ShowOutToTextBox();
 
-                if (this.AfterActionColumnChange != null)
+                if (this.OnDialogBoxActivated != null)
                 {
                     System.EventArgs oAfterActionColumnChangeEvent = new EventArgs();
-                    this.AfterActionColumnChange(this, oAfterActionColumnChangeEvent);
+                    this.OnDialogBoxActivated(this, oAfterActionColumnChangeEvent);
                 }
             }
             catch (Exception myException)
@@ -533,13 +533,13 @@ namespace TextEditBoxControl
                 if(this.FolderBrowserDialog.ShowDialog() == DialogResult.OK)
                 {
                     // Only an OK result writes the selected path and raises
-                    // AfterActionColumnChange. Cancel leaves the text untouched.
+                    // OnDialogBoxActivated. Cancel leaves the text untouched.
                     this.txtEdit.Text = this.FolderBrowserDialog.SelectedPath;
 
-                    if (this.AfterActionColumnChange != null)
+                    if (this.OnDialogBoxActivated != null)
                     {
                         System.EventArgs oAfterActionColumnChangeEvent = new EventArgs();
-                        this.AfterActionColumnChange(this, oAfterActionColumnChangeEvent);
+                        this.OnDialogBoxActivated(this, oAfterActionColumnChangeEvent);
                     }
                 }
             }
@@ -559,7 +559,7 @@ namespace TextEditBoxControl
                 this.PerformFolderDialogSection();
             else
             {
-                // SearchCriteriaAction runs first so that a handler can supply criteria. Either
+                // OnBeforeSearchCriteriaInvoke runs first so that a handler can supply criteria. Either
                 // the criteria-selection flag or a non-empty collection then routes to the
                 // criteria dialog instead of going straight to the grid.
                 this.PerformBeforeSearchCriteriaAction();
@@ -571,7 +571,7 @@ namespace TextEditBoxControl
         }
         /// <summary>
         /// blnFound starts as true, so the method reports found when there is no data source, when
-        /// the type is NONE, when no table resolves, or when an exception occurs. Only an actual
+        /// the type is NotDefined, when no table resolves, or when an exception occurs. Only an actual
         /// search can return false.
         /// </summary>
         private bool InstantSearchRecord(string strFind) 
@@ -582,19 +582,19 @@ namespace TextEditBoxControl
 
             try
             {
-                if (this.m_DSType != DataSourceType.NONE && this.m_DataSource != null)
+                if (this.m_DSType != DataSourceType.NotDefined && this.m_DataSource != null)
                 {
                     switch (this.m_DSType)
                     {
-                        case DataSourceType.DATASET:
+                        case DataSourceType.DataSet:
                             dt = this.SearchTableFromDataSet(this.m_strTableName);
                             break;
-                        case DataSourceType.DATATABLE:
-                            // For DATATABLE, m_DataSource must really be a DataTable, or this cast
+                        case DataSourceType.DataTable:
+                            // For DataTable, m_DataSource must really be a DataTable, or this cast
                             // throws and the method reports found.
                             dt = (DataTable)this.m_DataSource;
                             break;
-                        case DataSourceType.DATAVIEW:
+                        case DataSourceType.DataView:
                             dt = this.SearchTableFromDataView(this.m_strTableName);
                             break;
                     }
@@ -628,7 +628,7 @@ namespace TextEditBoxControl
                 this.m_SearchField = enumSearchableField.NotSearchable;
                 this.m_dblEditLabelRatio = 0.0;
                 this.m_DataSource = null;
-                this.m_DSType = DataSourceType.NONE;
+                this.m_DSType = DataSourceType.NotDefined;
                 this.m_Font = this.Font;
                 this.m_SrhColStyleCollection = new SearchGridColumnStyleCollection();
                 this.m_blnShowErrMSG = true;
@@ -687,8 +687,8 @@ namespace TextEditBoxControl
                 
                 if(this.m_DSSelfLang != null)
                 {
-                    this.btnSearch.Text = LanguageCaptionHelper.LanguageCaptionTool.GetLangTextMSG(this.m_DSSelfLang, this.m_strLangCode, this.m_cstrControlName, this.btnSearch.Name);
-                    this.ttpTextEditBox.SetToolTip(this.btnSearch, LanguageCaptionHelper.LanguageCaptionTool.GetLangToolTip(this.m_DSSelfLang, this.m_strLangCode, this.m_cstrControlName, this.btnSearch.Name));
+                    this.btnSearch.Text = LanguageCaptionHelper.LanguageCaptionTool.GetLangTextMSG(this.m_DSSelfLang, this.m_strLangCode, m_cstrControlName, this.btnSearch.Name);
+                    this.ttpTextEditBox.SetToolTip(this.btnSearch, LanguageCaptionHelper.LanguageCaptionTool.GetLangToolTip(this.m_DSSelfLang, this.m_strLangCode, m_cstrControlName, this.btnSearch.Name));
                 }
             }
             catch(Exception)
@@ -820,22 +820,22 @@ namespace TextEditBoxControl
             
             try
             {
-                if (this.m_DSType != DataSourceType.NONE && this.m_DataSource != null)
+                if (this.m_DSType != DataSourceType.NotDefined && this.m_DataSource != null)
                 {
                     switch (this.m_DSType)
                     {
-                        case DataSourceType.DATASET:
+                        case DataSourceType.DataSet:
                             dt = this.SearchTableFromDataSet(this.m_strTableName);
                             break;
-                        case DataSourceType.DATATABLE:
+                        case DataSourceType.DataTable:
                             dt = (DataTable)this.m_DataSource;
                             break;
-                        case DataSourceType.DATAVIEW:
+                        case DataSourceType.DataView:
                             dt = this.SearchTableFromDataView(this.m_strTableName);
                             break;
                     }
                     // An empty or unresolved table goes down the not-found path. There, a handler
-                    // of SearchButtonSearchRecordNotFound may rewrite ErrorMessage before it is
+                    // of OnTextEditBoxValidatingError may rewrite ErrorMessage before it is
                     // stored and shown.
                     if (dt != null && dt.Rows.Count > 0)
                     {
@@ -851,11 +851,11 @@ namespace TextEditBoxControl
                         // Without the language table, ErrorMessage keeps whatever default the
                         // event args start with.
                         if(this.m_DSSelfLang != null)
-                            oSearchBtnErrorEvent.ErrorMessage = LanguageCaptionHelper.LanguageCaptionTool.GetLangTextMSG(this.m_DSSelfLang, this.m_strLangCode, this.m_cstrControlName, NoSearchRecordTAG);
+                            oSearchBtnErrorEvent.ErrorMessage = LanguageCaptionHelper.LanguageCaptionTool.GetLangTextMSG(this.m_DSSelfLang, this.m_strLangCode, m_cstrControlName, NoSearchRecordTAG);
                         oSearchBtnErrorEvent.LangCode = this.m_strLangCode;
 
-                        if (this.SearchButtonSearchRecordNotFound != null)
-                            this.SearchButtonSearchRecordNotFound(this, oSearchBtnErrorEvent);
+                        if (this.OnTextEditBoxValidatingError != null)
+                            this.OnTextEditBoxValidatingError(this, oSearchBtnErrorEvent);
                         
                         this.m_strLastValidateErrorMSG = oSearchBtnErrorEvent.ErrorMessage;
                         if (this.m_blnShowErrorIndicator)

@@ -527,17 +527,17 @@ namespace TextEditBoxControl
                         bool blnTempValidStatus = m_blnValidTextContent;
                         m_blnValidTextContent = false;
                         this.PerformSearchDataAction();
-                        if (j != null)
+                        if (TextEditBoxButtonClicked != null)
                         {
-                            j(this, new System.EventArgs());
+                            TextEditBoxButtonClicked(this, new System.EventArgs());
                         }
                         m_blnValidTextContent = blnTempValidStatus;
                     }
                     else
                     {
-                        // With an own search action, g is raised without a null check; an
+                        // With an own search action, OnSearchButtonClick is raised without a null check; an
                         // exception from that call is caught and logged below.
-                        g(this, new System.EventArgs());
+                        OnSearchButtonClick(this, new System.EventArgs());
                     }
                 }
             }
@@ -585,9 +585,9 @@ namespace TextEditBoxControl
                         break;
                 }
                 // Subscribers get every key, including the hotkeys handled above.
-                if (af != null)
+                if (TextEditBoxTextKeyDown != null)
                 {
-                    af(sender, e);
+                    TextEditBoxTextKeyDown(sender, e);
                 }
             }
             catch (Exception ex)
@@ -815,9 +815,9 @@ namespace TextEditBoxControl
                 }
                 // Rejected keys return early, so subscribers only see characters the style
                 // accepted.
-                if (ag != null)
+                if (TextEditBoxTextKeyPress != null)
                 {
-                    ag(sender, e);
+                    TextEditBoxTextKeyPress(sender, e);
                 }
             }
             catch (System.Exception ex)
@@ -857,9 +857,9 @@ namespace TextEditBoxControl
                             m_strLastValidateErrorMSG = objError.ErrorMessage;
                         }
                         objError.LangCode = m_strLangCode;
-                        if (b != null)
+                        if (OnTextEditBoxValidatingError != null)
                         {
-                            b(this, objError);
+                            OnTextEditBoxValidatingError(this, objError);
                         }
                         // This is assigned again after the event, so a handler that rewrites
                         // ErrorMessage decides the stored and shown text.
@@ -952,9 +952,9 @@ namespace TextEditBoxControl
                         m_strLastValidateErrorMSG = objError.ErrorMessage;
                     }
                     objError.LangCode = m_strLangCode;
-                    if (b != null)
+                    if (OnTextEditBoxValidatingError != null)
                     {
-                        b(this, objError);
+                        OnTextEditBoxValidatingError(this, objError);
                     }
                     m_strLastValidateErrorMSG = objError.ErrorMessage;
                     if (m_blnShowErrorIndicator)
@@ -1119,9 +1119,9 @@ namespace TextEditBoxControl
                                         objError.ErrorMessage = sbBuff1.ToString();
                                     }
                                     objError.LangCode = m_strLangCode;
-                                    if (b != null)
+                                    if (OnTextEditBoxValidatingError != null)
                                     {
-                                        b(this, objError);
+                                        OnTextEditBoxValidatingError(this, objError);
                                     }
                                     // Each missing entry adds one message line, so "a.txt;b.txt"
                                     // with both missing gives two lines joined by "\r\n", and that
@@ -1156,9 +1156,9 @@ namespace TextEditBoxControl
                                         objError.ErrorMessage = sbBuff1.ToString();
                                     }
                                     objError.LangCode = m_strLangCode;
-                                    if (b != null)
+                                    if (OnTextEditBoxValidatingError != null)
                                     {
-                                        b(this, objError);
+                                        OnTextEditBoxValidatingError(this, objError);
                                     }
 
                                     if (sbBuff2.Length > 0)
@@ -1193,9 +1193,9 @@ namespace TextEditBoxControl
                             objError.ErrorMessage = LanguageCaptionHelper.LanguageCaptionTool.GetLangTextMSG(m_DSSelfLang, m_strLangCode, m_cstrControlName, TextEditBox.InvalidInputValueTAG);
                         }
                         objError.LangCode = m_strLangCode;
-                        if (b != null)
+                        if (OnTextEditBoxValidatingError != null)
                         {
-                            b(this, objError);
+                            OnTextEditBoxValidatingError(this, objError);
                         }
                         m_strLastValidateErrorMSG = objError.ErrorMessage;
                         if (m_blnShowErrorIndicator)

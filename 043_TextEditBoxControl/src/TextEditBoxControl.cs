@@ -8,13 +8,10 @@ using System.Reflection;
 using log4net;
 using log4net.Config;
 
-using Common.AppInitLogManager;
-using Common.SerializeLayoutHelper;
 using Common.NumericHelper;
 using Common.StringHelper;
 using Common.DateTimeHelper;
 
-using DBHelper.MSAccessHelper;
 using LanguageCaptionHelper;
 
 namespace TextEditBoxControl
@@ -44,7 +41,7 @@ namespace TextEditBoxControl
 					m_objTextEditBoxErrorEventArgs.LangCode = m_strLangCode;
 					// The event goes out before the error provider is set, and the message a
 					// handler leaves in the args is the one displayed.
-					if(m_TextBoxInvalidEvent != null) m_TextBoxInvalidEvent(this, m_objTextEditBoxErrorEventArgs);
+					if(OnTextEditBoxValidatingError != null) OnTextEditBoxValidatingError(this, m_objTextEditBoxErrorEventArgs);
 					// The stored message stays null when m_DSSelfLang is null, unless a handler of
 					// the invalid event filled it in. Handlers run before this line, so anything
 					// they write into ErrorMessage is what gets stored and shown.
@@ -118,7 +115,7 @@ namespace TextEditBoxControl
 					m_strLastValidateErrorMSGTag = InvalidDateTimeValueTAG;
 					if(m_DSSelfLang != null) m_objTextEditBoxErrorEventArgs.ErrorMessage = LanguageCaptionTool.GetLangTextMSG(m_DSSelfLang, m_strLangCode, m_cstrControlName, InvalidDateTimeValueTAG);
 					m_objTextEditBoxErrorEventArgs.LangCode = m_strLangCode;
-					if(m_TextBoxInvalidEvent != null) m_TextBoxInvalidEvent(this, m_objTextEditBoxErrorEventArgs);
+					if(OnTextEditBoxValidatingError != null) OnTextEditBoxValidatingError(this, m_objTextEditBoxErrorEventArgs);
 					m_strLastValidateErrorMSG = m_objTextEditBoxErrorEventArgs.ErrorMessage;
 					if(m_blnShowErrorIndicator)
 					{
@@ -183,7 +180,7 @@ namespace TextEditBoxControl
 					m_strLastValidateErrorMSGTag = InvalidDateValueTAG;
 					if(m_DSSelfLang != null) m_objTextEditBoxErrorEventArgs.ErrorMessage = LanguageCaptionTool.GetLangTextMSG(m_DSSelfLang, m_strLangCode, m_cstrControlName, InvalidDateValueTAG);
 					m_objTextEditBoxErrorEventArgs.LangCode = m_strLangCode;
-					if(m_TextBoxInvalidEvent != null) m_TextBoxInvalidEvent(this, m_objTextEditBoxErrorEventArgs);
+					if(OnTextEditBoxValidatingError != null) OnTextEditBoxValidatingError(this, m_objTextEditBoxErrorEventArgs);
 					m_strLastValidateErrorMSG = m_objTextEditBoxErrorEventArgs.ErrorMessage;
 					if(m_blnShowErrorIndicator)
 					{
@@ -260,7 +257,7 @@ namespace TextEditBoxControl
 					m_strLastValidateErrorMSGTag = InvalidTimeValueTAG;
 					if(m_DSSelfLang != null) m_objTextEditBoxErrorEventArgs.ErrorMessage = LanguageCaptionTool.GetLangTextMSG(m_DSSelfLang, m_strLangCode, m_cstrControlName, InvalidTimeValueTAG);
 					m_objTextEditBoxErrorEventArgs.LangCode = m_strLangCode;
-					if(m_TextBoxInvalidEvent != null) m_TextBoxInvalidEvent(this, m_objTextEditBoxErrorEventArgs);
+					if(OnTextEditBoxValidatingError != null) OnTextEditBoxValidatingError(this, m_objTextEditBoxErrorEventArgs);
 					m_strLastValidateErrorMSG = m_objTextEditBoxErrorEventArgs.ErrorMessage;
 					if(m_blnShowErrorIndicator)
 					{
@@ -329,7 +326,7 @@ namespace TextEditBoxControl
 						m_strLastValidateErrorMSGTag = RecordNotExistValueTAG;
 						if(m_DSSelfLang != null) m_objTextEditBoxErrorEventArgs.ErrorMessage = LanguageCaptionTool.GetLangTextMSG(m_DSSelfLang, m_strLangCode, m_cstrControlName, RecordNotExistValueTAG);
 						m_objTextEditBoxErrorEventArgs.LangCode = m_strLangCode;
-						if(m_TextBoxInvalidEvent != null) m_TextBoxInvalidEvent(this, m_objTextEditBoxErrorEventArgs);
+						if(OnTextEditBoxValidatingError != null) OnTextEditBoxValidatingError(this, m_objTextEditBoxErrorEventArgs);
 						m_strLastValidateErrorMSG = m_objTextEditBoxErrorEventArgs.ErrorMessage;
 						// The description is cleared on a failed lookup, so it cannot keep showing
 						// the text of an earlier match.
@@ -389,7 +386,7 @@ namespace TextEditBoxControl
 				}
 
 				//保留給左補右補用途
-				if(m_enumPad != enumPadding.Nopadding && m_strPadChar.Length > 0) 
+				if(m_enumPad != enumPadding.NoPad && m_strPadChar.Length > 0) 
 				{
 					// Padding fills up to txtEdit.MaxLength, not to the pattern length. Char.Parse
 					// throws unless m_strPadChar is exactly one character, and the catch below
@@ -582,7 +579,7 @@ namespace TextEditBoxControl
 				ClearTextBoxErrorProvider();
 				// The outer validated event is forwarded only when content validation is on, and
 				// the error icon is cleared either way.
-				if(m_blnValidTextContent) if(m_TextBoxValidatedEvent != null) this.m_TextBoxValidatedEvent(sender, e);
+				if(m_blnValidTextContent) if(TextEditBoxValidated != null) this.TextEditBoxValidated(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -609,7 +606,7 @@ namespace TextEditBoxControl
 				// their own show options. Size is recalculated since hidden parts change the
 				// layout.
 				this.txtEdit.Visible = this.Visible;
-				if(m_SearchField != enumSearchableField.Nonsearchable && m_blnShowSearchButton)this.btnSearch.Visible = this.Visible;
+				if(m_SearchField != enumSearchableField.NotSearchable && m_blnShowSearchButton)this.btnSearch.Visible = this.Visible;
 				if(m_blnShowDescLabel)this.lblDesc.Visible = this.Visible;
 				CalculateControlHeightWidth();
 				this.Invalidate();
@@ -627,7 +624,7 @@ namespace TextEditBoxControl
 			{
 				//for resolving can't set control enabled = false bug
 				this.txtEdit.Enabled = this.Enabled;
-				if(m_SearchField != enumSearchableField.Nonsearchable && m_blnShowSearchButton)this.btnSearch.Enabled = this.Enabled;
+				if(m_SearchField != enumSearchableField.NotSearchable && m_blnShowSearchButton)this.btnSearch.Enabled = this.Enabled;
 				if(m_blnShowDescLabel)this.lblDesc.Enabled = this.Enabled;
 				CalculateControlHeightWidth();
 				this.Invalidate();
@@ -645,7 +642,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditAcceptsTabChangedEvent != null) m_txtEditAcceptsTabChangedEvent(sender, e);
+				if(TextEditBoxTextAcceptsTabChanged != null) TextEditBoxTextAcceptsTabChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -657,7 +654,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditAutoSizeChangedEvent != null) m_txtEditAutoSizeChangedEvent(sender, e);
+				if(TextEditBoxTextAutoSizeChanged != null) TextEditBoxTextAutoSizeChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -669,7 +666,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditBackColorChangedEvent != null) m_txtEditBackColorChangedEvent(sender, e);
+				if(TextEditBoxTextBackColorChanged != null) TextEditBoxTextBackColorChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -681,7 +678,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditBindingContextChangedEvent != null) m_txtEditBindingContextChangedEvent(sender, e);
+				if(TextEditBoxTextBindingContextChanged != null) TextEditBoxTextBindingContextChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -693,7 +690,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditBorderStyleChangedEvent != null) m_txtEditBorderStyleChangedEvent(sender, e);
+				if(TextEditBoxTextBorderStyleChanged != null) TextEditBoxTextBorderStyleChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -705,7 +702,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditCausesValidationChangedEvent != null) m_txtEditCausesValidationChangedEvent(sender, e);
+				if(TextEditBoxTextCausesValidationChanged != null) TextEditBoxTextCausesValidationChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -717,7 +714,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditChangeUICuesEvent != null) m_txtEditChangeUICuesEvent(sender, e);
+				if(TextEditBoxTextChangeUICues != null) TextEditBoxTextChangeUICues(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -729,7 +726,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditClickEvent != null) m_txtEditClickEvent(sender, e);
+				if(TextEditBoxTextClick != null) TextEditBoxTextClick(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -741,7 +738,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditContextMenuChangedEvent != null) m_txtEditContextMenuChangedEvent(sender, e);
+				if(TextEditBoxTextContextMenuChanged != null) TextEditBoxTextContextMenuChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -753,7 +750,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditDisposedEvent != null) m_txtEditDisposedEvent(sender, e);
+				if(TextEditBoxTextDisposed != null) TextEditBoxTextDisposed(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -765,7 +762,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditDockChangedEvent != null) m_txtEditDockChangedEvent(sender, e);
+				if(TextEditBoxTextDockChanged != null) TextEditBoxTextDockChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -777,7 +774,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditDoubleClickEvent != null) m_txtEditDoubleClickEvent(sender, e);
+				if(TextEditBoxTextDoubleClick != null) TextEditBoxTextDoubleClick(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -789,7 +786,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditDragDropEvent != null) m_txtEditDragDropEvent(sender, e);
+				if(TexTEditBoxTextDragDrop != null) TexTEditBoxTextDragDrop(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -801,7 +798,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditDragEnterEvent != null) m_txtEditDragEnterEvent(sender, e);
+				if(TextEditBoxTextDragEnter != null) TextEditBoxTextDragEnter(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -813,7 +810,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditDragLeaveEvent != null) m_txtEditDragLeaveEvent(sender, e);
+				if(TextEditBoxTextDragLeave != null) TextEditBoxTextDragLeave(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -825,7 +822,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditDragOverEvent != null) m_txtEditDragOverEvent(sender, e);
+				if(TextEditBoxTextDragOver != null) TextEditBoxTextDragOver(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -837,7 +834,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditFontChangedEvent != null) m_txtEditFontChangedEvent(sender, e);
+				if(TextEditBoxTextFontChanged != null) TextEditBoxTextFontChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -849,7 +846,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditForeColorChangedEvent != null) m_txtEditForeColorChangedEvent(sender, e);
+				if(TextEditBoxTextForeColorChanged != null) TextEditBoxTextForeColorChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -861,7 +858,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditGotFocusEvent != null) m_txtEditGotFocusEvent(sender, e);
+				if(TextEditBoxTextGotFocus != null) TextEditBoxTextGotFocus(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -873,7 +870,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditHideSelectionChangedEvent != null) m_txtEditHideSelectionChangedEvent(sender, e);
+				if(TextEditBoxTextHideSelectionChanged != null) TextEditBoxTextHideSelectionChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -885,7 +882,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditKeyUpEvent != null) m_txtEditKeyUpEvent(sender, e);
+				if(TextEditBoxTextKeyUp != null) TextEditBoxTextKeyUp(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -897,7 +894,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditLayoutEvent != null) m_txtEditLayoutEvent(sender, e);
+				if(TextEditBoxTextLayout != null) TextEditBoxTextLayout(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -909,7 +906,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditLeaveEvent != null) m_txtEditLeaveEvent(sender, e);
+				if(TextEditBoxTextLeave != null) TextEditBoxTextLeave(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -921,7 +918,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditLostFocusEvent != null) m_txtEditLostFocusEvent(sender, e);
+				if(TextEditBoxTextLostFocus != null) TextEditBoxTextLostFocus(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -933,7 +930,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditModifiedChangedEvent != null) m_txtEditModifiedChangedEvent(sender, e);
+				if(TextEditBoxTextModifiedChanged != null) TextEditBoxTextModifiedChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -945,7 +942,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditMouseDownEvent != null) m_txtEditMouseDownEvent(sender, e);
+				if(TextEditBoxTextMouseDown != null) TextEditBoxTextMouseDown(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -957,7 +954,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditMouseEnterEvent != null) m_txtEditMouseEnterEvent(sender, e);
+				if(TextEditBoxTextMouseEnter != null) TextEditBoxTextMouseEnter(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -969,7 +966,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditMouseHoverEvent != null) m_txtEditMouseHoverEvent(sender, e);
+				if(TextEditBoxTextMouseHover != null) TextEditBoxTextMouseHover(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -981,7 +978,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditMouseLeaveEvent != null) m_txtEditMouseLeaveEvent(sender, e);
+				if(TextEditBoxTextMouseLeave != null) TextEditBoxTextMouseLeave(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -993,7 +990,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditMouseMoveEvent != null) m_txtEditMouseMoveEvent(sender, e);
+				if(TextEditBoxTextMouseMove != null) TextEditBoxTextMouseMove(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1005,7 +1002,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditMouseUpEvent != null) m_txtEditMouseUpEvent(sender, e);
+				if(TextEditBoxTextMouseUp != null) TextEditBoxTextMouseUp(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1017,7 +1014,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditMouseWheelEvent != null) m_txtEditMouseWheelEvent(sender, e);
+				if(TextEditBoxTextMouseWheel != null) TextEditBoxTextMouseWheel(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1029,7 +1026,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditMultilineChangedEvent != null) m_txtEditMultilineChangedEvent(sender, e);
+				if(TextEditBoxTextMultilineChanged != null) TextEditBoxTextMultilineChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1041,7 +1038,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditReadOnlyChangedEvent != null) m_txtEditReadOnlyChangedEvent(sender, e);
+				if(TextEditBoxTextReadOnlyChanged != null) TextEditBoxTextReadOnlyChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1053,7 +1050,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditRightToLeftChangedEvent != null) m_txtEditRightToLeftChangedEvent(sender, e);
+				if(TextEditBoxTextRightToLeftChanged != null) TextEditBoxTextRightToLeftChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1065,7 +1062,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditSystemColorsChangedEvent != null) m_txtEditSystemColorsChangedEvent(sender, e);
+				if(TextEditBoxTextSystemColorsChanged != null) TextEditBoxTextSystemColorsChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1077,7 +1074,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditTextAlignChangedEvent != null) m_txtEditTextAlignChangedEvent(sender, e);
+				if(TextEditBoxTextTextAlignChanged != null) TextEditBoxTextTextAlignChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1089,7 +1086,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_txtEditTextChangedEvent != null) m_txtEditTextChangedEvent(sender, e);
+				if(TextEditBoxTextTextChanged != null) TextEditBoxTextTextChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1101,7 +1098,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_lblDescBackColorChangedEvent != null) m_lblDescBackColorChangedEvent(sender, e);
+				if(LabelDescriptionBackColorChanged != null) LabelDescriptionBackColorChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1113,7 +1110,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_lblDescBindingContextChangedEvent != null) m_lblDescBindingContextChangedEvent(sender, e);
+				if(LabelDescriptionBindingContextChanged != null) LabelDescriptionBindingContextChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{
@@ -1125,7 +1122,7 @@ namespace TextEditBoxControl
 		{
 			try
 			{
-				if(m_lblDescCausesValidationChangedEvent != null) m_lblDescCausesValidationChangedEvent(sender, e);
+				if(LabelDescriptionCausesValidationChanged != null) LabelDescriptionCausesValidationChanged(sender, e);
 			}
 			catch (Exception _exp)
 			{

@@ -9,18 +9,10 @@ using Common.CustomDataTypes;
 using SearchCriteriaClass;
 using FlatButtonControl;
 using SearchFormClass;
-using Common.TimingHelper;
-using Common.EventHandlerHelper;
-using DBHelper.SQLManager;
-using DBHelper.SQLManager.DBConnectionProvider.OdbcConnectionProvider;
 using log4net;
 using Common;
 using Common.StringHelper;
-using Common.DataTableHelper;
-using Common.CaptionLanguageHelper;
 using Common.NumberRoundingHelper;
-using Common.ThrowExceptionHelper;
-using Common.ImageHelper;
 
 
 namespace TextEditBoxControl

@@ -1,0 +1,35 @@
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.Cryptography.Xml;
+using System.Xml;
+using Evnevia.ComposerCommon;
+using Xunit;
+
+namespace Evnevia.Tests.Integrity
+{
+	public class XmlSignatureTests
+	{
+		[Fact]
+		public void SignedXmlIsVerifiedAndRefusedOnceChanged()
+		{
+			X509Certificate2 certificate = new X509Certificate2(TestFolder.Data("Integrity", "signer.pfx"), "test", X509KeyStorageFlags.Exportable);
+			X509CertificateContext context = new X509CertificateContext();
+			context.Certificate = certificate;
+			context.RSA = (RSACryptoServiceProvider)certificate.PrivateKey;
+
+			XmlDocument doc = new XmlDocument();
+			doc.Load(Sample.Path("data", "Order-valid.xml"));
+			SignedXml signedXml = new SignedXml(doc);
+			Reference reference = new Reference("");
+			reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
+			signedXml.AddReference(reference);
+			XmlSignatureHelper.ComputeXmlSignature(context, signedXml);
+			doc.DocumentElement.AppendChild(doc.ImportNode(signedXml.GetXml(), true));
+
+			Assert.Equal(DigitalSignatureVerificationEnum.ValidDigitalSignature, XmlSignatureHelper.VerifyXmlSignature(doc));
+
+			doc.DocumentElement["Number", doc.DocumentElement.NamespaceURI].InnerText = "A-1002";
+			Assert.Equal(DigitalSignatureVerificationEnum.InvalidDigitalSignature, XmlSignatureHelper.VerifyXmlSignature(doc));
+		}
+	}
+}

@@ -13,7 +13,7 @@ runner() {
 
 case "${1:-}" in
   setup)
-    pkgs="mono-devel libgdiplus xvfb xauth"
+    pkgs="mono-devel libgdiplus xvfb xauth libmono-sqlite4.0-cil sqlite3 mono-4.0-service"
     missing=""
     for p in $pkgs; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
     if [ -n "$missing" ]; then

@@ -21,6 +21,29 @@ namespace Evnevia.DbDataService
 
         #endregion
 
+        #region Constructor
+
+        /// <summary>
+        /// Seconds to wait for the shared lock before a LockTimeoutException, as the validators that
+        /// share the same lock object wait.
+        /// </summary>
+        protected const int LockObjectTimeOutSecond = 20;
+
+        /// <summary>
+        /// Sets the logger and the lock shared by every writer of the logger, then has the subclass
+        /// build its data access layer.
+        /// </summary>
+        protected AbstractDataService()
+        {
+            iLog = LogManager.GetLogger(GetType());
+            SyncLockObj = SyncLockObject.GetInstance();
+            lockObjectTimeSpan = TimeSpan.FromSeconds(LockObjectTimeOutSecond);
+
+            ConstructDataAccessLayer();
+        }
+
+        #endregion
+
         #region Abstract functions
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace Evnevia.DbDataService.SdctDbDataService
 								// The error is added to the folder object itself, so errors pile
 								// up. After a second failing file, the folder entry written for it
 								// carries both messages.
-								scfVO.AddValidationError(ValidationErrorType.NO_PERMISSION_ERROR, ePassErrors.Message);
+								scfVO.AddValidationError(ValidationErrorType.ValidationError, ePassErrors.Message);
 								// A folder-level entry is written for every failing file, so one
 								// folder can leave several folder entries in the log.
 								InsertConversionFolderInfoToSDCTLog(scfVO);
@@ -426,7 +426,7 @@ namespace Evnevia.DbDataService.SdctDbDataService
 
 		/// <summary>
 		/// Only the file name of the attachment path is stored. The process status is always
-		/// SUCCESS, because only attachments already handled are recorded.
+		/// Nil, because only attachments already handled are recorded.
 		/// </summary>
 		private SDCTSourceAttachmentDO PrepareSDCTSourceAttachmentDO(int logID, string attachment)
 		{
@@ -438,7 +438,7 @@ namespace Evnevia.DbDataService.SdctDbDataService
 					attachDO = new SDCTSourceAttachmentDO();
 					attachDO.SDCTLogRefID = logID;
 					attachDO.AttachmentFileName = FileTool.ExtractFileNameFromPathFile(attachment);
-					attachDO.ProcessStatus = ValueObjectStatus.SUCCESS.ToString();
+					attachDO.ProcessStatus = ValueObjectStatus.Nil.ToString();
 				}
 			}
 			catch(Exception eThrown)

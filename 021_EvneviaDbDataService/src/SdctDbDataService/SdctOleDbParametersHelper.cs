@@ -2,13 +2,10 @@ using System;
 using System.Collections;
 using System.Data.OleDb;
 using System.Reflection;
-using Common.DatabaseHelper;
 using Common.DetermineValueHelper;
 using StringHelper = Common.StringHelper;
 using log4net;
 using DomainObjects = Evnevia.ValueObjects.DomainObjects.SDCTLoggerDO;
-using ParaHelper = Common.DatabaseHelper.OleDbParaHelper;
-using VOHelper = Common.VOHelper;
 using LogHelper = Common.LoggerHelper;
 using ExceptionHelper = Common.ExceptionHelper;
 

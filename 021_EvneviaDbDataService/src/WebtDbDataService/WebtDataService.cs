@@ -15,25 +15,17 @@ using Common.LoggerHelper;
 using Common.ObjectHelper;
 using Common.FileHelper;
 using Common.DateTimeHelper;
-using Common.ConstantVariableHelper;
 using Common.DetermineValueHelper;
 using Common.StringHelper;
 using DBHelper.DataSetHelper;
-using DBHelper.OleDbHelper;
 using LoggerHelper = Common.LoggerHelper;
 
 using Evnevia.ValueObjects;
 using Evnevia.ValueObjects.WebtConfigurationVO;
-using Evnevia.DBObjects;
 using Evnevia.ValueObjects.DomainObjects;
-using Evnevia.ValueObjects.DBViewObjects;
 using Evnevia.ValueObjects.WebtStatisticValueObjects;
-using Evnevia.ValueObjects.SearchCriteriaObjects;
-using Evnevia.ValueObjects.StatisticReportObjects;
 
 using DisseminateValidationManager.ValueObjects;
-using DisseminateValidationManager.ValueObjects.InterfaceFile;
-using DisseminateValidationManager.ValueObjects.SearchCriteriaObjects;
 
 #endregion
 
@@ -562,12 +554,12 @@ namespace Evnevia.DbDataService.WebtDbDataService
                         rDO.EdmsReferenceMapperDocumentName = werVO.EdmsDocumentName;
 
                         rDO.RegisterStatusMessage = werVO.GetErrorMessage();
-                        // Any non-empty error text from the mapper marks the register row ERROR;
-                        // otherwise it is NORMAL. The same text is stored as the status message.
+                        // Any non-empty error text from the mapper marks the register row Error;
+                        // otherwise it is Nil. The same text is stored as the status message.
                         if (!werVO.GetErrorMessage().IsNullEmptyString())
-                            rDO.RegisterStatus = ValueObjectStatus.ERROR.ToString();
+                            rDO.RegisterStatus = ValueObjectStatus.Error.ToString();
                         else
-                            rDO.RegisterStatus = ValueObjectStatus.NORMAL.ToString();
+                            rDO.RegisterStatus = ValueObjectStatus.Nil.ToString();
 
                         rDO.EdmsReferenceMapperID = InsertEdmsFileRegisterInfo(rDO);
                     }

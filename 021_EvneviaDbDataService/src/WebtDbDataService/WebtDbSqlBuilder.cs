@@ -1,8 +1,8 @@
 using System;
 using System.Reflection;
 using log4net;
-using Evnevia.Common.LoggerHelper;
-using Evnevia.Common.ExceptionHelper;
+using Common.LoggerHelper;
+using Common.ExceptionHelper;
 using System.Text;
 using System.Text.RegularExpressions;
 

@@ -4,8 +4,6 @@ using System.Reflection;
 using System.Collections;
 using System.Data.OleDb;
 using Evnevia.ValueObjects.DomainObjects;
-using Evnevia.ValueObjects.IntegratedObjects;
-using Evnevia.ValueObjects.UtilityObjects;
 #endregion
 
 namespace Evnevia.DbDataService.WebtDbDataService
@@ -523,18 +521,18 @@ namespace Evnevia.DbDataService.WebtDbDataService
 
                     objParam = new OleDbParameter("@RegisterStatus", OleDbType.VarChar, 255);
                     // Register status is derived, not copied: any status message marks the row
-                    // Invalid, and an empty or null message marks it Valid.
+                    // Error, and an empty or null message marks it Nil.
                     if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(obj.RegisterStatusMessage))
                     {
-                        objParam.Value = DisseminateValidationManager.ValueObjects.ValueObjectStatus.Invalid.ToString();
+                        objParam.Value = DisseminateValidationManager.ValueObjects.ValueObjectStatus.Error.ToString();
                     }
                     else
                     {
-                        objParam.Value = DisseminateValidationManager.ValueObjects.ValueObjectStatus.Valid.ToString();
+                        objParam.Value = DisseminateValidationManager.ValueObjects.ValueObjectStatus.Nil.ToString();
                     }
                     paramList.Add(objParam);
 
-                    // The status message is still stored on its own so the reason for an Invalid
+                    // The status message is still stored on its own so the reason for an Error
                     // status can be read back.
                     objParam = new OleDbParameter("@RegisterStatusMessage", OleDbType.LongVarChar, 255);
                     objParam.Value = Common.DetermineValueHelper.NullVal.IfNullVal(

@@ -147,7 +147,7 @@ namespace Evnevia.DbDataService.WmsDbDataService
                             {
                                 // This changes dfObj, so the fallback record includes the failure
                                 // message among the message's own errors.
-                                dfObj.AddValidationError(ValidationErrorType.ErrorType, ex.Message);
+                                dfObj.AddValidationError(ValidationErrorType.ValidationError, ex.Message);
 
                                 PerformInsertWithoutDisseminateProtocolRecord(dfObj);
                             }

@@ -46,8 +46,18 @@ case "${1:-}" in
     fi
     exit $status
     ;;
+  wmssvc)
+    # Evnevia.WMSSVC under mono-service; stop it with: kill $(cat /tmp/Evnevia.WMSSVC.lock)  (runs OnStop)
+    b=035_EvneviaWMSSVC/bin/Debug
+    [ -f "$b/Evnevia.WMSSVC.exe" ] || dotnet build 035_EvneviaWMSSVC -v q -nologo
+    mkdir -p /tmp/evnevia-wms/schemas "$b/Log"
+    cp -r sample/schemas/. /tmp/evnevia-wms/schemas/
+    [ -s "$b/Log/LoggerDB.db" ] || sqlite3 "$b/Log/LoggerDB.db" < "$b/LoggerDb.sql"
+    shift
+    exec mono-service -d:"$top/$b" -l:/tmp/Evnevia.WMSSVC.lock "$@" "$top/$b/Evnevia.WMSSVC.exe"
+    ;;
   *)
-    echo "usage: bash run.sh setup|build|test" >&2
+    echo "usage: bash run.sh setup|build|test|wmssvc" >&2
     exit 2
     ;;
 esac

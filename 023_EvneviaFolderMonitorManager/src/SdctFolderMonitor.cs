@@ -476,7 +476,7 @@ namespace Evnevia.FolderMonitorManager
                     if (cfObj.SdctConversionFolderVO != null)
                     {
                         Log4NetHelper.WriteInfoLog(iLog, "Update SDCT conversion process to logger......");
-                        SdctDbDataService.SdctDataService sdctDS = new SdctDbDataService.SdctDataService();
+                        Evnevia.DbDataService.SdctDbDataService.SdctDataService sdctDS = new Evnevia.DbDataService.SdctDbDataService.SdctDataService();
                         // Each update uses a new data service, which is disposed straight away. If
                         // the insert throws, the service is not disposed.
                         sdctDS.InsertConversionFolderInfoToLogger(cfObj.SdctConversionFolderVO);
@@ -511,7 +511,7 @@ namespace Evnevia.FolderMonitorManager
                             // logger write, so it is stored in the database.
                             if (!sdctENT.ProceedEmailNotification())
                             {
-                                cfObj.SdctConversionFolderVO.AddValidationError(ValidationErrorType.WARNING, 
+                                cfObj.SdctConversionFolderVO.AddValidationError(ValidationErrorType.ValidationWarning, 
                                     "Error in sending email notification message.");
                             }
 
@@ -574,7 +574,7 @@ namespace Evnevia.FolderMonitorManager
                                     {
                                         // A missing attachment is only a warning, so conversion
                                         // still counts as successful.
-                                        sfObj.AddValidationError(ValidationErrorType.WARNING, String.Format("File {0} does not exist.", sourceFile));
+                                        sfObj.AddValidationError(ValidationErrorType.ValidationWarning, String.Format("File {0} does not exist.", sourceFile));
                                     }
                                 }
                             }
@@ -585,7 +585,7 @@ namespace Evnevia.FolderMonitorManager
             catch (Exception exp)
             {
                 Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp), MethodBase.GetCurrentMethod().Name);
-                sfObj.AddValidationError(ValidationErrorType.WARNING, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
+                sfObj.AddValidationError(ValidationErrorType.ValidationWarning, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
             }
         }
         /// <summary>
@@ -627,24 +627,24 @@ namespace Evnevia.FolderMonitorManager
                                         integrityVal.WorkFolder = schemaFolder;
                                         integrityVal.ValidateXmlDocument(sfObj.DestinationFileName);
 
-                                        ValidationErrorType validationErrorType = ValidationErrorType.NONE;
+                                        ValidationErrorType validationErrorType = ValidationErrorType.Nil;
                                         // An integrity failure counts as an error and removes the
                                         // converted file. A failure of schema validity alone
                                         // counts only as a warning and keeps the file.
                                         if (integrityVal.HasError || !integrityVal.IsIntegrityValid)
                                         {
                                             deleteDataFilesFlag = true;
-                                            validationErrorType = ValidationErrorType.ERROR;
+                                            validationErrorType = ValidationErrorType.ValidationError;
                                         }
                                         else if (!integrityVal.IsXmlValid)
                                         {
-                                            validationErrorType = ValidationErrorType.WARNING;
+                                            validationErrorType = ValidationErrorType.ValidationWarning;
                                         }
 
                                         // Validation messages are recorded only when an error or
                                         // warning was found. Items on a fully valid document are
                                         // ignored.
-                                        if (validationErrorType != ValidationErrorType.NONE)
+                                        if (validationErrorType != ValidationErrorType.Nil)
                                         {
                                             foreach (ValidationItem vItem in integrityVal.ValidationItems)
                                             {
@@ -671,7 +671,7 @@ namespace Evnevia.FolderMonitorManager
                                         // When no schema folder is mapped to the document,
                                         // validation is skipped and recorded as a warning, not an
                                         // error.
-                                        sfObj.AddValidationError(ValidationErrorType.WARNING, 
+                                        sfObj.AddValidationError(ValidationErrorType.ValidationWarning, 
                                             String.Format("Xml data file {0} cannot find the appropriate schema folder location.", sfObj.DestinationFileName));
                                     }
                                 }
@@ -690,7 +690,7 @@ namespace Evnevia.FolderMonitorManager
                 Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp), MethodBase.GetCurrentMethod().Name);
                 if (sfObj != null)
                 {
-                    sfObj.AddValidationError(ValidationErrorType.FATAL, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
+                    sfObj.AddValidationError(ValidationErrorType.ValidationFatalError, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
                 }
             }
         }
@@ -769,7 +769,7 @@ namespace Evnevia.FolderMonitorManager
                                                 {
                                                     foreach (string error in convTool.ErrorList)
                                                     {
-                                                        sfObj.AddValidationError(ValidationErrorType.ERROR, error);
+                                                        sfObj.AddValidationError(ValidationErrorType.ValidationError, error);
                                                     }
                                                 }
                                             }
@@ -781,7 +781,7 @@ namespace Evnevia.FolderMonitorManager
                                         // Only the exception message is recorded here, as an
                                         // ERROR. This keeps the per-file failure distinct from the
                                         // FATAL recorded by the outer handler.
-                                        sfObj.AddValidationError(ValidationErrorType.ERROR, exp.Message);
+                                        sfObj.AddValidationError(ValidationErrorType.ValidationError, exp.Message);
                                     }
                                     finally
                                     {
@@ -806,7 +806,7 @@ namespace Evnevia.FolderMonitorManager
                 Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp), MethodBase.GetCurrentMethod().Name);
                 if (sfObj != null)
                 {
-                    sfObj.AddValidationError(ValidationErrorType.FATAL, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
+                    sfObj.AddValidationError(ValidationErrorType.ValidationFatalError, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
                 }
             }
         }
@@ -906,7 +906,7 @@ namespace Evnevia.FolderMonitorManager
                 Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp), MethodBase.GetCurrentMethod().Name);
                 if (sfObj != null)
                 {
-                    sfObj.AddValidationError(ValidationErrorType.FATAL, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
+                    sfObj.AddValidationError(ValidationErrorType.ValidationFatalError, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
                 }
             }
         }
@@ -1363,7 +1363,7 @@ namespace Evnevia.FolderMonitorManager
                                         }
                                         else
                                         {
-                                            sfObj.AddValidationError(ValidationErrorType.WARNING, String.Format("File {0} does not exist.", sourceFile));
+                                            sfObj.AddValidationError(ValidationErrorType.ValidationWarning, String.Format("File {0} does not exist.", sourceFile));
                                         }
                                     }
                                 }
@@ -1375,7 +1375,7 @@ namespace Evnevia.FolderMonitorManager
             catch (Exception exp)
             {
                 Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp), MethodBase.GetCurrentMethod().Name);
-                sfObj.AddValidationError(ValidationErrorType.WARNING, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
+                sfObj.AddValidationError(ValidationErrorType.ValidationWarning, ExceptionMessageHelper.PrepareTracingExceptionMessage(exp));
             }
         }
         #endregion

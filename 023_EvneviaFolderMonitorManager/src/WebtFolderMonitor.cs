@@ -6,12 +6,8 @@ using System.Reflection;
 using Common.StringHelper;
 using Common.ExceptionHelper;
 using Common.LoggerHelper;
-using Common.EmailHelper;
-using Common.XmlHelper;
 using Common.ObjectHelper;
-using Common.HandlerObject;
 using Common.FileHelper;
-using Common.DateHelper;
 using Common.DirectoryHelper;
 
 using Evnevia.ValueObjects.WebtConfigurationVO;
@@ -149,15 +145,14 @@ namespace Evnevia.FolderMonitorManager {
                                 // cast throws.
                                 ValueObjectStatus edmsRegisterResult = (ValueObjectStatus)tInst.InvokeMember(webtAppConfig.WebtConfigInstance.EdmsRegisterResultProperty, BindingFlags.GetProperty, null, inst, null);
                                 Log4NetHelper.WriteInfoLog(iLog, string.Format("Getting back Edms library registration result: {0}......", edmsRegisterResult.ToString()));
-                                if (edmsRegisterResult != ValueObjectStatus.Normal) {
-                                    // Warning lowers the folder to warning. Error, Unknown and any
-                                    // other non-Normal value mark it as an error.
+                                if (edmsRegisterResult != ValueObjectStatus.Nil) {
+                                    // Warning lowers the folder to warning. Error and any
+                                    // other non-Nil value mark it as an error.
                                     switch (edmsRegisterResult) {
                                         case ValueObjectStatus.Warning:
                                             dObj.SetVOWarningStatus();
                                             break;
                                         case ValueObjectStatus.Error:
-                                        case ValueObjectStatus.Unknown:
                                         default:
                                             dObj.SetVOErrorStatus();
                                             break;
@@ -174,7 +169,7 @@ namespace Evnevia.FolderMonitorManager {
                                         // Plug-in messages are recorded as business rule errors,
                                         // whatever the returned status was.
                                         foreach (ValidationErrorVO vErr in errorContentList)
-                                            dObj.AddValidationError(DisseminateValidationManager.ValidationErrorType.BusinessRuleErrors, vErr.ErrorMessage);
+                                            dObj.AddValidationError(DisseminateValidationManager.ValidationErrorType.ValidationError, vErr.ErrorMessage);
                                     }
                                 }
                             }
@@ -524,7 +519,7 @@ namespace Evnevia.FolderMonitorManager {
                 Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(e), MethodBase.GetCurrentMethod().Name);
                 // A failed copy is added to the folder as a business rule error. This can make
                 // HasError true for later steps and for the record written to the logger database.
-                if(dfVO != null) dfVO.AddValidationError(DisseminateValidationManager.ValidationErrorType.BusinessRuleErrors, ExceptionMessageHelper.PrepareTracingExceptionMessage(e));
+                if(dfVO != null) dfVO.AddValidationError(DisseminateValidationManager.ValidationErrorType.ValidationError, ExceptionMessageHelper.PrepareTracingExceptionMessage(e));
                 Log4NetHelper.WriteExceptionLog(iLog, string.Format("Error in copying {0} to {1}.", srcFile, destFolderVO.FolderName), MethodBase.GetCurrentMethod().Name);
             }
         }
@@ -549,7 +544,7 @@ namespace Evnevia.FolderMonitorManager {
             try {
                 if (!CheckNullEmptyString.IsNullEmptyString(unc)) {
                     // The value is left at zero when the path is empty or the lookup throws.
-                    FileTool.GetDiskFreeSpace(unc, ref FreeBytesAvailable, ref TotalNumberOfBytes, ref TotalNumberOfFreeBytes);
+                    FileTool.GetDiskFreeSpace(unc, out FreeBytesAvailable, out TotalNumberOfBytes, out TotalNumberOfFreeBytes);
                 }
             } catch (Exception e) {
                 FreeBytesAvailable = 0;
@@ -587,8 +582,8 @@ namespace Evnevia.FolderMonitorManager {
                                     if (ddFile.VOStatus != ValueObjectStatus.Error) SearchEdmsReference(dObj, dpObj, prjVO, ddFile);
                                 } catch (Exception ex) {
                                     if (dpObj != null) {
-                                        ddFile.AddValidationError(ValidationErrorType.BusinessRuleWarnings, "Error occurs in finding Edms registration reference information.");
-                                        ddFile.AddValidationError(ValidationErrorType.BusinessRuleWarnings, ExceptionMessageHelper.PrepareTracingExceptionMessage(ex));
+                                        ddFile.AddValidationError(ValidationErrorType.ValidationWarning, "Error occurs in finding Edms registration reference information.");
+                                        ddFile.AddValidationError(ValidationErrorType.ValidationWarning, ExceptionMessageHelper.PrepareTracingExceptionMessage(ex));
                                         // A lookup failure lowers only the protocol object to
                                         // warning and records the exception on that domain file.
                                         // Processing of the other files continues.
@@ -658,7 +653,7 @@ namespace Evnevia.FolderMonitorManager {
                     // files get a warning, and the whole folder is lowered to warning. This counts
                     // toward a retry.
                     if (!wellFound) {
-                        AddValidationMessageToDomainDataFiles(ddfVO, ValidationErrorType.BusinessRuleWarnings, string.Format("No Edms registration reference for project {0}, domain id {1} and domain version {2} in folder {3}.",prjVO.ProjectID, ddfVO.DomainID, ddfVO.DomainVersion, dObj.DisseminationFolder));
+                        AddValidationMessageToDomainDataFiles(ddfVO, ValidationErrorType.ValidationWarning, string.Format("No Edms registration reference for project {0}, domain id {1} and domain version {2} in folder {3}.",prjVO.ProjectID, ddfVO.DomainID, ddfVO.DomainVersion, dObj.DisseminationFolder));
                         dObj.SetVOWarningStatus();
                     }
                 }

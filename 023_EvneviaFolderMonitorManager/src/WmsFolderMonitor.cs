@@ -177,7 +177,7 @@ namespace Evnevia.FolderMonitorManager
 					// A failed send does not stop processing; it is recorded only as a warning on
 					// the folder.
 					if (!notifyUtils.ProceedEmailNotification())
-						dObj.AddValidationError(DisseminateValidationManager.ValidationErrorType.WarningMsg, "Error in sending email notification message.");
+						dObj.AddValidationError(DisseminateValidationManager.ValidationErrorType.ValidationWarning, "Error in sending email notification message.");
 					// Disposed and set to null here so the finally block does not dispose it a
 					// second time; the finally covers the path where an exception skips these
 					// lines.
@@ -684,7 +684,7 @@ namespace Evnevia.FolderMonitorManager
 			{
 				Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(exc), MethodBase.GetCurrentMethod().Name);
 				if (destFolderVO != null)
-					destFolderVO.AddValidationError(DisseminateValidationManager.ValidationErrorType.ErrorMsg, ExceptionMessageHelper.PrepareTracingExceptionMessage(exc));
+					destFolderVO.AddValidationError(DisseminateValidationManager.ValidationErrorType.ValidationError, ExceptionMessageHelper.PrepareTracingExceptionMessage(exc));
 				if (dfVO != null)
 					dfVO.SetVOWarningStatus();
 				Log4NetHelper.WriteExceptionLog(iLog, string.Format("Error in copying {0} to {1}.", sourceFile, destFolderVO != null ? destFolderVO.FolderName : string.Empty), MethodBase.GetCurrentMethod().Name);
@@ -822,7 +822,7 @@ namespace Evnevia.FolderMonitorManager
 				hasSpace = false;
 				Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(exc), MethodBase.GetCurrentMethod().Name);
 				if (currentDestFolderVO != null)
-					currentDestFolderVO.AddValidationError(DisseminateValidationManager.ValidationErrorType.ErrorMsg, exc.Message);
+					currentDestFolderVO.AddValidationError(DisseminateValidationManager.ValidationErrorType.ValidationError, exc.Message);
 				if (dObj != null)
 					dObj.SetVOWarningStatus();
 			}
@@ -837,7 +837,7 @@ namespace Evnevia.FolderMonitorManager
 			try
 			{
 				if (!StringHelper.CheckNullEmptyString.IsNullEmptyString(unc))
-					Common.FileHelper.FileTool.GetDiskFreeSpace(unc, ref freeBytesAvailable,ref totalNumOfBytes,ref totalNumOfFreeBytes);
+					Common.FileHelper.FileTool.GetDiskFreeSpace(unc, out freeBytesAvailable,out totalNumOfBytes,out totalNumOfFreeBytes);
 			}
 			catch (System.Exception exc)
 			{
@@ -903,7 +903,7 @@ namespace Evnevia.FolderMonitorManager
 										// Destinations found before the failure are dropped, so
 										// the file is sent only to the error folder.
 										ddfVO.ClearDestinationFolderList();
-										ddfVO.AddValidationError(DisseminateValidationManager.ValidationErrorType.ErrorMsg, message);
+										ddfVO.AddValidationError(DisseminateValidationManager.ValidationErrorType.ValidationError, message);
 										// ############################ 2006/4/7 ############################
 										DisseminateDestinationFolderVO destVO = new DisseminateDestinationFolderVO(FileTool.FilePath(this.wmsAppConfig.WmsConfigInstance.ProcessErrorFolder, lastLevelFolderName), false);
 										this.AssignDisseminateDestinationFolderToDomainDataFiles(ddfVO, destVO);
@@ -1041,7 +1041,7 @@ namespace Evnevia.FolderMonitorManager
 					{
 						// With no matching mapping the domain file and its related files get an
 						// error, and the folder is set to warning.
-						this.AddValidationMessageToDomainDataFiles(ddfVO, ValidationErrorType.ErrorMsg, string.Format("No disseminated destination folder for project {0}, domain id {1} and domain version {2} in folder {3}.", prjVO.ProjectID, ddfVO.DomainID, ddfVO.DomainVersion, dObj.DisseminationFolder));
+						this.AddValidationMessageToDomainDataFiles(ddfVO, ValidationErrorType.ValidationError, string.Format("No disseminated destination folder for project {0}, domain id {1} and domain version {2} in folder {3}.", prjVO.ProjectID, ddfVO.DomainID, ddfVO.DomainVersion, dObj.DisseminationFolder));
 						dObj.SetVOWarningStatus();
 					}
 				}

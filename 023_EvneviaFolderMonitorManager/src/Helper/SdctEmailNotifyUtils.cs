@@ -502,7 +502,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                     smtpMail.SmtpSendUser = sdctAppConfig.SdctConfigInstance.NotificationSMTPLoginID;
                     // The stored SMTP password is decrypted with the configured key just before
                     // sending.
-                    smtpMail.SmtpSendUserPassword = ValueObjectHelper.EncryptDecryptHelper.AESDecryptValueFromBCS64(
+                    smtpMail.SmtpSendUserPassword = Evnevia.ValueObjects.ValueObjectHelper.EncryptDecryptHelper.AESDecryptValueFromBCS64(
                         sdctAppConfig.SdctConfigInstance.AESPrivateKey, 
                         sdctAppConfig.SdctConfigInstance.NotificationSMTPLoginPassword);
                     smtpMail.SmtpPortNo = sdctAppConfig.SdctConfigInstance.NotificationSMTPPort;

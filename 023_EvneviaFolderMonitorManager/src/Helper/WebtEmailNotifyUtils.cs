@@ -216,7 +216,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                                             catch (Exception ex)
                                             {
                                                 _isCopying = false;
-                                                _ddfVO.AddValidationError(ValidationErrorType.Error, string.Format("Email notification message file ({0}) copying error.\r\nException message: {1}", FileTool.ExtractFileNameFromPathFile(emlFileName), ExceptionMessageHelper.PrepareTracingExceptionMessage(ex)));
+                                                _ddfVO.AddValidationError(ValidationErrorType.ValidationError, string.Format("Email notification message file ({0}) copying error.\r\nException message: {1}", FileTool.ExtractFileNameFromPathFile(emlFileName), ExceptionMessageHelper.PrepareTracingExceptionMessage(ex)));
                                             }
                                         }
                                     }
@@ -410,7 +410,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                     bool _isHtmlFormat = false;
                     //Build up email notification body message
                     IWebtEmailNotifyBodyBuilder _builder = new WebtEmailNotifyTextBodyTemplate();
-                    _builder.BuildupEmailNotifyBodyMessage(ref bodyMesg, ref _isHtmlFormat, this.disseminateFolderVO, prjVO);
+                    _builder.BuildupEmailNotifyBodyMessage(out bodyMesg, out _isHtmlFormat, this.disseminateFolderVO, prjVO);
                     // An empty built body leaves any existing MessageBody unchanged, but
                     // IsHtmlBody is always overwritten.
                     if (!CheckNullEmptyString.IsNullEmptyString(bodyMesg))
@@ -448,7 +448,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                             if (!FileTool.IsFileInUse(this.disseminateFolderVO.EmlFileInfo.FileName))
                                 neVO.AddAttachmentFilename(disseminateFolderVO.EmlFileInfo.FileName);
                             else
-                                disseminateFolderVO.AddValidationError(ValidationErrorType.Error, string.Format("File {0} is being be used or cannot be opened in exclusively mode.", disseminateFolderVO.EmlFileInfo.FileName));
+                                disseminateFolderVO.AddValidationError(ValidationErrorType.ValidationError, string.Format("File {0} is being be used or cannot be opened in exclusively mode.", disseminateFolderVO.EmlFileInfo.FileName));
                         }
                         else
                         {
@@ -466,7 +466,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                                         if (!FileTool.IsFileInUse(_fileName))
                                             neVO.AddAttachmentFilename(_fileName);
                                         else
-                                            disseminateFolderVO.AddValidationError(ValidationErrorType.Error, string.Format("File {0} is being be used or cannot be opened in exclusively mode.", _fileName));
+                                            disseminateFolderVO.AddValidationError(ValidationErrorType.ValidationError, string.Format("File {0} is being be used or cannot be opened in exclusively mode.", _fileName));
                                     }
                                 }
                             }

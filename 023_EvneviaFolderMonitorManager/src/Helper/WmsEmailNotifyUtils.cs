@@ -188,7 +188,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                                             // that folder and the loop goes on, so the other
                                             // destinations still get their copy.
                                             hasNoError = false;
-                                            diseDesFolderVO.AddValidationError(ValidationErrorType.UnExpectedError, string.Format("Email notification message file ({0}) copying error.\r\nException message: {1}", FileTool.ExtractFileNameFromPathFile(emlFileName), ExceptionMessageHelper.PrepareTracingExceptionMessage(ex)));
+                                            diseDesFolderVO.AddValidationError(ValidationErrorType.ValidationFatalError, string.Format("Email notification message file ({0}) copying error.\r\nException message: {1}", FileTool.ExtractFileNameFromPathFile(emlFileName), ExceptionMessageHelper.PrepareTracingExceptionMessage(ex)));
                                         }
                                     }
                                 }
@@ -399,7 +399,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                     IEmailNotifyBodyBuilder emailNFBuilder = new WmsEmailNotifyTextBodyTemplate();
                     // The plain-text template decides the body and the HTML flag. With a null
                     // project it builds the error-dissemination form.
-                    emailNFBuilder.BuildupEmailNotifyBodyMessage(ref emailNotifyBody, ref isHtmlBody, this.disseminateFolderVO, prjVO);
+                    emailNFBuilder.BuildupEmailNotifyBodyMessage(out emailNotifyBody, out isHtmlBody, this.disseminateFolderVO, prjVO);
                     
                     // An empty built body leaves any earlier body on the value object unchanged.
                     // The HTML flag is always overwritten.
@@ -432,7 +432,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                             neVO.AddAttachmentFilename(this.disseminateFolderVO.EmlFileInfo.FileName);
                         else
                         {
-                            this.disseminateFolderVO.AddValidationError(ValidationErrorType.UnExpectedError, string.Format("File {0} is being be used or cannot be opened in exclusively mode.", this.disseminateFolderVO.EmlFileInfo.FileName));
+                            this.disseminateFolderVO.AddValidationError(ValidationErrorType.ValidationFatalError, string.Format("File {0} is being be used or cannot be opened in exclusively mode.", this.disseminateFolderVO.EmlFileInfo.FileName));
                         }
                     else
                     {
@@ -450,7 +450,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                                         neVO.AddAttachmentFilename(dataFile);
                                     else
                                     {
-                                        this.disseminateFolderVO.AddValidationError(ValidationErrorType.UnExpectedError, string.Format("File {0} is being be used or cannot be opened in exclusively mode.", dataFile));
+                                        this.disseminateFolderVO.AddValidationError(ValidationErrorType.ValidationFatalError, string.Format("File {0} is being be used or cannot be opened in exclusively mode.", dataFile));
                                     }
                             }
                         }

@@ -56,8 +56,27 @@ case "${1:-}" in
     shift
     exec mono-service -d:"$top/$b" -l:/tmp/Evnevia.WMSSVC.lock "$@" "$top/$b/Evnevia.WMSSVC.exe"
     ;;
+  wmscomm)
+    # Evnevia.WMSCOMM (033) under mono-service; host.exe.config publishes 025's RemoteWmsCommFactory
+    # and 010's ContentDownloaderFactory on tcp://127.0.0.1:5354. Stop: kill $(cat /tmp/Evnevia.WMSCOMM.lock) (~1 min)
+    dotnet build 033_EvneviaWmsComm -v q -nologo >/dev/null
+    dir="$top/033_EvneviaWmsComm/bin/Debug"
+    lock=/tmp/Evnevia.WMSCOMM.lock
+    if [ -f "$lock" ] && kill -0 "$(cat "$lock")" 2>/dev/null; then
+      echo "Evnevia.WMSCOMM runs already (pid $(cat "$lock"))"; exit 0
+    fi
+    rm -f "$lock"
+    mono-service -d:"$dir" -l:"$lock" -m:Evnevia.WMSCOMM "$dir/Evnevia.WmsComm.exe"
+    for i in $(seq 1 100); do
+      if (exec 3<>/dev/tcp/127.0.0.1/5354) 2>/dev/null; then
+        echo "Evnevia.WMSCOMM serves on tcp://127.0.0.1:5354 (pid $(cat "$lock"))"; exit 0
+      fi
+      sleep 0.2
+    done
+    echo "Evnevia.WMSCOMM did not start; see $dir/Log/Evnevia.WmsComm.log" >&2; exit 1
+    ;;
   *)
-    echo "usage: bash run.sh setup|build|test|wmssvc" >&2
+    echo "usage: bash run.sh setup|build|test|wmssvc|wmscomm" >&2
     exit 2
     ;;
 esac

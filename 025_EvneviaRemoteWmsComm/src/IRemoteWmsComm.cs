@@ -113,5 +113,22 @@ namespace Evnevia.Remote.WmsComm
 		/// <param name="isMD5Value"></param>
 		/// <returns></returns>
 		bool UpdateLoginUserPassword(string user, string password, bool isMD5Value);
+
+		/// <summary>
+		/// Requests the object to be kept alive for the given renewal minutes.
+		/// </summary>
+		/// <param name="keepAlive"></param>
+		/// <param name="renewalMin"></param>
+		void KeepAlive(bool keepAlive, int renewalMin);
+
+		/// <summary>
+		/// Gets whether the object is kept alive.
+		/// </summary>
+		bool KeepAliveFlag { get; }
+
+		/// <summary>
+		/// Gets or sets the keep alive request span in minutes.
+		/// </summary>
+		int KeepAliveSpan { get; set; }
 	}
 }

@@ -206,5 +206,22 @@ namespace Evnevia.Tests.FolderMonitor
 				Assert.Equal(1, Count(db, "select count(*) from IncomingEVNEVIAMessage where MessageSubfolder like '%broken' and Status = 'Error'"));
 			}
 		}
+
+		[Fact]
+		public void MessageWithMissingDataFileGoesToErrorFolderAndOfficersAreNotified()
+		{
+			using (SmtpListener smtp = new SmtpListener())
+			{
+				LoadServiceConfig(smtp.Port);
+				Directory.CreateDirectory(Dir("Incoming"));
+				DropMessage("nodata", "Order.xml");
+
+				string mail = Assert.Single(RunMonitor(smtp));
+
+				AssertFiles(Dir("Error", "nodata"), "PRJ-001.dis", "Order.txt");
+				Assert.False(Directory.Exists(Dir("Backup", "nodata")));
+				Assert.Contains("RCPT TO:<subject.officer@localhost>", mail);
+			}
+		}
 	}
 }

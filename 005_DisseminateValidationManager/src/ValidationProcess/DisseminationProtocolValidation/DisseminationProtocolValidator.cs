@@ -566,6 +566,7 @@ namespace DisseminateValidationManager.ValidationProcess.DisseminationProtocolVa
                         dissemFolderVO.SetVOWarningStatus();
                         dissemFolderVO.DisseminationInfo.SetVOWarningStatus();
 
+                        ddf.AddValidationError(ValidationErrorType.ValidationError, String.Format("Domain data file ({0}) not found .", ddFile));
                         ddf.DomainDataFile.AddValidationError(ValidationErrorType.ValidationError, String.Format("Domain data file ({0}) not found .", ddFile));
                         continue;
                     }

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Evnevia.Data.Xml;
 using Evnevia.Data.Xml.SchemaInstances;
-using Evnevia.Data.Xml.SchemaStructures;
 using Evnevia.UI.Controls.ETreeViews;
 using Evnevia.UI.Controls.DataTreeViews.DataTreeNodes;
 using Evnevia.UI.Controls.EMenus;

@@ -3,7 +3,6 @@ using Evnevia.UI.Controls.MapControls;
 
 
 using Evnevia.ComposerCommon.Assembly;
-using Evnevia.ComposerCommon.Environments;
 namespace Evnevia.UI.Controls.DragDropControl
 {
 	/// <summary>

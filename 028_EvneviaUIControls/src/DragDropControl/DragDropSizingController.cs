@@ -11,6 +11,18 @@ namespace Evnevia.UI.Controls.DragDropControl
 		
 		Cursor oldCursor;
 
+		/// <summary>
+		/// Indexes into Handles, clockwise from top-left as FrontPanel lays the handles out.
+		/// </summary>
+		public const int ORIENTATION_NORTH_WEST = 0;
+		public const int ORIENTATION_NORTH = 1;
+		public const int ORIENTATION_NORTH_EAST = 2;
+		public const int ORIENTATION_EAST = 3;
+		public const int ORIENTATION_SOUTH_EAST = 4;
+		public const int ORIENTATION_SOUTH = 5;
+		public const int ORIENTATION_SOUTH_WEST = 6;
+		public const int ORIENTATION_WEST = 7;
+
 		public delegate void SizingControllerHideHandlesEventHandler(DragDropSizingController ctl);
 		/// <summary>
 		/// Raised from RemoveHandles so listeners know handles are gone before they are accessed.

@@ -117,6 +117,11 @@ namespace Evnevia.UI.Controls.EControls
         /// </summary>
         public int Print(int charFrom, int charTo, PrintPageEventArgs e)
         {
+            // EM_FORMATRANGE needs the Windows rich edit control; elsewhere the plain text is laid
+            // out on the page instead.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return PrintText(charFrom, charTo, e);
+
             //Calculate the area to render and print
             RECT rectToPrint;
             // Renders the characters from charFrom to charTo that fit within one page's margins.
@@ -165,6 +170,26 @@ namespace Evnevia.UI.Controls.EControls
             return res.ToInt32();
         }
 
+
+        /// <summary>
+        /// Draws as much of the text from charFrom to charTo as fits within the margins, in the
+        /// box's font, and returns the index of the first character that did not fit.
+        /// </summary>
+        private int PrintText(int charFrom, int charTo, PrintPageEventArgs e)
+        {
+            string strText = this.Text;
+            charTo = Math.Min(charTo, strText.Length);
+            if (charFrom >= charTo)
+                return charTo;
+            strText = strText.Substring(charFrom, charTo - charFrom);
+
+            int iChars, iLines;
+            e.Graphics.MeasureString(strText, this.Font, e.MarginBounds.Size, StringFormat.GenericDefault, out iChars, out iLines);
+            if (iChars <= 0)
+                return charTo;
+            e.Graphics.DrawString(strText.Substring(0, iChars), this.Font, Brushes.Black, e.MarginBounds, StringFormat.GenericDefault);
+            return charFrom + iChars;
+        }
 
         private void printDocument_BeginPrint(object sender, PrintEventArgs e)
         {

@@ -129,6 +129,9 @@ namespace Evnevia.UI.Controls.ETabControls {
     }
 
     private void FindUpDown() {
+      // The native up-down child window exists only on Windows; elsewhere there is none to find.
+      if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+        return;
       // Walks the direct child windows to find the native up-down control shown when the tabs
       // overflow.
       for (IntPtr ptr = ETabHelper.GetWindow(this.Handle, ETabHelper.GW_CHILD); ptr != System.IntPtr.Zero; ptr = ETabHelper.GetWindow(ptr, ETabHelper.GW_HWNDNEXT)) {

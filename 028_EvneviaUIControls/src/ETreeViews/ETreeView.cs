@@ -73,6 +73,14 @@ namespace Evnevia.UI.Controls.ETreeViews
 		}
 		#endregion
 
+		/// <summary>
+		/// Adds the node under the node of parentId; Guid.Empty adds it as a root.
+		/// </summary>
+		public void AddChildNode(Guid parentId, ETreeNode node)
+		{
+			ETreeNodeFactory.AddChildNode(this, parentId, node);
+		}
+
 		public event PaintEventHandler Paint;
 		public event VScrollEventHandler VScroll;//Appear when there is Scroll vertically
 		public event VScrollEventHandler HScroll;//Appear when there is Scroll Horizontally

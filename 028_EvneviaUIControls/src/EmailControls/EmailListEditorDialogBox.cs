@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Schema;
 using Evnevia.AppSettingConfiguration;
-using Evnevia.UI.Controls.CommonControls;
-using Common.FormHelper;
 
 namespace Evnevia.UI.Controls.EmailControls
 {
@@ -393,17 +391,14 @@ namespace Evnevia.UI.Controls.EmailControls
 		}
 
 		/// <summary>
-		/// Errors are set on list views inside the group boxes, so the whole control tree has to be
-		/// walked.
+		/// Errors are set on list views inside the group boxes; all of them are cleared.
 		/// </summary>
 		private void ClearAllControlsErrorProvider()
 		{
-			foreach (Control ctl in this.Controls) 
-			{
-				epCtl.SetError(ctl, String.Empty);
-				if (ctl.Controls.Count > 0)
-					RecursiveClearErrorPriovider(ctl);
-			}
+			// Clear drops every error the provider holds, nested controls included. Walking the
+			// controls never ends under Mono, whose provider adds an icon control beside each
+			// control it is asked about.
+			epCtl.Clear();
 		}
 
 

@@ -78,7 +78,7 @@ namespace Evnevia.UI.Controls.EmailControls {
       this.components = new System.ComponentModel.Container();
       System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(EmailTextBox));
       this.tpCtl = new System.Windows.Forms.ToolTip(this.components);
-      this.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.Searchable;
+      this.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.IsSearchable;
       this.Name = "EmailTextBox";
       this.SearchButtonImage = ((System.Drawing.Image)(resources.GetObject("$this.SearchButtonImage")));
       this.SearchButtonText = "";

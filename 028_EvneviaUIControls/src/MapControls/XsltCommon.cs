@@ -3,7 +3,6 @@ using System.Xml;
 using System.Text;
 using System.Resources;
 using System.Runtime.InteropServices;
-using Evnevia.UI.Controls.Resource;
 
 namespace Evnevia.UI.Controls.MapControls
 {

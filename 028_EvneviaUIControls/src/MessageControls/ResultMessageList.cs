@@ -104,6 +104,7 @@ namespace Evnevia.UI.Controls.MessageControls
                 foreach (ResultMessage errorPair in this.resultMessages)
                 {
                     tableRow = new XPTable.Models.Row();
+                    tableRow.Tag = errorPair;
                     sourceCell = new Cell(errorPair.ResultSource);
                     sourceCell.WordWrap = true;
                     tableRow.Cells.Add(sourceCell);
@@ -213,6 +214,35 @@ namespace Evnevia.UI.Controls.MessageControls
         private void ResultMessageList_SizeChanged(object sender, System.EventArgs e)
         {
             CalculateControlSize();        
+        }
+
+        /// <summary>
+        /// Raised when a loaded message's row is double-clicked, with an item carrying the
+        /// message's source text and its ResultObject.
+        /// </summary>
+        public event ResultDoubleClickedEventHandler ResultDoubleClicked;
+
+        private System.Drawing.Point lastMouseDown = System.Drawing.Point.Empty;
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            lastMouseDown = e.Location;
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            base.OnDoubleClick(e);
+            int index = this.RowIndexAt(lastMouseDown);
+            if (index < 0 || this.TableModel == null)
+                return;
+            ResultMessage message = this.TableModel.Rows[index].Tag as ResultMessage;
+            if (message != null && ResultDoubleClicked != null)
+            {
+                ResultMessageListViewItem item = new ResultMessageListViewItem(message.ResultSource);
+                item.ResultObject = message.ResultObject;
+                ResultDoubleClicked(item);
+            }
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Evnevia.UI.Controls.MsgDialog
 		{
 			string strMessage="Do you want to delete '"+strTarget+"'?";
 			// The target text is quoted in the message but not escaped.
-			DialogResult r=MessageBoxComponent.MsgBox.Show(strMessage,MessageBoxComponent.DialogType.Confirm,"Delete",false,MessageBoxButtons.OKCancel);
+			DialogResult r=MessageBoxComponent.MsgBox.Show(strMessage,MessageBoxComponent.DialogType.Question,"Delete",false,MessageBoxButtons.OKCancel);
 
 			if (r==DialogResult.OK)
 				return true;
@@ -25,7 +25,7 @@ namespace Evnevia.UI.Controls.MsgDialog
 		public static bool ShowRemove(string strTarget)
 		{
 			string strMessage="Do you want to remove '"+strTarget+"'?";
-			DialogResult r=MessageBoxComponent.MsgBox.Show(strMessage,MessageBoxComponent.DialogType.Confirm,"Remove",false,MessageBoxButtons.OKCancel);
+			DialogResult r=MessageBoxComponent.MsgBox.Show(strMessage,MessageBoxComponent.DialogType.Question,"Remove",false,MessageBoxButtons.OKCancel);
 
 			if (r==DialogResult.OK)
 				return true;
@@ -38,21 +38,21 @@ namespace Evnevia.UI.Controls.MsgDialog
         /// </summary>
         public static DialogResult ShowYesNoCancel(string strHeader, string strMessage)
         {
-            DialogResult result = MessageBoxComponent.MsgBox.Show(strMessage, MessageBoxComponent.DialogType.Confirm, strHeader, false, MessageBoxButtons.YesNoCancel);
+            DialogResult result = MessageBoxComponent.MsgBox.Show(strMessage, MessageBoxComponent.DialogType.Question, strHeader, false, MessageBoxButtons.YesNoCancel);
 
             return result;
         }
 
 		public static DialogResult ShowOKCancel(string strHeader,string strMessage)
 		{
-			DialogResult result=MessageBoxComponent.MsgBox.Show(strMessage,MessageBoxComponent.DialogType.Confirm,strHeader,false,MessageBoxButtons.OKCancel);
+			DialogResult result=MessageBoxComponent.MsgBox.Show(strMessage,MessageBoxComponent.DialogType.Question,strHeader,false,MessageBoxButtons.OKCancel);
 
 			return result;
 		}
 
 		public static DialogResult ShowYesNo(string strHeader,string strMessage)
 		{
-			DialogResult result=MessageBoxComponent.MsgBox.Show(strMessage,MessageBoxComponent.DialogType.Confirm,strHeader,false,MessageBoxButtons.YesNo);
+			DialogResult result=MessageBoxComponent.MsgBox.Show(strMessage,MessageBoxComponent.DialogType.Question,strHeader,false,MessageBoxButtons.YesNo);
 
 			return result;
 		}

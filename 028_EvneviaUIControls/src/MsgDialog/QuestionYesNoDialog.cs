@@ -22,7 +22,7 @@ namespace Evnevia.UI.Controls.MsgDialog
             if (CheckNullEmptyString.IsNullEmptyString(dialogHeader))
                 dialogHeader = MessageHeader;
 
-            return MessageBoxComponent.MsgBox.Show(message, MessageBoxComponent.DialogType.Confirm, dialogHeader, false, MessageBoxButtons.YesNo);
+            return MessageBoxComponent.MsgBox.Show(message, MessageBoxComponent.DialogType.Question, dialogHeader, false, MessageBoxButtons.YesNo);
         }
 
         public static DialogResult Show(string message)
@@ -53,7 +53,7 @@ namespace Evnevia.UI.Controls.MsgDialog
                 if (CheckNullEmptyString.IsNullEmptyString(dialogHeader))
                     dialogHeader = MessageHeader;
 
-                return MessageBoxComponent.MsgBox.Show(owner, message, MessageBoxComponent.DialogType.Confirm, dialogHeader, false, MessageBoxButtons.YesNo);
+                return MessageBoxComponent.MsgBox.Show(owner, message, MessageBoxComponent.DialogType.Question, dialogHeader, false, MessageBoxButtons.YesNo);
             }
             else
                 return Show(message, dialogHeader);

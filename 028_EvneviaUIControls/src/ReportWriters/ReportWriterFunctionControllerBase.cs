@@ -16,6 +16,14 @@ namespace Evnevia.UI.Controls.ReportWriters
 		/// structural changes.
 		/// </summary>
 		protected bool bLayout=true;
+
+		/// <summary>
+		/// The controlled drag-drop control as the WinForms control it is.
+		/// </summary>
+		protected new System.Windows.Forms.Control Control
+		{
+			get {return (System.Windows.Forms.Control)base.Control;}
+		}
 		
 		public ReportWriterFunctionControllerBase(IDragDropControl control):base(control)
 		{
@@ -112,7 +120,7 @@ namespace Evnevia.UI.Controls.ReportWriters
 		#region variables
 		public ReportWriterAdapterBase ReportWriterAdapterBase
 		{
-			get {return ((ReportWriterAdapterBase)Control.Adapter);}
+			get {return ((ReportWriterAdapterBase)base.Control.Adapter);}
 		}
 		#endregion
 

@@ -61,7 +61,7 @@ namespace Evnevia.UI.Controls.ReportWriters
 		/// Concatenates the fragments in order inside style='...'. Fragments must not contain a
 		/// single quote.
 		/// </summary>
-		public virtual string GetStyle(string[] strProperties)
+		public virtual string GetStyle(params string[] strProperties)
 		{
 			string strStyle = "style='";
 			foreach (string str in strProperties)

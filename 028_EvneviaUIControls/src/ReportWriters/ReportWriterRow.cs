@@ -207,6 +207,10 @@ namespace Evnevia.UI.Controls.ReportWriters
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
+            // On Mono the transparent label of a row still being built paints this row before it
+            // has a parent; there are no siblings to frame against yet.
+            if (base.Parent == null)
+                return;
             int index = -1, topest = -1;
             Pen p = new Pen(Color.Gainsboro);
             for (int i = 0; i < base.Parent.Controls.Count; i++)

@@ -6,7 +6,6 @@ using Evnevia.UI.Controls.ReportWriters;
 using Evnevia.Data.Xml.ValueInstances;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterTreeViews;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterControls;
-using Evnevia.UI.Forms.WizardForms.OutputWizardForms.ReportWriter;
 
 namespace Evnevia.UI.Controls.ReportWriters
 {

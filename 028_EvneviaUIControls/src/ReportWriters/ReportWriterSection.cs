@@ -2,7 +2,6 @@ using System;
 
 using System.Windows.Forms;
 
-using Evnevia.UI.Controls.Port;
 using Evnevia.UI.Controls.DragDropControl;
 
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;

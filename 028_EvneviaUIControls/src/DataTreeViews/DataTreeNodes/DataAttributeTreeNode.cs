@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Reflection;
 using Evnevia.Data.Xml;
 using Evnevia.Data.Xml.SchemaInstances;
-using Evnevia.Data.Xml.SchemaStructures;
 using Evnevia.UI.Controls.ETreeViews;
 using Evnevia.UI.Controls.EMenus;
-using Evnevia.UI.Controls.FileControls;
 using Evnevia.UI.Controls.MsgDialog;
 
 namespace Evnevia.UI.Controls.DataTreeViews.DataTreeNodes

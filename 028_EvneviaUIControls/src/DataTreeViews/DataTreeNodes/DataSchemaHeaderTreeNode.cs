@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Reflection;
 using Evnevia.UI.Controls.ETreeViews;
 using Evnevia.Data.Xml;
-using Evnevia.Data.Xml.SchemaStructures;
 using Evnevia.Data.Xml.SchemaInstances;
-using Evnevia.Data.Xml.SchemaStructures.SmartComponentAsigners;
 using Evnevia.UI.Controls.EMenus;
 
 namespace Evnevia.UI.Controls.DataTreeViews.DataTreeNodes

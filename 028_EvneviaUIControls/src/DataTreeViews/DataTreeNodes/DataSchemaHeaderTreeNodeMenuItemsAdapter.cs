@@ -4,11 +4,9 @@ using System.Drawing;
 using System.IO;
 using System.Xml.Schema;
 using Evnevia.Data.Xml;
-using Evnevia.Data.Xml.SchemaStructures;
 using Evnevia.UI.Controls.ETreeViews;
 using Evnevia.UI.Controls.EMenus;
 using Evnevia.UI.Controls.MsgDialog;
-using Evnevia.UI.Controls.FileControls;
 
 namespace Evnevia.UI.Controls.DataTreeViews.DataTreeNodes
 {
@@ -20,7 +18,7 @@ namespace Evnevia.UI.Controls.DataTreeViews.DataTreeNodes
 		private System.Windows.Forms.OpenFileDialog openFileDialog;
 		public EMenuItem menuItemLoadSchema;
 		public EMenuItem menuAtt;
-		private EOpenFileTreeViewDialogBox eTreeBox=null;
+		private Evnevia.UI.Conversion.UI.Gui.OpenFileTreeViewDialogBox eTreeBox=null;
 		public bool ShowAtt=false;
 		public string FileFilter="*.*";
 		private SchemaStructure structure=null;
@@ -133,7 +131,7 @@ namespace Evnevia.UI.Controls.DataTreeViews.DataTreeNodes
 			}
 			else
 			{
-				eTreeBox= new EOpenFileTreeViewDialogBox();
+				eTreeBox= new Evnevia.UI.Conversion.UI.Gui.OpenFileTreeViewDialogBox();
 				eTreeBox.Path=strInitialPath;
 				eTreeBox.Filter=FileFilter;
 				dlgResult=eTreeBox.ShowDialog();

@@ -146,6 +146,9 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
 
         private bool InitComboBoxInfo(ComboBox cbo)
         {
+            // The native list window and user32 exist only on Windows; elsewhere the list keeps
+            // its plain behaviour.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return false;
             cbi = new COMBOBOXINFO();
             // cbSize must hold the structure size before GetComboBoxInfo is called, or the call
             // fails and gotCBI stays false.

@@ -64,7 +64,7 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
             // 
             // txtFileName
             // 
-            this.txtFileName.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.SearchFileDialog;
+            this.txtFileName.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.OpenFileDialog;
             this.txtFileName.BooleanValue = false;
             this.txtFileName.ByteValue = ((byte)(0));
             this.txtFileName.DataSource = null;

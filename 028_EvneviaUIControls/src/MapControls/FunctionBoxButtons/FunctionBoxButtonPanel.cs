@@ -972,7 +972,7 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxButtons {
             // 
             this.functionBoxButton1.BackColor = System.Drawing.Color.CornflowerBlue;
             this.functionBoxButton1.CurrentType = "FunctionBox";
-            this.functionBoxButton1.FunctionName = "CalculationSubtractDateByDateFunctionBox";
+            this.functionBoxButton1.FunctionName = "CalculationSubtractDateTimeByDateFunctionBox";
             this.functionBoxButton1.Image = ((System.Drawing.Image)(resources.GetObject("functionBoxButton1.Image")));
             this.functionBoxButton1.ImageName = "CalculationSubtractDateByDateFunctionBox.ico";
             this.functionBoxButton1.Location = new System.Drawing.Point(4, 144);

@@ -2,9 +2,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Evnevia.UI.Controls.MapControls.Lines;
 using Evnevia.UI.Controls.MapControls;
-using Evnevia.Utility.XmlManipulation;
-using Evnevia.Util;
-using Evnevia.FunctionLogic;
 
 namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 {
@@ -23,7 +20,7 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 		}
 
 
-        public override XmlNode ToXslt(Evnevia.IDataComponent target, XmlDocument doc, XmlNode node)
+        public override XmlNode ToXslt(Evnevia.UI.Controls.MapControls.IDataComponent target, XmlDocument doc, XmlNode node)
         {
             return null;
         }

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using Evnevia.UI.Controls.MapControls.Lines;
 using Evnevia.UI.Controls.MapControls;
-using Evnevia.Utility.XmlManipulation;
-using Evnevia.Util;
-using Evnevia.FunctionLogic;
 
 namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 {

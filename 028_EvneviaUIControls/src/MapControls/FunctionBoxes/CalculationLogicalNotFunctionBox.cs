@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using Evnevia.UI.Controls.MapControls.Lines;
 using Evnevia.UI.Controls.MapControls;
 using System.Xml;
-using Evnevia.Utility.XmlManipulation;
 using Evnevia.UI.Controls.MessageControls;
-using Evnevia.FunctionLogic;
 
 namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 {
@@ -21,7 +19,7 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 		public CalculationLogicalNotFunctionBox() : base() {this.Calculation = new Calculation_LogicalNot(); }
 
 
-        public override XmlNode ToXslt(Evnevia.IDataComponent target, XmlDocument doc, XmlNode node)
+        public override XmlNode ToXslt(Evnevia.UI.Controls.MapControls.IDataComponent target, XmlDocument doc, XmlNode node)
         {
             return null;
         }

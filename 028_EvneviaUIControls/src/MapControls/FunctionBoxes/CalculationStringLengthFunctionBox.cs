@@ -3,9 +3,6 @@ using System.Windows.Forms;
 using Evnevia.UI.Controls.MapControls.Lines;
 using Evnevia.UI.Controls.MapControls;
 using System.Xml;
-using Evnevia.Utility.XmlManipulation;
-using Evnevia.Util;
-using Evnevia.FunctionLogic;
 using Evnevia.UI.Controls.MessageControls;
 
 namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
@@ -22,7 +19,7 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 		public CalculationStringLengthFunctionBox() : base() { this.Calculation = new Calculation_StringLength(); }
 
 
-        public override XmlNode ToXslt(Evnevia.IDataComponent target, XmlDocument doc, XmlNode node)
+        public override XmlNode ToXslt(Evnevia.UI.Controls.MapControls.IDataComponent target, XmlDocument doc, XmlNode node)
         {
             return null;
         }

@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 using Evnevia.UI.Controls.MapControls.Lines;
 using Evnevia.UI.Controls.MapControls;
-using Evnevia.Utility.XmlManipulation;
-using Evnevia.Util;
 
-using Evnevia.FunctionLogic;
 
 namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Evnevia.UI.Controls.MapControls.Lines;
-using Evnevia.UI.Controls.MapControls.Buttons;
 using Evnevia.UI.Controls.DragDropControl;
 
 namespace Evnevia.UI.Controls.MapControls.FunctionBoxes

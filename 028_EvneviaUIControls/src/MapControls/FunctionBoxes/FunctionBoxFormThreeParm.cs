@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Evnevia.XsltExtend;
-using Evnevia.UI.Controls.MapControls.FunctionInfoHelper;
 using Evnevia.UI.Controls.MapControls.Lines;
 
 namespace Evnevia.UI.Controls.MapControls.FunctionBoxes

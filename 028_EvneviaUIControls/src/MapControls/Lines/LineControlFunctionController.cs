@@ -85,14 +85,15 @@ namespace Evnevia.UI.Controls.MapControls.Lines
 			ctlParent = null;
 		}
 		/// <summary>
-		/// The +2 and -2 cancel, so iUpper and iLower both equal EndY - StartY.
+		/// iUpper and iLower are the slope numerators of the band's lower and upper edges, the
+		/// line's EndY - StartY narrowed and widened by 4, so the hit band has a width.
 		/// </summary>
 		public void CalLineConstant()
 		{
 			iConstant = EndPoint.X * StartPoint.Y - StartPoint.X * EndPoint.Y;
 			iYConstant = EndPoint.X - StartPoint.X; 
-			iUpper = EndPoint.Y - 2 - StartPoint.Y + 2;
-			iLower = EndPoint.Y + 2 - StartPoint.Y - 2;
+			iUpper = EndPoint.Y - 2 - (StartPoint.Y + 2);
+			iLower = EndPoint.Y + 2 - (StartPoint.Y - 2);
 		}
 		/// <summary>
 		/// Hit test: X must lie between the ends and Y on the line y = (x*dy + c)/dx. With integer

@@ -10,7 +10,6 @@ using Common.StringHelper;
 using LanguageCaptionHelper;
 using log4net;
 using MessageBoxComponent;
-using SHDocVw;
 using Evnevia.AppSettingConfiguration;
 using Evnevia.Conversion;
 using Evnevia.Data.Xml;
@@ -185,7 +184,7 @@ namespace Evnevia.UI.Controls.MapControls.MapperBuilder
                 String mgs = LanguageCaptionTool.GetLangTextMSG(appSetting.LanguageCaptionDataTable,
                                                 appSetting.LanguageCode, "MapperWriter", "fileSaveMsg");
                 MsgBox.Show(mgs + strBckFile,
-                            DialogType.OK,
+                            DialogType.Information,
                             "Information",
                             false,
                             MessageBoxButtons.OK);
@@ -236,7 +235,7 @@ namespace Evnevia.UI.Controls.MapControls.MapperBuilder
                 String mgs = LanguageCaptionTool.GetLangTextMSG(appSetting.LanguageCaptionDataTable,
                                                 appSetting.LanguageCode, "MapperWriter", "fileSaveMsg");
                 MsgBox.Show(mgs + strBckFile,
-                            DialogType.OK,
+                            DialogType.Information,
                             "Information",
                             false,
                             MessageBoxButtons.OK);

@@ -90,7 +90,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterDum
 			this.functionController = new ReportWriterDummyControlFunctionController(this);
 			this.eventController = new DragDropEventController(this);
 			this.szController = new ReportWriterDummyControlSizingController(this);
-			this.szController.SizingControllerHideHandles+=new SizingControllerHideHandlesEventHandler(szController_SizingControllerHideHandles);
+			this.szController.SizingControllerHideHandles+=new Evnevia.UI.Controls.DragDropControl.DragDropSizingController.SizingControllerHideHandlesEventHandler(szController_SizingControllerHideHandles);
 			this.senderController = new DragDropSenderController(this);
 			this.CurrentType = ReportWriterTreeView.SenderType;	
 			this.rows = new ReportWriterDummyRowCollection(this);

@@ -10,7 +10,6 @@ using Evnevia.UI.Controls.DragDropControl;
 using Evnevia.UI.Controls.ReportWriters;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterTreeViews;
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
-using Evnevia.UI.Controls.ReportWriters.ReportWriterProperties;
 
 namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterElements
 {

@@ -14,7 +14,6 @@ using Evnevia.UI.Controls.DragDropControl;
 using Evnevia.UI.Controls.ReportWriters;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterTreeViews;
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
-using Evnevia.UI.Controls.ReportWriters.ReportWriterProperties;
 using System.Reflection;
 
 namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterElements

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Xsl;
 using System.Xml.Schema;
-using System.Windows.Design;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIControls;
 using Evnevia.UI.Controls.DragDropControl;
 using Common;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Xsl;
 using System.Xml.Schema;
-using System.Windows.Design;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIControls;
 using Evnevia.UI.Controls.DragDropControl;
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
@@ -98,7 +97,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterTab
 			this.functionController=new ReportWriterTableControlFunctionController(this);			
 			this.eventController=new DragDropEventController(this);
 			this.szController=new ReportWriterTableControlSizingController(this);			
-			this.szController.SizingControllerHideHandles+=new SizingControllerHideHandlesEventHandler(this.OnSizingControllerHideHandles);
+			this.szController.SizingControllerHideHandles+=new DragDropSizingController.SizingControllerHideHandlesEventHandler(this.OnSizingControllerHideHandles);
 			this.senderController=new DragDropSenderController(this);
 			this.CurrentType=Evnevia.UI.Controls.ReportWriters.ReportWriterTreeViews.ReportWriterTreeView.SenderType;
 			// Rows must exist before Rows is set to 1 and ReConfigure lays the grid out.

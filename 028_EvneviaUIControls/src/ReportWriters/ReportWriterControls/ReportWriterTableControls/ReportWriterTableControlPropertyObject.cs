@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterVariable;
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
 
 namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterTableControls

@@ -12,7 +12,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterTab
 		public ReportWriterTableControlSizingController(Control control) : base(control)
 		{
 			// All eight sizing handles are disabled, so the table cannot be resized by dragging.
-			ArrayList arrHandle = this.Handles;
+			ArrayList arrHandle = new ArrayList(this.Handles);
 
 			((Control)arrHandle[0]).Enabled = false;
 			((Control)arrHandle[1]).Enabled = false;

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
  
-using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterVariable;
 
 namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterTableControls
 {

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
  
-using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterVariable;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFreeStyleElements;
 
 namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterTableElements

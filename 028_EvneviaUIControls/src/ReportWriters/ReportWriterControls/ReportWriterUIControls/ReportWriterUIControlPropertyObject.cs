@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterVariable;
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
 
 namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIControls

@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterVariable;
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
 using Evnevia.UI.Controls.DragDropControl;
-using Evnevia.UI.TabNavigator;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterTreeViews;
 
 namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIControls

@@ -17,7 +17,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIC
 	/// <summary>
 	/// 이미지를 포함하는 컨트롤
 	/// </summary>
-	public class ReportWriterUIImage : PictureBox, IDragDropControl , IReportWriter
+	public class ReportWriterUIImage : PictureBox, IDragDropControl , IDragDropUIControl , IDragDropSender , IReportWriter
 	{
 		public ReportWriterPropertyObject ReportWriterPropertyObject
 		{

@@ -14,7 +14,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIC
 	/// <summary>
 	/// EVNEVIA LABEL(DIV로 변환)
 	/// </summary>
-	public class ReportWriterUILabel : Label , IDragDropControl , IReportWriter
+	public class ReportWriterUILabel : Label , IDragDropControl , IDragDropUIControl , IDragDropSender , IReportWriter
 	{
 		public ReportWriterPropertyObject ReportWriterPropertyObject
 		{

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterVariable;
 using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
 
 namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIControls

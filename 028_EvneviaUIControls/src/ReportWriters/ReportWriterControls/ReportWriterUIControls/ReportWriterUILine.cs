@@ -13,7 +13,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIC
 	/// <summary>
 	/// 가로 라인 컨트롤
 	/// </summary>
-	public class ReportWriterUILine : Label , IDragDropControl , IReportWriter
+	public class ReportWriterUILine : Label , IDragDropControl , IDragDropUIControl , IDragDropSender , IReportWriter
 	{
 		public ReportWriterPropertyObject ReportWriterPropertyObject
 		{

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFunctionControls;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIControls;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterElements;
 using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterTableControls;

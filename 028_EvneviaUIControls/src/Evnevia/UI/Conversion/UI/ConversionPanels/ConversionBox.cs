@@ -5,7 +5,6 @@ using System.Resources;
 using log4net;
 using MessageBoxComponent;
 using Evnevia.Conversion;
-using Evnevia.ComposerCommon.Common.Controls.BrowseFileTreeView;
 using Evnevia.UI.Conversion.UI.Gui;
 using Common.ExceptionHelper;
 

@@ -5,11 +5,9 @@ using System.IO;
 
 using Evnevia.UI.Conversion.UI.ConversionPanels;
 using Evnevia.Data;
-using SHDocVw;
 using Evnevia.ComposerCommon;
 
 // MineNorclass
-using EvneviaIntegrity;
 using Common; //loadcontrollanguagecaption
 
 using Evnevia.AppSettingConfiguration;

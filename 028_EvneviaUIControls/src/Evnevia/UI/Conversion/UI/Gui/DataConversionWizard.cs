@@ -721,11 +721,11 @@ namespace Evnevia.UI.Conversion.UI.Gui
 			get
 			{
 				if(this.radioButton_Xml.Checked)
-					return ConversionFileType.XmlSchema;
+					return ConversionFileType.XML;
 				else if(this.radioButton_Pdf.Checked)
-					return ConversionFileType.PDFEform;
+					return ConversionFileType.PDF;
 				else
-					return ConversionFileType.CsvSchema;
+					return ConversionFileType.CSV;
 			}
 		}
 
@@ -756,9 +756,9 @@ namespace Evnevia.UI.Conversion.UI.Gui
         {
             get
             {
-                if(this.SelectedFileType == ConversionFileType.XmlSchema)
+                if(this.SelectedFileType == ConversionFileType.XML)
                     return this.m_xml;
-                else if(this.SelectedFileType == ConversionFileType.PDFEform)
+                else if(this.SelectedFileType == ConversionFileType.PDF)
                     return this.m_pdf;
                 else
                     return this.m_csv;
@@ -813,7 +813,7 @@ namespace Evnevia.UI.Conversion.UI.Gui
 			{
 				if(this.textBox_Xml_Schema_File.Text.Length == 0)
 				{
-					MessageBoxComponent.MsgBox.Show("Please select a schema file!", MessageBoxComponent.DialogType.OK, "Error", false, MessageBoxButtons.OK);
+					MessageBoxComponent.MsgBox.Show("Please select a schema file!", MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 					e.NewIndex = 1;
 				}
 				else
@@ -825,7 +825,7 @@ namespace Evnevia.UI.Conversion.UI.Gui
 					}
 					catch(Exception ex)
 					{
-						MessageBoxComponent.MsgBox.Show(ex.Message, MessageBoxComponent.DialogType.OK, "Error", false, MessageBoxButtons.OK);
+						MessageBoxComponent.MsgBox.Show(ex.Message, MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 					}
 					// The XML path has no further pages, so it goes straight to the finish page.
 					e.NewIndex = 7;
@@ -836,7 +836,7 @@ namespace Evnevia.UI.Conversion.UI.Gui
 			{
 				if(this.textBox_CsvXml_File.Text.Length == 0)
 				{
-					MessageBoxComponent.MsgBox.Show("Please select a csv xml file!", MessageBoxComponent.DialogType.OK, "Error", false, MessageBoxButtons.OK);
+					MessageBoxComponent.MsgBox.Show("Please select a csv xml file!", MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 					e.NewIndex = 2;
 				}
 				else
@@ -855,7 +855,7 @@ namespace Evnevia.UI.Conversion.UI.Gui
 					}
 					catch(Exception ex)
 					{
-						MessageBoxComponent.MsgBox.Show(ex.Message.ToString(), MessageBoxComponent.DialogType.OK, "Error", false, MessageBoxButtons.OK);
+						MessageBoxComponent.MsgBox.Show(ex.Message.ToString(), MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 						e.NewIndex = 2;
 					}
 				}
@@ -865,7 +865,7 @@ namespace Evnevia.UI.Conversion.UI.Gui
 			{
 				if(this.textBox_PDF_File.Text.Length == 0)
 				{
-					MessageBoxComponent.MsgBox.Show("Please select a PDF E-form file!", MessageBoxComponent.DialogType.OK, "Error", false, MessageBoxButtons.OK);
+					MessageBoxComponent.MsgBox.Show("Please select a PDF E-form file!", MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 					e.NewIndex = 3;
 				}
 				else
@@ -878,7 +878,7 @@ namespace Evnevia.UI.Conversion.UI.Gui
 					}
 					catch(Exception ex)
 					{
-						MessageBoxComponent.MsgBox.Show(ex.Message.ToString(), MessageBoxComponent.DialogType.OK, "Error", false, MessageBoxButtons.OK);
+						MessageBoxComponent.MsgBox.Show(ex.Message.ToString(), MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 						e.NewIndex = 3;
 					}
 				}
@@ -888,7 +888,7 @@ namespace Evnevia.UI.Conversion.UI.Gui
 			{
 				if(this.textBox_Csv_File.Text.Length == 0)
 				{
-					MessageBoxComponent.MsgBox.Show("Please select a CSV file!", MessageBoxComponent.DialogType.OK, "Error", false, MessageBoxButtons.OK);
+					MessageBoxComponent.MsgBox.Show("Please select a CSV file!", MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 					e.NewIndex = 4;
 				}
 				else
@@ -939,7 +939,7 @@ namespace Evnevia.UI.Conversion.UI.Gui
 			}
 			catch(Exception)
 			{
-				MessageBoxComponent.MsgBox.Show("CSV file Error!", MessageBoxComponent.DialogType.OK, "Error", false, MessageBoxButtons.OK);
+				MessageBoxComponent.MsgBox.Show("CSV file Error!", MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 				e.NewIndex = 4;
 			}
 			finally

@@ -26,12 +26,16 @@ namespace Evnevia.UI.Conversion.UI.Gui
             uint uFlags
             );
         /// <summary>
-        /// Returns null when the shell gives no icon or the call throws.
+        /// On Windows, returns null when the shell gives no icon or the call throws.
         /// </summary>
         public static Icon GetSmallIcon(string strFile)
         {
             IntPtr hImgSmall;    //the handle to the system image list
             SHFILEINFO fileInfo = new SHFILEINFO();
+            // shell32 exists only on Windows; elsewhere the framework's associated icon is used,
+            // so the tree always has an image to add.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return System.IO.File.Exists(strFile) ? Icon.ExtractAssociatedIcon(strFile) : SystemIcons.WinLogo;
             try
             {
                 // The return value goes unused. The icon comes back in fileInfo.hIcon, and the

@@ -1,0 +1,17 @@
+using Evnevia.UI.Controls.DragDropControl;
+
+namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
+{
+    /// <summary>
+    /// Lets a function box be dragged about the mapper; its size is fixed, so every sizing handle
+    /// is disabled.
+    /// </summary>
+    public class FunctionBoxSizingController : DragDropSizingController
+    {
+        public FunctionBoxSizingController(FunctionBox box) : base(box)
+        {
+            foreach (System.Windows.Forms.Label handle in Handles)
+                handle.Enabled = false;
+        }
+    }
+}

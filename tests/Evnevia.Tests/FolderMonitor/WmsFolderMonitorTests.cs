@@ -176,7 +176,7 @@ namespace Evnevia.Tests.FolderMonitor
 				Assert.False(Directory.Exists(Dir("Error", "msg1")));
 
 				Assert.Contains("Subject: Email notification from EVNEVIA message system for project PRJ-001", mail);
-				Assert.Contains("RCPT TO:<subject.officer@localhost>", mail);
+				Assert.Contains("RCPT TO:<subject.officer@evnevia.test>", mail);
 				// The project's recipient is not in the organization list, so it is not notified.
 				Assert.DoesNotContain("RCPT TO:<recipient@localhost>", mail);
 
@@ -201,7 +201,7 @@ namespace Evnevia.Tests.FolderMonitor
 				Assert.False(Directory.Exists(Dir("Backup", "broken")));
 
 				Assert.Contains("Subject: Email notification from EVNEVIA message system (error dissemination)", mail);
-				Assert.Contains("RCPT TO:<subject.officer@localhost>", mail);
+				Assert.Contains("RCPT TO:<subject.officer@evnevia.test>", mail);
 
 				Assert.Equal(1, Count(db, "select count(*) from IncomingEVNEVIAMessage where MessageSubfolder like '%broken' and Status = 'Error'"));
 			}
@@ -220,7 +220,7 @@ namespace Evnevia.Tests.FolderMonitor
 
 				AssertFiles(Dir("Error", "nodata"), "PRJ-001.dis", "Order.txt");
 				Assert.False(Directory.Exists(Dir("Backup", "nodata")));
-				Assert.Contains("RCPT TO:<subject.officer@localhost>", mail);
+				Assert.Contains("RCPT TO:<subject.officer@evnevia.test>", mail);
 			}
 		}
 	}

@@ -7,6 +7,14 @@ export MONO_IOMAP=all
 export TEMP="${TEMP:-${TMPDIR:-/tmp}}"
 export TMP="${TMP:-$TEMP}"
 
+export SERVICE_TABLE="${SERVICE_TABLE:-$HOME/.mono/services}"
+# install_service NAME EXE LOCK: the service's line in the service manager stand-in's table (stubs/WinServiceManager)
+install_service() {
+  mkdir -p "$(dirname "$SERVICE_TABLE")"; touch "$SERVICE_TABLE"
+  { grep -v "^$1"$'\t' "$SERVICE_TABLE" || true; printf '%s\t%s\t%s\n' "$1" "$2" "$3"; } > "$SERVICE_TABLE.new"
+  mv "$SERVICE_TABLE.new" "$SERVICE_TABLE"
+}
+
 runner() {
   ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 }
@@ -53,6 +61,7 @@ case "${1:-}" in
     mkdir -p /tmp/evnevia-wms/schemas "$b/Log"
     cp -r sample/schemas/. /tmp/evnevia-wms/schemas/
     [ -s "$b/Log/LoggerDB.db" ] || sqlite3 "$b/Log/LoggerDB.db" < "$b/LoggerDb.sql"
+    install_service Evnevia.WMSSVC "$top/$b/Evnevia.WMSSVC.exe" /tmp/Evnevia.WMSSVC.lock
     shift
     exec mono-service -d:"$top/$b" -l:/tmp/Evnevia.WMSSVC.lock "$@" "$top/$b/Evnevia.WMSSVC.exe"
     ;;
@@ -66,6 +75,7 @@ case "${1:-}" in
       echo "Evnevia.WMSCOMM runs already (pid $(cat "$lock"))"; exit 0
     fi
     rm -f "$lock"
+    install_service Evnevia.WMSCOMM "$dir/Evnevia.WmsComm.exe" "$lock"
     mono-service -d:"$dir" -l:"$lock" -m:Evnevia.WMSCOMM "$dir/Evnevia.WmsComm.exe"
     for i in $(seq 1 100); do
       if (exec 3<>/dev/tcp/127.0.0.1/5354) 2>/dev/null; then
@@ -75,8 +85,16 @@ case "${1:-}" in
     done
     echo "Evnevia.WMSCOMM did not start; see $dir/Log/Evnevia.WmsComm.log" >&2; exit 1
     ;;
+  wmsadmin)
+    # The WMS administrator (032) on Evnevia.WMSSVC's config, found through the service manager stand-in
+    b=032_Evnevia/bin/Debug
+    [ -f "$b/Evnevia.WmsAdmin.exe" ] || dotnet build 032_Evnevia -v q -nologo
+    cd "$b"
+    shift
+    exec mono Evnevia.WmsAdmin.exe "$@"
+    ;;
   *)
-    echo "usage: bash run.sh setup|build|test|wmssvc|wmscomm" >&2
+    echo "usage: bash run.sh setup|build|test|wmssvc|wmscomm|wmsadmin" >&2
     exit 2
     ;;
 esac

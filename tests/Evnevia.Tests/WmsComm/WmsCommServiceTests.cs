@@ -15,14 +15,6 @@ namespace Evnevia.Tests.WmsComm
 {
 	public class WmsCommServiceTests
 	{
-		/// <summary>
-		/// 025 finds the WMSSVC folder (its config and logger) through the service manager (WMI
-		/// Win32_Service PathName), which Mono does not implement. The service-manager stand-in (issue 11)
-		/// is to be told, for the host process that WmsCommHost starts, that Evnevia.WMSSVC runs from
-		/// &lt;baseDir&gt;/wmssvc/Evnevia.WMSSVC.exe (the folder StartWithWmsSvc makes).
-		/// </summary>
-		private const string NeedsServiceManager = "025 finds the WMSSVC folder through the service manager: issue 11";
-
 		private const string SampleUser = "wmsadmin";
 		private const string SamplePassword = "wmscomm-secret";
 
@@ -30,10 +22,16 @@ namespace Evnevia.Tests.WmsComm
 
 		private string wmsSvc;
 
-		/// <summary>The host with a WMSSVC folder beside it.</summary>
+		/// <summary>
+		/// The host with a WMSSVC folder beside it, which 025 finds through the service manager stand-in's
+		/// table (SERVICE_TABLE, inherited by the host process).
+		/// </summary>
 		private WmsCommHost StartWithWmsSvc()
 		{
 			wmsSvc = WmsCommHost.WmsSvcFolder(baseDir);
+			string table = Path.Combine(baseDir, "services");
+			File.WriteAllText(table, string.Join("\t", "Evnevia.WMSSVC", Path.Combine(wmsSvc, "Evnevia.WMSSVC.exe"), Path.Combine(baseDir, "wmssvc.lock")) + "\n");
+			Environment.SetEnvironmentVariable("SERVICE_TABLE", table);
 			return new WmsCommHost(baseDir);
 		}
 
@@ -43,7 +41,7 @@ namespace Evnevia.Tests.WmsComm
 			return host.Get<IRemoteWmsCommFactory>("RemoteWmsCommFactory.rem").GetNewInstance();
 		}
 
-		[Fact(Skip = NeedsServiceManager)]
+		[Fact]
 		public void LoginAcceptsSampleUserAndRefusesWrongPassword()
 		{
 			using (WmsCommHost host = StartWithWmsSvc())
@@ -63,7 +61,7 @@ namespace Evnevia.Tests.WmsComm
 			}
 		}
 
-		[Fact(Skip = NeedsServiceManager)]
+		[Fact]
 		public void MonitorFolderListNamesTheWmsSvcFolders()
 		{
 			using (WmsCommHost host = StartWithWmsSvc())
@@ -74,7 +72,7 @@ namespace Evnevia.Tests.WmsComm
 			}
 		}
 
-		[Fact(Skip = NeedsServiceManager)]
+		[Fact]
 		public void StatisticFigureReturnsTheLoggerRowsOfTheRange()
 		{
 			using (WmsCommHost host = StartWithWmsSvc())
@@ -93,7 +91,7 @@ namespace Evnevia.Tests.WmsComm
 			}
 		}
 
-		[Fact(Skip = NeedsServiceManager)]
+		[Fact]
 		public void PasswordUpdateIsStoredAndTakesOverTheLogin()
 		{
 			using (WmsCommHost host = StartWithWmsSvc())

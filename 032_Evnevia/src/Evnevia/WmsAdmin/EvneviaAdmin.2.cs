@@ -8,18 +8,13 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Common;
-using Common.WindowsHelper;
-using Common.XmlConversion;
 using Common.FileHelper;
 using Common.DirectoryHelper;
 using Common.SystemHelper;
 using Common.LoggerHelper;
 using Common.ExceptionHelper;
 using Common.SecurityHelper;
-using Common.RegistryHelper;
-using Common.MessageNameHelper;
 using Common.StringHelper;
-using Common.MailofficeOutlookHelper;
 using DBHelper.DataSetHelper;
 using Evnevia.About.Form;
 using Evnevia.AppSettingConfiguration;
@@ -193,7 +188,7 @@ namespace Evnevia.WmsAdmin {
 			myTableStyle.MappingName = "ArrayList";
 			DataGridTextBoxColumn		textCol = new DataGridTextBoxColumn();
 			
-			string						fileLocation = Container.GetFileDir();
+			string						fileLocation = WmsAdmin.Container.GetFileDir();
 			// The data set is only read when a file location is known; every grid block below is
 			// skipped on a null or empty location, leaving the grids unbound.
 			if (!CheckNullEmptyString.IsNullEmptyString(fileLocation)) this.dsGrid = DataSetFromToXML.GetDataSetFromXML(fileLocation);
@@ -623,11 +618,11 @@ namespace Evnevia.WmsAdmin {
 			bool isReStartBtn	= false;
 			// Failing to reload the configuration throws even when the save succeeded, so the XML
 			// below is not written.
-			if(!Container.UpdateSingleton()) {
+			if(!WmsAdmin.Container.UpdateSingleton()) {
 				throw (new System.ArgumentException("Cannot initialize application configuration setting."));
 			}
 			if(isSaveSuccess == true) {
-				string fileLocation		= Container.GetFileDir();
+				string fileLocation		= WmsAdmin.Container.GetFileDir();
 				// The grid data set is written only after a successful save; afterwards the grids
 				// are decrypted again for further editing.
 				DataSetFromToXML.PerformWriteDSToFormattedXML(this.dsGrid, fileLocation, Encoding.UTF8, true);

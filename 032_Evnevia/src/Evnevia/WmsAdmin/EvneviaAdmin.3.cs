@@ -16,7 +16,6 @@ using Evnevia.ValueObjects;
 using Evnevia.AppSettingConfiguration;
 using Evnevia.ValueObjects.ValueObjectHelper;
 using Evnevia.WinSvrConfiguration;
-using Common.CurrentOSSetting;
 using Common.DateTimeHelper;
 using Common.NumericHelper;
 using Common.ExceptionHelper;
@@ -29,7 +28,7 @@ namespace Evnevia.WmsAdmin
  /// <summary>
  /// EvneviaWmsSystem application configuration and Evnevia EmailMonitor Instance Form
  /// </summary>
- public partial class EvneviaAdmin : Common.LanguageCaption.AbstractLangCapWinForm
+ public partial class EvneviaAdmin : AbstractLangCapWinForm
   {
   private bool Save_Action()
    {
@@ -159,7 +158,7 @@ namespace Evnevia.WmsAdmin
     else
      {
      // Determine Json File Path
-     string jsonFilePath = Container.GetFileDir();
+     string jsonFilePath = WmsAdmin.Container.GetFileDir();
      // When the path is empty nothing is stored, yet errSaveFlag is still true and is returned as
      // a success.
      if (CheckNullEmptyString.IsNullEmptyString(jsonFilePath) == false)
@@ -186,7 +185,7 @@ namespace Evnevia.WmsAdmin
    try
     {
     // Determine Json File Path
-    string jsonFilePath = Container.GetFileDir();
+    string jsonFilePath = WmsAdmin.Container.GetFileDir();
     if (CheckNullEmptyString.IsNullEmptyString(jsonFilePath) == false)
      {
      DataTable dtWmsConfig = null;
@@ -284,7 +283,7 @@ namespace Evnevia.WmsAdmin
    try
     {
     // Determine Json File Path
-    string jsonFilePath = Container.GetFileDir();
+    string jsonFilePath = WmsAdmin.Container.GetFileDir();
     if (CheckNullEmptyString.IsNullEmptyString(jsonFilePath) == false)
      {
      // Encrypt Pop3 User Password at the end of uploading...
@@ -654,7 +653,7 @@ namespace Evnevia.WmsAdmin
      if (CheckNullEmptyString.IsNullEmptyString(dtPop3Setting.Rows[icounter][1]) == true)
       {
       dgPop3Setting.ErrorMessage("WMS Pop3 Account Name is null", true);
-      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 1);
+      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 0);
       dgPop3Setting.Focus();
       errFlag = true;
       }
@@ -663,7 +662,7 @@ namespace Evnevia.WmsAdmin
      if (CheckNullEmptyString.IsNullEmptyString(dtPop3Setting.Rows[icounter][2]) == true)
       {
       dgPop3Setting.ErrorMessage("WMS Pop3 Server is null", true);
-      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 2);
+      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 1);
       dgPop3Setting.Focus();
       errFlag = true;
       }
@@ -672,7 +671,7 @@ namespace Evnevia.WmsAdmin
      if (CheckNullEmptyString.IsNullEmptyString(dtPop3Setting.Rows[icounter][3]) == true)
       {
       dgPop3Setting.ErrorMessage("WMS Pop3 Port is null", true);
-      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 3);
+      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 2);
       dgPop3Setting.Focus();
       errFlag = true;
       }
@@ -684,7 +683,7 @@ namespace Evnevia.WmsAdmin
       if (CheckNumeric.IsInteger(dtPop3Setting.Rows[icounter][3]) == false || portValue < 0)
        {
        dgPop3Setting.ErrorMessage("Please input correct WMS Pop3 Port", true);
-       dgPop3Setting.CurrentCell = new DataGridCell(icounter, 3);
+       dgPop3Setting.CurrentCell = new DataGridCell(icounter, 2);
        dgPop3Setting.Focus();
        errFlag = true;
        }
@@ -694,7 +693,7 @@ namespace Evnevia.WmsAdmin
      if (CheckNullEmptyString.IsNullEmptyString(dtPop3Setting.Rows[icounter][4]) == true)
       {
       dgPop3Setting.ErrorMessage("WMS Pop3 User Name is null", true);
-      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 4);
+      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 3);
       dgPop3Setting.Focus();
       errFlag = true;
       }
@@ -703,7 +702,7 @@ namespace Evnevia.WmsAdmin
      if (CheckNullEmptyString.IsNullEmptyString(dtPop3Setting.Rows[icounter][5]) == true)
       {
       dgPop3Setting.ErrorMessage("WMS Pop3 User Password is null", true);
-      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 5);
+      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 4);
       dgPop3Setting.Focus();
       errFlag = true;
       }
@@ -712,7 +711,7 @@ namespace Evnevia.WmsAdmin
      if (CheckNullEmptyString.IsNullEmptyString(dtPop3Setting.Rows[icounter][6]) == true)
       {
       dgPop3Setting.ErrorMessage("WMS Pop3 Email Address is null", true);
-      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 6);
+      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 5);
       dgPop3Setting.Focus();
       errFlag = true;
       }
@@ -721,7 +720,7 @@ namespace Evnevia.WmsAdmin
      if(Common.StringHelper.RegExpTool.IsValidEmail("" + dtPop3Setting.Rows[icounter][6]) == false)
       {
       dgPop3Setting.ErrorMessage("Invalid WMS Pop3 Email Address", true);
-      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 6);
+      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 5);
       dgPop3Setting.Focus();
       errFlag = true;
       }
@@ -730,7 +729,7 @@ namespace Evnevia.WmsAdmin
      if (CheckNullEmptyString.IsNullEmptyString(dtPop3Setting.Rows[icounter][7]) == true)
       {
       dgPop3Setting.ErrorMessage("WMS Pop3 Monitor Folder is null", true);
-      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 7);
+      dgPop3Setting.CurrentCell = new DataGridCell(icounter, 6);
       dgPop3Setting.Focus();
       errFlag = true;
       }
@@ -754,7 +753,7 @@ namespace Evnevia.WmsAdmin
       if(this.dsGrid.Tables["WmsFolderSetting"].Rows.Count <= 0 || isFolderNameErr == true)
        {
        dgPop3Setting.ErrorMessage("Please input correct WMS Monitor Folder (Check with WMS Folder Setting)", true);
-       dgPop3Setting.CurrentCell = new DataGridCell(icounter, 7);
+       dgPop3Setting.CurrentCell = new DataGridCell(icounter, 6);
        dgPop3Setting.Focus();
        errFlag = true;
        }
@@ -819,7 +818,7 @@ namespace Evnevia.WmsAdmin
            string.Compare(pop3MonitorFolderCheck, pop3MonitorFolderCompare, true) == 0)
         {
         dgPop3Setting.ErrorMessage("Pop3Setting Duplication Exception", true);
-        dgPop3Setting.CurrentCell = new DataGridCell(icounter, 1);
+        dgPop3Setting.CurrentCell = new DataGridCell(icounter, 0);
         dgPop3Setting.Focus();
         errFlag = true;
         // The break ends only the inner loop. The outer loop goes on, so the last duplicated row

@@ -8,13 +8,7 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
 using Common;
-using Evnevia.AppSettingConfiguration.Configuration;
-using Evnevia.AppSettingConfiguration.Configuration.Helper;
-using Evnevia.DbDataService.SystemDbDataService;
-using Evnevia.ValueObjects.Configuration;
 using Evnevia.WinSvrConfiguration;
-using Evnevia.WmsAdmin.ErrorProvider;
-using Evnevia.WmsAdmin.LoadControlLanguageCaption;
 using Evnevia.DbDataService.WmsDbDataService;
 using CheckNullEmptyString = Common.StringHelper.CheckNullEmptyString;
 using RegExpTool = Common.StringHelper.RegExpTool;
@@ -49,14 +43,14 @@ namespace Evnevia.WmsAdmin
                     if (CheckNullEmptyString.IsNullEmptyString(dtConfig.Rows[r][1]))
                     {
                         dgFolderSetting.ErrorMessage("WMS Folder Description is null", true);
-                        dgFolderSetting.CurrentCell = new DataGridCell(r, 1);
+                        dgFolderSetting.CurrentCell = new DataGridCell(r, 0);
                         dgFolderSetting.Focus();
                         b = true;
                     }
                     if (CheckNullEmptyString.IsNullEmptyString(dtConfig.Rows[r][2]))
                     {
                         dgFolderSetting.ErrorMessage("WMS Folder Path is null", true);
-                        dgFolderSetting.CurrentCell = new DataGridCell(r, 2);
+                        dgFolderSetting.CurrentCell = new DataGridCell(r, 1);
                         dgFolderSetting.Focus();
                         b = true;
                     }
@@ -143,7 +137,7 @@ namespace Evnevia.WmsAdmin
                     if (CheckNullEmptyString.IsNullEmptyString(dtConfig.Rows[r]["EmailAddress"]))
                     {
                         dgOrgEmail.ErrorMessage("Wms Organization Email Address is null", true);
-                        dgOrgEmail.CurrentCell = new DataGridCell(r, 1);
+                        dgOrgEmail.CurrentCell = new DataGridCell(r, 0);
                         dgOrgEmail.Focus();
                         b = true;
                     }
@@ -155,7 +149,7 @@ namespace Evnevia.WmsAdmin
                         lsEmail.StartsWith("*@", StringComparison.Ordinal)))
                     {
                         dgOrgEmail.ErrorMessage("Invalid Wms Organization Email Address", true);
-                        dgOrgEmail.CurrentCell = new DataGridCell(r, 1);
+                        dgOrgEmail.CurrentCell = new DataGridCell(r, 0);
                         dgOrgEmail.Focus();
                         b = true;
                     }
@@ -197,7 +191,7 @@ namespace Evnevia.WmsAdmin
                         if ((m != r) && (string.Compare(c1000, c2000, true) == 0))
                         {
                             dgOrgEmail.ErrorMessage("Organization Email Duplication Exception", true);
-                            dgOrgEmail.CurrentCell = new DataGridCell(m, 1);
+                            dgOrgEmail.CurrentCell = new DataGridCell(m, 0);
 
                             dgOrgEmail.Focus();
                             b = true;
@@ -235,7 +229,7 @@ namespace Evnevia.WmsAdmin
                     if (CheckNullEmptyString.IsNullEmptyString(dtConfig.Rows[r][6]))
                     {
                         dgDestFolderMapper.ErrorMessage("Wms Destination Folder is null", true);
-                        dgDestFolderMapper.CurrentCell = new DataGridCell(r, 6);
+                        dgDestFolderMapper.CurrentCell = new DataGridCell(r, 5);
                         dgDestFolderMapper.Focus();
                         b = true;
                     }
@@ -301,9 +295,9 @@ namespace Evnevia.WmsAdmin
                             {
                                 dgDestFolderMapper.ErrorMessage("Destination Folder Mapper Duplication Exception", true);
 
-                                // The focus goes to column 1 of the outer row m. Because only the
+                                // The focus goes to the first grid column of the outer row m. Because only the
                                 // inner loop is left, a later duplicate row moves the focus again.
-                                dgDestFolderMapper.CurrentCell = new DataGridCell(m, 1);
+                                dgDestFolderMapper.CurrentCell = new DataGridCell(m, 0);
 
                                 dgDestFolderMapper.Focus();
                                 b = true;
@@ -341,7 +335,7 @@ namespace Evnevia.WmsAdmin
                     if (CheckNullEmptyString.IsNullEmptyString(dtConfig.Rows[r][1]))
                     {
                         dgPreSubjOfficerEmail.ErrorMessage("Wms Email Address is null", true);
-                        dgPreSubjOfficerEmail.CurrentCell = new DataGridCell(r, 1);
+                        dgPreSubjOfficerEmail.CurrentCell = new DataGridCell(r, 0);
                         dgPreSubjOfficerEmail.Focus();
                         b = true;
                     }
@@ -393,7 +387,7 @@ namespace Evnevia.WmsAdmin
                             {
                                 dgPreSubjOfficerEmail.ErrorMessage("Destination Folder Mapper Duplication Exception", true);
 
-                                dgPreSubjOfficerEmail.CurrentCell = new DataGridCell(m, 1);
+                                dgPreSubjOfficerEmail.CurrentCell = new DataGridCell(m, 0);
 
                                 dgPreSubjOfficerEmail.Focus();
                                 b = true;

@@ -5,18 +5,10 @@ using System.Threading;
 
 using Evnevia.ValueObjects;
 using Evnevia.ValueObjects.ValueObjectHelper;
-using Evnevia.SystemError;
-using Evnevia.Utils;
 using Evnevia.About;
 using Evnevia.DbDataService;
 
 using DBHelper;
-
-using ControlLanguage;
-using Evnevia.ExceptionUserControl;
-using Evnevia.DisclaimerUserControl;
-using Evnevia.ServiceProcess;
-using Evnevia.SQLServerInstance;
 
 namespace Evnevia.WmsAdmin {
     public partial class EvneviaAdmin : AbstractLangCapWinForm  {

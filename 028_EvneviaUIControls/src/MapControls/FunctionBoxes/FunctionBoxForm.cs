@@ -103,7 +103,7 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 			// 
 			// FunctionBoxForm
 			// 
-			this.ClientSize = new Size(440, 320);
+			this.ClientSize = new Size(456, 320);
 			this.Controls.Add(this.lblName);
 			this.Controls.Add(this.txtName);
 			this.Controls.Add(this.listBoxMapObjects);
@@ -320,15 +320,15 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 		{
 			btnUp.Text = "Up";
 			btnUp.Name = "btnUp";
-			btnUp.Bounds = new Rectangle(0, 0, 30, 24);
+			btnUp.Bounds = new Rectangle(0, 0, 44, 24);
 			btnUp.Click += new FlatButton.ClickEventHandler(btnUp_Click);
 			btnDown.Text = "Down";
 			btnDown.Name = "btnDown";
-			btnDown.Bounds = new Rectangle(0, 28, 30, 24);
+			btnDown.Bounds = new Rectangle(0, 28, 44, 24);
 			btnDown.Click += new FlatButton.ClickEventHandler(btnDown_Click);
 			this.Controls.Add(btnUp);
 			this.Controls.Add(btnDown);
-			this.Size = new Size(30, 52);
+			this.Size = new Size(44, 52);
 		}
 
 		public event UpButtonClickEventHandler UpButtonClick

@@ -3,8 +3,8 @@ using Evnevia.UI.Controls.DragDropControl;
 namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 {
     /// <summary>
-    /// Lets a function box be dragged about the mapper; its size is fixed, so every sizing handle
-    /// is disabled.
+    /// Lets a function box be dragged about the mapper. Its size is fixed, so every sizing handle
+    /// is disabled and the handle frame is never shown: it would cover the box's line points.
     /// </summary>
     public class FunctionBoxSizingController : DragDropSizingController
     {
@@ -12,6 +12,7 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
         {
             foreach (System.Windows.Forms.Label handle in Handles)
                 handle.Enabled = false;
+            panel.Visible = false;
         }
     }
 }

@@ -51,9 +51,13 @@ namespace Evnevia.UI.Controls.MapControls.LinePoints
 		{
 			linePoint.Click += new EventHandler(linePoint_Click);
 		}
+		/// <summary>
+		/// The parent is repainted afterwards, so a line the click completed is drawn.
+		/// </summary>
 		private void linePoint_Click(object sender, EventArgs e)
 		{
 			AfterPointClick((LinePoint)sender);
+			ctlParent.Invalidate();
 		}
 		#endregion
 

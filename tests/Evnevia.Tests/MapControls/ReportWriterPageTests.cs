@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Xsl;
+using Evnevia.Tests.Integrity;
+using Evnevia.UI.Controls.ReportWriters;
+using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWritterSelectButtons;
+using Xunit;
+
+namespace Evnevia.Tests.MapControls
+{
+	public class ReportWriterPageTests
+	{
+		/// <summary>Drops a palette button's control on the page's section, as a drag from the palette does.</summary>
+		private static void Drop(ReportWriterPage page, ReportWriterSelectButton button, int y)
+		{
+			page.FirstPage.Adapter.StartAddDragDropObject(button.GetPassObject());
+			MethodInfo move = typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic);
+			move.Invoke(page.FirstPage, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10, y, 0) });
+		}
+
+		[Fact]
+		public void LabelAndTableFromThePaletteAreRenderedToHtml()
+		{
+			using (Form form = new Form())
+			{
+				ReportWriterPage page = new ReportWriterPage();
+				page.Size = new System.Drawing.Size(800, 700);
+				form.Controls.Add(page);
+				form.Show();
+				Drop(page, new ReportWriterLabelSelectButton(), 10);
+				Drop(page, new ReportWriterTableSelectButton(), 60);
+				Assert.Equal(2, page.FirstPage.Adapter.DragDropControls.Controls.Count);
+
+				string xsl = page.RenderXsl("Order", "http://schemas.example.org/evnevia/wdd/1.0", "", "");
+				XslCompiledTransform transform = new XslCompiledTransform();
+				transform.Load(XmlReader.Create(new StringReader(xsl)));
+				StringWriter html = new StringWriter();
+				transform.Transform(Sample.Path("data", "Order-valid.xml"), null, html);
+
+				string text = html.ToString();
+				// One row of the page's table per drop: the label's text, then the dropped table.
+				Assert.StartsWith("<html", text.TrimStart());
+				Assert.Matches(@"<tr>\s*<td valign=""top"">\s*<div[^>]*>Label</div>\s*</td>\s*</tr>\s*<tr>\s*<td valign=""top"">\s*<table", text);
+			}
+		}
+	}
+}

@@ -30,8 +30,9 @@ case "${1:-}" in
     fi
     # A Windows host always has HKLM\SOFTWARE; Mono's machine registry starts empty.
     mkdir -p /etc/mono/registry/LocalMachine/software
-    # Acrobat stand-in (stubs/Interop.Acrobat): its ProgIDs as installing Acrobat registers them, HKCR\<ProgID>\CLSID.
-    for p in AcroExch.App:5C0F7A3E-9B0D-4F7E-8E51-3A6C2D1B7E01 AcroExch.AVDoc:5C0F7A3E-9B0D-4F7E-8E51-3A6C2D1B7E02 AcroExch.PDDoc:5C0F7A3E-9B0D-4F7E-8E51-3A6C2D1B7E03; do
+    # Acrobat and Excel stand-ins (stubs/Interop.Acrobat, stubs/Interop.Excel): their ProgIDs as installing them
+    # registers them, HKCR\<ProgID>\CLSID.
+    for p in AcroExch.App:5C0F7A3E-9B0D-4F7E-8E51-3A6C2D1B7E01 AcroExch.AVDoc:5C0F7A3E-9B0D-4F7E-8E51-3A6C2D1B7E02 AcroExch.PDDoc:5C0F7A3E-9B0D-4F7E-8E51-3A6C2D1B7E03 Excel.Application:58E0653E-C543-49FD-89E1-C9FCAB4613CA; do
       d=/etc/mono/registry/ClassesRoot/$(echo "${p%%:*}" | tr A-Z a-z)/clsid
       mkdir -p "$d"
       printf '<values>\n<value name=""\ntype="string">{%s}</value>\n</values>\n' "${p#*:}" > "$d/values.xml"
@@ -93,8 +94,17 @@ case "${1:-}" in
     shift
     exec mono Evnevia.WmsAdmin.exe "$@"
     ;;
+  wmsmonitor)
+    # The remote monitor (034); it reads the variable Temp, which Linux tells apart from TEMP
+    b=034_EvneviaWmsMonitor/bin/Debug
+    [ -f "$b/Evnevia.WmsMonitor.exe" ] || dotnet build 034_EvneviaWmsMonitor -v q -nologo
+    cd "$b"
+    export Temp="${Temp:-$TEMP}"
+    shift
+    exec mono Evnevia.WmsMonitor.exe "$@"
+    ;;
   *)
-    echo "usage: bash run.sh setup|build|test|wmssvc|wmscomm|wmsadmin" >&2
+    echo "usage: bash run.sh setup|build|test|wmssvc|wmscomm|wmsadmin|wmsmonitor" >&2
     exit 2
     ;;
 esac

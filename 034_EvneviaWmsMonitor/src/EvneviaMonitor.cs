@@ -19,7 +19,6 @@ using Evnevia.ValueObjects;
 using AppConfig =Evnevia.AppSettingConfiguration.AppConfigSetting;
 using LogManager = Common.LoggerHelper.Log4NetHelper;
 using ExceptionProcessTool = Common.ExceptionHelper.ExceptionMessageHelper;
-using RegValueHelper = Common.ConfigFileHelper.ConfigurationFileRegParameterIni;
 using DetectNullHelper = Common.StringHelper.CheckNullEmptyString;
 using LanguageCaptionHelper;
 using LargeObjectTransfer;
@@ -475,7 +474,7 @@ namespace Evnevia.WmsMonitor
             // 
             // txtOutputFile
             // 
-            this.txtOutputFile.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.CustomerSearchable;
+            this.txtOutputFile.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.SaveFileDialog;
             this.txtOutputFile.BooleanValue = false;
             this.txtOutputFile.ByteValue = ((byte)(0));
             this.txtOutputFile.DataSource = null;
@@ -587,7 +586,7 @@ namespace Evnevia.WmsMonitor
             this.txtStatToDate.DecimalValue = new decimal(new int[] {0,0,0,0});
             this.txtStatToDate.DoubleValue = 0;
             this.txtStatToDate.EditAndLabelRatio = 0;
-            this.txtStatToDate.EditTextStyle = TextEditBoxControl.enumTextStyle.DateTextStyle;
+            this.txtStatToDate.EditTextStyle = TextEditBoxControl.enumTextStyle.DateStyle;
             this.txtStatToDate.FileDialogFileFilter = "";
             this.txtStatToDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtStatToDate.LabelAllowDrop = false;
@@ -663,7 +662,7 @@ namespace Evnevia.WmsMonitor
             this.txtStatFmDate.DecimalValue = new decimal(new int[] {0,0,0,0});
             this.txtStatFmDate.DoubleValue = 0;
             this.txtStatFmDate.EditAndLabelRatio = 0;
-            this.txtStatFmDate.EditTextStyle = TextEditBoxControl.enumTextStyle.DateTextStyle;
+            this.txtStatFmDate.EditTextStyle = TextEditBoxControl.enumTextStyle.DateStyle;
             this.txtStatFmDate.FileDialogFileFilter = "";
             this.txtStatFmDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtStatFmDate.LabelAllowDrop = false;
@@ -1922,6 +1921,9 @@ namespace Evnevia.WmsMonitor
             this.Invalidate();
         }
 
+        // One-way as IDownloadConfirmation declares it: Mono's remoting reads the attribute from the
+        // called class's method, and answering the call would corrupt the upload's stream.
+        [System.Runtime.Remoting.Messaging.OneWay]
         public void OneWayProgress(int percent)
         {
             Progress(percent);

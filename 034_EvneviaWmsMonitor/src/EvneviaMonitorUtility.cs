@@ -335,10 +335,11 @@ namespace Evnevia.WmsMonitor
             // The new instance is started before this one exits, so it receives -remotereconnect=Y
             // and reconnects on startup.
             System.Diagnostics.Process.Start(filePath, args);
-            Application.Exit();
-            // Application.Exit only asks the message loop to close, so the current process is also
-            // killed by id to make sure the old instance is gone once the new one has started.
+            // The current process is killed by id first, so the old instance is gone once the new
+            // one has started: Mono's Application.Exit raises the forms' Closing events again, and
+            // the connection dialog's handler would restart the program once more from there.
             SystemHelper.SystemTool.KillProcess(System.Diagnostics.Process.GetCurrentProcess().Id, false);
+            Application.Exit();
         }
     }
 }

@@ -123,7 +123,7 @@ namespace Evnevia.WmsMonitor
             // 
             // txtProfileName
             // 
-            this.txtProfileName.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.ExecuteSearchWhenMouseClickInSearchButton;
+            this.txtProfileName.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.IsSearchable;
             this.txtProfileName.BooleanValue = false;
             this.txtProfileName.ByteValue = ((byte)(0));
             this.txtProfileName.DataSource = null;
@@ -295,7 +295,7 @@ namespace Evnevia.WmsMonitor
             0});
             this.txtPort.DoubleValue = 0;
             this.txtPort.EditAndLabelRatio = 0;
-            this.txtPort.EditTextStyle = TextEditBoxControl.enumTextStyle.SemiUpperCase;
+            this.txtPort.EditTextStyle = TextEditBoxControl.enumTextStyle.Digit;
             this.txtPort.FileDialogFileFilter = "";
             this.txtPort.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtPort.IsAllowNullable = false;
@@ -784,13 +784,13 @@ namespace Evnevia.WmsMonitor
 
         private void SetupProfileSearchGridStyle()
         {
-            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("ProfileName", "Profile Name", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.AjustToHeader, 150, string.Empty, true, false, string.Empty, false, string.Empty, string.Empty));
-            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("ServerName", "Server Name", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.AjustToHeader, 160, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
-            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("PortNumber", "Server Port", HorizontalAlignment.Right, Common.CustomEnums.SearchGridColumnAdjustment.AjustToHeader, 110, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
-            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("LoginName", "Login Name", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.AjustToHeader, 180, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
+            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("ProfileName", "Profile Name", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.UserDefinedColumnAdjustment, 150, string.Empty, true, false, string.Empty, false, string.Empty, string.Empty));
+            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("ServerName", "Server Name", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.UserDefinedColumnAdjustment, 160, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
+            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("PortNumber", "Server Port", HorizontalAlignment.Right, Common.CustomEnums.SearchGridColumnAdjustment.UserDefinedColumnAdjustment, 110, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
+            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("LoginName", "Login Name", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.UserDefinedColumnAdjustment, 180, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
             // Hidden Column
-            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("ServerChannel", "Channel", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.AjustToHeader, 0, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
-            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("CommunicationFormatter", "Formatter", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.AjustToHeader, 0, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
+            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("ServerChannel", "Channel", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.UserDefinedColumnAdjustment, 0, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
+            this.txtProfileName.SearchColumnStyleCollection.Add(new Common.CustomDataTypes.SearchGridColumnStyle("CommunicationFormatter", "Formatter", HorizontalAlignment.Left, Common.CustomEnums.SearchGridColumnAdjustment.UserDefinedColumnAdjustment, 0, string.Empty, false, false, string.Empty, false, string.Empty, string.Empty));
         }
     }
 }

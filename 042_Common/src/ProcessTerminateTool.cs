@@ -325,6 +325,20 @@ namespace Common
 			public static int GetParentProcessId(int processId)
 			{
 				int intParentProcId = 0;
+				// Where there is no kernel32 (Mono on Linux) the parent is the second field after the
+				// bracketed name in /proc/<pid>/stat; a process that is gone reports 0.
+				if(Environment.OSVersion.Platform == PlatformID.Unix)
+				{
+					try
+					{
+						string stat = System.IO.File.ReadAllText("/proc/" + processId + "/stat");
+						return int.Parse(stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1]);
+					}
+					catch(System.IO.IOException)
+					{
+						return intParentProcId;
+					}
+				}
 				// Without PROCESS_QUERY_INFORMATION access, OpenProcess returns 0 and the parent
 				// is reported as 0.
 				int hWnd = OpenProcess(eDesiredAccess.PROCESS_QUERY_INFORMATION,false,processId);

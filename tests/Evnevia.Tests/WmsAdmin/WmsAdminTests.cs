@@ -73,7 +73,7 @@ namespace Evnevia.Tests.WmsAdmin
 			closer.Interval = 200;
 			closer.Tick += delegate
 			{
-				foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+				foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) != null).ToArray())
 				{
 					messages.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
 					open.Close();

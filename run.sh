@@ -103,8 +103,18 @@ case "${1:-}" in
     shift
     exec mono Evnevia.WmsMonitor.exe "$@"
     ;;
+  composer)
+    # Evnevia.Composer (017); its settings live in HKLM\SOFTWARE\EVNEVIAComposer, whose first start is given
+    # the sample schema folder
+    dotnet build 017_EvneviaComposer -v q -nologo >/dev/null
+    k=/etc/mono/registry/LocalMachine/software/evneviacomposer
+    [ -f "$k/values.xml" ] || { mkdir -p "$k"; printf '<values>\n<value name="SchemaRootFolder"\ntype="string">%s</value>\n</values>\n' "$top/sample/schemas" > "$k/values.xml"; }
+    cd 017_EvneviaComposer/bin/Debug
+    shift
+    exec mono Evnevia.Composer.exe "$@"
+    ;;
   *)
-    echo "usage: bash run.sh setup|build|test|wmssvc|wmscomm|wmsadmin|wmsmonitor" >&2
+    echo "usage: bash run.sh setup|build|test|wmssvc|wmscomm|wmsadmin|wmsmonitor|composer" >&2
     exit 2
     ;;
 esac

@@ -19,7 +19,6 @@ using Evnevia.Composer.GlobalVariables;
 
 using Common.FileHelper;
 using LoggerHelper = Common.LoggerHelper;
-using StringHelper = Common.StringHelper;
 
 namespace Evnevia.Composer
 {

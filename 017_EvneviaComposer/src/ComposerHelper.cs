@@ -5,14 +5,11 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Schema;
 
-using Common.DataTableHelper.LoadDataTableFile;
 using Common.StringHelper;
 using Common.FileHelper;
 using Evnevia.AppSettingConfiguration;
 using LanguageCaptionHelper;
 using Common.DetermineValueHelper;
-using Common.XmlDocumentHelper;
-using Evnevia.Composer.Schema.BO.XmlUtils;
 using Evnevia.Composer.Schema.Impl;
 using Evnevia.Composer.Configuration;
 

@@ -20,14 +20,11 @@ using Evnevia.Data.Xml;
 using Evnevia.Data.Xml.ValueInstances;
 using Evnevia.Designer;
 using Common.StringHelper;
-using Evnevia.Designer.Exceptions;
 using Evnevia.AppSettingConfiguration;
 using Evnevia.Composer.Designer.CTreeViews;
 using Evnevia.ComposerCommon;
 using XmlManipulationHelper;
-using Evnevia.Resource;
 using Evnevia.Conversion;
-using Evnevia.UI.Documenting.Pdf;
 
 using Evnevia.Composer.Configuration;
 using Evnevia.Composer.Mapper;
@@ -357,7 +354,7 @@ namespace Evnevia.Composer
 			this.EvneviaInfo.SetRemainFile(this.AppInfo.Open);
 			this.structure = newStructure;
 
-			CSchemaEditorNodeSchemaMapper.MapTreeNode(this.treeView.Nodes[0], newStructure.RootValue);
+			CSchemaEditorNodeSchemaMapper.MapTreeNode((CTreeNode.CTreeNodeBase)this.treeView.Nodes[0], newStructure.RootValue);
 			newStructure.RootValue.DirtyChanged += RootValue_DirtyChanged;
 			// A new file is marked dirty right away, after the handler is attached, so the panel
 			// reflects unsaved content.
@@ -447,7 +444,7 @@ namespace Evnevia.Composer
                         // example, country "XX", agent "A1" and map file "abc.xsd" give
                         // "XX-A1-PROJECT_ID-abc.xml".
                         this.AppInfo.SaveAs = cConfig.CCountryCode + "-" + cConfig.CAgentCode + "-" + "PROJECT_ID-" + file.Name.Replace(file.Extension, ".xml");
-                        CSchemaEditorNodeSchemaMapper.MapTreeNode(this.treeView.Nodes[0], newStructure.RootValue);
+                        CSchemaEditorNodeSchemaMapper.MapTreeNode((CTreeNode.CTreeNodeBase)this.treeView.Nodes[0], newStructure.RootValue);
                         newStructure.RootValue.DirtyChanged += RootValue_DirtyChanged;
                         // An opened file starts clean. The handler is attached first so that later
                         // edits raise DirtyChanged into this panel.
@@ -494,7 +491,7 @@ namespace Evnevia.Composer
             // BindXml does not attach the DirtyChanged handler to the new root value.
             newStructure.LoadValue();
             this.structure = newStructure;
-            CSchemaEditorNodeSchemaMapper.MapTreeNode(this.treeView.Nodes[0], newStructure.RootValue);
+            CSchemaEditorNodeSchemaMapper.MapTreeNode((CTreeNode.CTreeNodeBase)this.treeView.Nodes[0], newStructure.RootValue);
         }
 
 		public void ShowErrorList(ResultMessageCollection errList)
@@ -526,7 +523,7 @@ namespace Evnevia.Composer
             this.ParentForm.Cursor = Cursors.Default;
             // Only an Invalid signature asks the user. Valid and NotSigned return Yes, so saving
             // goes on.
-            if (verificationResult == DigitalSignatureVerificationEnum.Invalid)
+            if (verificationResult == DigitalSignatureVerificationEnum.InvalidDigitalSignature)
             {
                 AppConfigSetting appConfigSetting = AppConfigSetting.GetInstance();
                 string warningMessage = "The digital signature is invalid. Do you still continue?";
@@ -546,7 +543,7 @@ namespace Evnevia.Composer
 
                 dlgResult = MessageBoxComponent.MsgBox.Show(ParentForm,
                             warningMessage,
-                            MessageBoxComponent.DialogType.YesNo,
+                            MessageBoxComponent.DialogType.Question,
                             "Warning",
                             false,
                             System.Windows.Forms.MessageBoxButtons.YesNo);
@@ -581,11 +578,12 @@ namespace Evnevia.Composer
 				if (ComposerConfigHelper.GetAppConfiguration().CShowMessage)
 				{
 					CSaveMessageBox msgBox = new CSaveMessageBox();
-					// Any answer other than OK cancels the save, yet the method still returns the
-					// base result.
+					// Any answer other than OK cancels the save, and the method returns Cancel so
+					// that a closing document stays open.
 					if( msgBox.ShowDialog() != DialogResult.OK )
 					{
 						blSave = false;
+						dlgResult = DialogResult.Cancel;
 					}
 				}
 				
@@ -596,7 +594,10 @@ namespace Evnevia.Composer
 					// check digital signature
 					if (checkSignatureBeforeSave)
 						if (this.CheckDigitalSignature() != DialogResult.Yes)
+						{
 							proceedToSave = false;
+							dlgResult = DialogResult.Cancel;
+						}
 
 					if (proceedToSave)
 					{
@@ -652,7 +653,10 @@ namespace Evnevia.Composer
                 // check digital signature
                 if (checkSignatureBeforeSave)
                     if (this.CheckDigitalSignature() != DialogResult.Yes)
+                    {
                         proceedToSave = false;
+                        dlgResult = DialogResult.Cancel;
+                    }
 
                 if (proceedToSave)
                 {
@@ -1009,7 +1013,7 @@ namespace Evnevia.Composer
 
                 FileInfo file = new FileInfo(this.AppInfo.Open);
                 this.AppInfo.SaveAs = cConfig.CCountryCode + "-" + cConfig.CAgentCode + "-" + "PROJECT_ID-" + file.Name.Replace(file.Extension, ".xml");
-                CSchemaEditorNodeSchemaMapper.MapTreeNode(this.treeView.Nodes[0], newStructure.RootValue);
+                CSchemaEditorNodeSchemaMapper.MapTreeNode((CTreeNode.CTreeNodeBase)this.treeView.Nodes[0], newStructure.RootValue);
                 newStructure.RootValue.DirtyChanged += RootValue_DirtyChanged;
                 newStructure.RootValue.IsDirty = false;
 
@@ -1083,19 +1087,19 @@ namespace Evnevia.Composer
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(this.BuildXml(true, true));
 
-                DigitalSignatureVerificationEnum verified = SignatureEngine.CheckSignature(doc, ref signedBy);
+                DigitalSignatureVerificationEnum verified = SignatureEngine.CheckSignature(doc, out signedBy);
                 string signuatureCheckResult = string.Empty;
 
                 // Any other enum value leaves the text empty, so no dialog is shown.
                 switch (verified)
                 {
-                    case DigitalSignatureVerificationEnum.Valid:
+                    case DigitalSignatureVerificationEnum.ValidDigitalSignature:
                         signuatureCheckResult = string.Format("'{0}' tag contains the valid digital signature.", signedBy);
                         break;
-                    case DigitalSignatureVerificationEnum.Invalid:
+                    case DigitalSignatureVerificationEnum.InvalidDigitalSignature:
                         signuatureCheckResult = "The digital signature is *INVALID*.";
                         break;
-                    case DigitalSignatureVerificationEnum.NotSigned:
+                    case DigitalSignatureVerificationEnum.NoDigitalSignatureTag:
                         signuatureCheckResult = "There is no digital signature.";
                         break;
                 }

@@ -253,7 +253,7 @@ namespace Evnevia.Composer
 			// Builds the caption key "toolBar.ToolBarButton(5)", matching the image index used for
 			// this button.
 			strToolBarButton = string.Format("{0}({1})", ToolBarButtonCaptionKey, 5.ToString());
-			LanguageCaptionHelper.LanguageCaptionTool.GetLangTextAndToolTip(appConfigSetting.LanguageCaptionDataTable, appConfigSetting.LanguageCode, base.Name, strToolBarButton, out strText, out strToolTip);
+			LanguageCaptionHelper.LanguageCaptionTool.GetLangTextAndToolTip(appConfigSetting.LanguageCaptionDataTable, appConfigSetting.LanguageCode, base.Name, strToolBarButton, ref strText, ref strToolTip);
 			menuItemGenDoc.Image = GetBitmap(assembly, "Evnevia.Composer.GenDocuments.ico");
 			this.CreateButton(toolbar, menuItemGenDoc.Image, 5, strToolTip);
 			base.AddToolBarButtons(toolbar);

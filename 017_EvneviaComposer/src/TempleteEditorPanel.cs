@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
-using Evnevia.Utility;
 using System.Windows.Forms;
 using System.IO;
-using Evnevia.Configuration.Settings;
 using Evnevia.Data.Xml;
 using Evnevia.Designer;
 using Evnevia.UI.Controls.ETreeViews;
@@ -17,19 +15,12 @@ using Evnevia.Composer.Configuration;
 using Evnevia.UI.Controls.DataTreeViews;
 
 using System.Xml;
-using Common.XmlHelper;
 using Evnevia.UI.Controls.DataTreeViews.DataTreeNodes;
-using Evnevia.Data.Xml.Xsd;
-using ComposerResexCaption;
 using Evnevia.UI.Controls.EControls;
 using MineNor.IntegrityValidation;
 
 using Common.StringHelper;
-using Evnevia.Data.Cs;
 using log4net;
-using Evnevia.Composer.Preference.Controls;
-using Evnevia.Utility.Cs;
-using Evnevia.Utility.Xml;
 using Evnevia.UI.Controls.MsgDialog;
 using Evnevia.ComposerCommon;
 
@@ -332,13 +323,13 @@ namespace Evnevia.Composer
 				// The viewer is reloaded first because the saved file is whatever the viewer
 				// currently holds.
 				this.xmlViewer.LoadXml (this.BuildXml ());
-				xmlViewer.SaveInUTF8File (AppInfo.SaveAs);
+				xmlViewer.SaveInUTF8File (AppInfo.Save);
 				if (GlobalVars.PrintRTFFormatDomainTemplateFlag ) 
 					{
-						string xmlFileName = FileTool.ExtractFileNameWithoutExt (AppInfo.SaveAs);
+						string xmlFileName = FileTool.ExtractFileNameWithoutExt (AppInfo.Save);
 						// The RTF copy goes next to the template with the same base name, for
 						// example Orders.tplt and Orders.rtf.
-						string rtfFile = FileTool.FilePath (FileTool.ExtractDirNameFromPathFile (AppInfo.SaveAs), xmlFileName + ".rtf");
+						string rtfFile = FileTool.FilePath (FileTool.ExtractDirNameFromPathFile (AppInfo.Save), xmlFileName + ".rtf");
 						xmlViewer.SaveFile (rtfFile, RichTextBoxStreamType.RichText);
 					}
 			}

@@ -10,14 +10,12 @@ using Common.StringHelper;
 using Common;
 using Common.ExceptionHelper;
 
-using Evnevia.Designer.Utility;
 using Evnevia.AppSettingConfiguration;
 using Evnevia.UI.Controls.MsgDialog;
 
 using log4net;
 using MineNor.IntegrityValidation;
 using MessageBoxComponent;
-using Evnevia.UI.Controls.fls;
 using Evnevia.UI.Controls.EMenus;
 using LoadControlLanguageCaption;
 
@@ -35,7 +33,7 @@ namespace Evnevia.Designer
 		private System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
 		private System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
 		private System.Windows.Forms.OpenFileDialog delFileDialog = new System.Windows.Forms.OpenFileDialog();
-		private Evnevia.UI.Controls.FileControls.EOpenFileTreeViewDialogBox openTreeViewDialog = new Evnevia.UI.Controls.FileControls.EOpenFileTreeViewDialogBox();
+		private Evnevia.UI.Conversion.UI.Gui.OpenFileTreeViewDialogBox openTreeViewDialog = new Evnevia.UI.Conversion.UI.Gui.OpenFileTreeViewDialogBox();
 		private MineNor.IntegrityValidation.EvneviaInfo evneviaInfo = new MineNor.IntegrityValidation.EvneviaInfo();
 		private string strHeader = string.Empty;
 		private EMenuItemCollection headerMenuItems = new EMenuItemCollection();
@@ -116,7 +114,8 @@ namespace Evnevia.Designer
         }
 		/// <summary>
 		/// Picks the file through the open dialog. Cancel returns before AppInfo or the Delete menu
-		/// is touched. Requires the panel to be hosted on a DWinForm.
+		/// is touched. The program dialog calls it before the panel is put on a DWinForm; the Delete
+		/// menu is then left to the host, which keeps it off for a new document.
 		/// </summary>
 		public virtual System.Windows.Forms.DialogResult DoNewCommand(string strFilter, string strDefaultExt, string strInitialDir)
 		{
@@ -130,7 +129,8 @@ namespace Evnevia.Designer
 				openFileInfo = new System.IO.FileInfo(this.openFileDialog.FileName);				
 				this.SetNewAppInfo();
 				// A new document has no Save path yet, so Delete stays off until Save As sets one.
-				this.DWinForm.menuItemDel.Enabled = false;
+				if (this.DWinForm != null)
+					this.DWinForm.menuItemDel.Enabled = false;
 				return result;
 			}			
 		}
@@ -367,7 +367,7 @@ namespace Evnevia.Designer
 			set {this.saveFileDialog = value;}
 		}
 
-		public Evnevia.UI.Controls.FileControls.EOpenFileTreeViewDialogBox OpenFileTreeViewDialogBox
+		public Evnevia.UI.Conversion.UI.Gui.OpenFileTreeViewDialogBox OpenFileTreeViewDialogBox
 		{
 			get {return this.openTreeViewDialog;}
 			set {this.openTreeViewDialog = value;}

@@ -3,10 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Common.VisitorHelper;
 using Common.StringHelper;
-using Common.ArrayListHelper;
-using Evnevia.UI.Controls.TreeViews;
 
 
 namespace Evnevia.Designer

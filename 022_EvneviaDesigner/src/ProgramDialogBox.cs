@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Evnevia.Designer;
-using Evnevia.UI.Controls.TreeViews;
 using LoadControlLanguageCaption;
 using Evnevia.AppSettingConfiguration;
 

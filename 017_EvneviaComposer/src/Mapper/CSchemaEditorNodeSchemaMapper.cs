@@ -1,5 +1,4 @@
 using Evnevia.Composer.Designer.CTreeViews.CTreeNode;
-using Evnevia.Data.Xml.Document;
 using Evnevia.Data.Xml.ValueInstances;
 using Evnevia.Data.Xml.SchemaInstances;
 using Evnevia.UI.Controls.ETreeViews;

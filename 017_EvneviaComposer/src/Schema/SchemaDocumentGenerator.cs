@@ -476,8 +476,8 @@ namespace Evnevia.Composer.Schema
 
 						// An empty or missing occurrence string is shown as "1". Otherwise the
 						// schema text is shown as written, such as "0" or "unbounded".
-						string minOccur = Evnevia.Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(element.MinOccursString) ? OneOccur : element.MinOccursString;
-                        string maxOccur = Evnevia.Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(element.MaxOccursString) ? OneOccur : element.MaxOccursString;
+						string minOccur = Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(element.MinOccursString) ? OneOccur : element.MinOccursString;
+                        string maxOccur = Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(element.MaxOccursString) ? OneOccur : element.MaxOccursString;
 						writer.WriteLine("</div></td>");
 						writer.WriteLine("			<td width='25%'><div align='left'>" + html_encode(minOccur) + "</div></td>");
 						writer.WriteLine("			<td width='25%'><div align='left'>" + html_encode(maxOccur) + "</div></td>");

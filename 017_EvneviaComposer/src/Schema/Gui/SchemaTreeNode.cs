@@ -312,7 +312,7 @@ namespace Evnevia.Composer.Schema.Gui
 		{
 			DialogResult result;
 			string strMsg = ResourceHelper.GetMessage("W-2504");
-			result = MsgBox.Show(strMsg,DialogType.DialogWarningType,"Warning",false,MessageBoxButtons.YesNo);
+			result = MsgBox.Show(strMsg,DialogType.Warning,"Warning",false,MessageBoxButtons.YesNo);
 			return result == DialogResult.Yes;
 		}
 
@@ -383,11 +383,11 @@ namespace Evnevia.Composer.Schema.Gui
 						appSet.ApplicationName,
 						"I-2534"),strMsg);
 				}
-				MsgBox.Show(strMsg,DialogType.DialogInfoType,"Validation",false,MessageBoxButtons.OK);
+				MsgBox.Show(strMsg,DialogType.Information,"Validation",false,MessageBoxButtons.OK);
 			}
 			catch (Exception ex)
 			{
-				MsgBox.Show(ExceptionHelper.ExceptionMessageHelper.PrepareTracingExceptionMessage(ex),DialogType.DialogErrorType,"Error",false,MessageBoxButtons.OK);
+				MsgBox.Show(ExceptionHelper.ExceptionMessageHelper.PrepareTracingExceptionMessage(ex),DialogType.Error,"Error",false,MessageBoxButtons.OK);
                 this.ImageIndex = 7;
 			}
 		}
@@ -401,7 +401,7 @@ namespace Evnevia.Composer.Schema.Gui
 		{
 			DialogResult result;
 			string strMsg = string.Format(ResourceHelper.GetMessage("W-2505"),m_complex_type.Name);
-			result = MsgBox.Show(strMsg,DialogType.DialogYesNoType,"Warning",false,MessageBoxButtons.YesNo);
+			result = MsgBox.Show(strMsg,DialogType.Question,"Warning",false,MessageBoxButtons.YesNo);
 			
 			if(result == DialogResult.Yes)
 			{
@@ -625,11 +625,11 @@ namespace Evnevia.Composer.Schema.Gui
 						appSet.ApplicationName,
 						"I-2534"),strMsg);
 				}
-				MsgBox.Show(strMsg,DialogType.DialogInfoType,"Validation",false,MessageBoxButtons.OK);
+				MsgBox.Show(strMsg,DialogType.Information,"Validation",false,MessageBoxButtons.OK);
 			}
 			catch (Exception ex)
 			{
-				MsgBox.Show(ExceptionHelper.ExceptionMessageHelper.PrepareTracingExceptionMessage(ex),DialogType.DialogErrorType,"Error",false,MessageBoxButtons.OK);
+				MsgBox.Show(ExceptionHelper.ExceptionMessageHelper.PrepareTracingExceptionMessage(ex),DialogType.Error,"Error",false,MessageBoxButtons.OK);
 				this.ImageIndex = 8;
 			}
 		}
@@ -638,7 +638,7 @@ namespace Evnevia.Composer.Schema.Gui
 		{
 			DialogResult result;
 			string strMsg = ResourceHelper.GetMessage("W-2512");
-			result = MsgBox.Show(strMsg,DialogType.DialogWarningType,"Warning",false,MessageBoxButtons.YesNo);
+			result = MsgBox.Show(strMsg,DialogType.Warning,"Warning",false,MessageBoxButtons.YesNo);
 			return result == DialogResult.Yes;
 		}
 
@@ -649,7 +649,7 @@ namespace Evnevia.Composer.Schema.Gui
 		{
 			DialogResult result;
 			string strMsg = ResourceHelper.GetMessage("W-2513");
-			result = MsgBox.Show(strMsg,DialogType.DialogWarningType,"Warning",false,MessageBoxButtons.YesNo);
+			result = MsgBox.Show(strMsg,DialogType.Warning,"Warning",false,MessageBoxButtons.YesNo);
 			return result == DialogResult.Yes;
 		}
 
@@ -672,7 +672,7 @@ namespace Evnevia.Composer.Schema.Gui
 		{
 			DialogResult result;
 			string strMsg = string.Format(ResourceHelper.GetMessage("W-2514"),m_element.Name);
-			result = MsgBox.Show(strMsg,DialogType.DialogYesNoType,"Warning",false,MessageBoxButtons.YesNo);
+			result = MsgBox.Show(strMsg,DialogType.Question,"Warning",false,MessageBoxButtons.YesNo);
 			
 			if(result == DialogResult.Yes)
 			{
@@ -861,11 +861,11 @@ namespace Evnevia.Composer.Schema.Gui
 						appSet.ApplicationName,
 						"I-2534"),strMsg);
 				}
-				MsgBox.Show(strMsg,DialogType.DialogInfoType,"Validation",false,MessageBoxButtons.OK);
+				MsgBox.Show(strMsg,DialogType.Information,"Validation",false,MessageBoxButtons.OK);
 			}
 			catch (Exception ex)
 			{
-				MsgBox.Show(ExceptionHelper.ExceptionMessageHelper.PrepareTracingExceptionMessage(ex),DialogType.DialogErrorType,"Error",false,MessageBoxButtons.OK);
+				MsgBox.Show(ExceptionHelper.ExceptionMessageHelper.PrepareTracingExceptionMessage(ex),DialogType.Error,"Error",false,MessageBoxButtons.OK);
 				this.ImageIndex = 7;
 			}
 		}
@@ -878,7 +878,7 @@ namespace Evnevia.Composer.Schema.Gui
 		{
 			DialogResult result;
 			string strMsg = string.Format(ResourceHelper.GetMessage("W-2502"),m_element.Name);
-			result = MsgBox.Show(strMsg,DialogType.DialogYesNoType,"Warning",false,MessageBoxButtons.YesNo);
+			result = MsgBox.Show(strMsg,DialogType.Question,"Warning",false,MessageBoxButtons.YesNo);
 			
 			if(result == DialogResult.Yes)
 			{

@@ -8,15 +8,12 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Collections;
 using System.Runtime.Serialization;
-using Common.DataConversionHelper;
 using Common.DetermineValueHelper;
 using Common.ExceptionHelper;
 using Common.FileHelper;
-using Common.Log4NetExHelper;
 using Common.ObjectHelper;
 using Evnevia.Composer.Schema.Impl;
 using Evnevia.Composer.Schema.Gui.Wizard;
-using Evnevia.Composer.Schema.Gui.Wizard.Template;
 using Evnevia.Composer.Configuration;
 using Evnevia.Resources;
 using Evnevia.AppSettingConfiguration;
@@ -25,7 +22,6 @@ using Evnevia.Conversion;
 using LanguageCaptionHelper;
 using MessageBoxComponent;
 using Evnevia.Data;
-using LoadControlLanguageCaption.Gui;
 using System.Data;
 using LoadControlLanguageCaption;
 
@@ -132,7 +128,7 @@ namespace Evnevia.Composer.Schema.Gui
 					string Message								= "Validate failed.";
 
                     if (appConfigSetting != null)
-                        Message = appConfigSetting.LanguageCaptionDataTable.GetLangTextMSG(appConfigSetting.LanguageCode, appConfigSetting.ApplicationName, "W-2548").IfNullStringVal(Message);
+                        Message = LanguageCaptionTool.GetLangTextMSG(appConfigSetting.LanguageCaptionDataTable, appConfigSetting.LanguageCode, appConfigSetting.ApplicationName, "W-2548").IfNullStringVal(Message);
 
                     MsgBox.Show(Message, DialogType.Information, "Validation", false);
 				}
@@ -142,7 +138,7 @@ namespace Evnevia.Composer.Schema.Gui
 			catch(Exception ex)
 			{
 				MsgBox.Show(ExceptionMessageHelper.PrepareTracingExceptionMessage(ex),
-					DialogType.OKOnly, "Error");
+					DialogType.Error, "Error");
 			}
 			finally
 			{
@@ -207,7 +203,7 @@ namespace Evnevia.Composer.Schema.Gui
 			}
 			catch(Exception ex)
 			{
-				MsgBox.Show(ExceptionMessageHelper.PrepareTracingExceptionMessage(ex), DialogType.OKOnly, "Error");
+				MsgBox.Show(ExceptionMessageHelper.PrepareTracingExceptionMessage(ex), DialogType.Error, "Error");
 			}
 			finally
 			{
@@ -238,7 +234,7 @@ namespace Evnevia.Composer.Schema.Gui
 			catch(Exception e)
 			{
 				MsgBox.Show(ExceptionMessageHelper.PrepareTracingExceptionMessage(e), 
-					DialogType.OKOnly, "Error");
+					DialogType.Error, "Error");
 			}
 			finally
 			{
@@ -262,7 +258,7 @@ namespace Evnevia.Composer.Schema.Gui
 			catch(Exception e)
 			{
 				MsgBox.Show(ExceptionMessageHelper.PrepareTracingExceptionMessage(e),
-					DialogType.OKOnly, "Error");
+					DialogType.Error, "Error");
 			}
 			finally
 			{
@@ -332,9 +328,9 @@ namespace Evnevia.Composer.Schema.Gui
                             string Message = "Validate failed.";
 
                             if (appConfigSetting != null)
-                                Message = appConfigSetting.LanguageCaptionDataTable.GetLangTextMSG(appConfigSetting.LanguageCode, appConfigSetting.ApplicationName, "W-2548").IfNullStringVal(Message);
+                                Message = LanguageCaptionTool.GetLangTextMSG(appConfigSetting.LanguageCaptionDataTable, appConfigSetting.LanguageCode, appConfigSetting.ApplicationName, "W-2548").IfNullStringVal(Message);
 
-                            MsgBox.Show(Message, DialogType.OKCancel, "Validation");
+                            MsgBox.Show(Message, DialogType.Question, "Validation");
 							return;
 						}
 					}
@@ -375,7 +371,7 @@ namespace Evnevia.Composer.Schema.Gui
 			{
 				// Any failure during the save shows only the exception message and returns before
 				// the success message is shown.
-				MsgBox.Show(ex.Message, DialogType.OKCancel, "Validation");
+				MsgBox.Show(ex.Message, DialogType.Question, "Validation");
 				return;
 			}
 
@@ -384,7 +380,7 @@ namespace Evnevia.Composer.Schema.Gui
             string Msg = "file saves cuccessfully!";
 
             if (setting != null)
-                Msg = setting.LanguageCaptionDataTable.GetLangTextMSG(setting.LanguageCode, setting.ApplicationName, "I-2549").IfNullStringVal(Msg);
+                Msg = LanguageCaptionTool.GetLangTextMSG(setting.LanguageCaptionDataTable, setting.LanguageCode, setting.ApplicationName, "I-2549").IfNullStringVal(Msg);
 
 			MsgBox.Show(Msg, DialogType.Information, "Infomation");
 		}
@@ -449,7 +445,7 @@ namespace Evnevia.Composer.Schema.Gui
 		/// selected, then the exception is thrown again, which stops the walk. Nodes visited
 		/// earlier keep their valid icon and nodes after it keep whatever icon they had.
 		/// </summary>
-		private void Validate(TreeNodeCollection nodes)
+		internal void Validate(TreeNodeCollection nodes)
 		{
 			for(int i = 0 ; i < nodes.Count ; i++)
 			{
@@ -583,7 +579,7 @@ namespace Evnevia.Composer.Schema.Gui
 			}
 			catch(Exception ex)
 			{
-				MsgBox.Show(ExceptionMessageHelper.PrepareTracingExceptionMessage(ex), DialogType.OKOnly, "Error");
+				MsgBox.Show(ExceptionMessageHelper.PrepareTracingExceptionMessage(ex), DialogType.Error, "Error");
 				return;
 			}
 		}
@@ -719,11 +715,12 @@ namespace Evnevia.Composer.Schema.Gui
 			if(e.Node is SchemaTreeNodeBase)
 			{
 				SchemaTreeNodeBase node			= (SchemaTreeNodeBase)this.SelectedNode;
-				node.OnSelect(sender, e);
 				// The PropertyGrid must be stored in this.Tag beforehand. Any other object there
-				// makes this cast throw. Each selection also replaces the tree's ContextMenu with
-				// the node's own menu.
+				// makes this cast throw. The node gets it before OnSelect, which shows the node's
+				// object in it. Each selection also replaces the tree's ContextMenu with the node's
+				// own menu.
 				node.Grid						= (PropertyGrid)this.Tag;
+				node.OnSelect(sender, e);
 				this.ContextMenu				= node.ContextMenu;
 			}
 		}
@@ -823,7 +820,7 @@ namespace Evnevia.Composer.Schema.Gui
 						else
 						{
 							MsgBox.Show(ResourceHelper.GetMessage("E-2511"),
-								DialogType.OKOnly, "Error");
+								DialogType.Error, "Error");
 						}
 					}
 					else if (m_drag_node is SchemaComplexTypeTreeNode)
@@ -842,7 +839,7 @@ namespace Evnevia.Composer.Schema.Gui
 						else
 						{
 							MsgBox.Show(ResourceHelper.GetMessage("E-2511"),
-								DialogType.OKOnly, "Error");
+								DialogType.Error, "Error");
 						}
 					}
 				}
@@ -902,10 +899,10 @@ namespace Evnevia.Composer.Schema.Gui
 			// Each field is stored as a separately compressed binary stream, so GetObjectData and
 			// this constructor must use the same key names and types. A key present in one and
 			// absent in the other makes GetValue throw when the node is deserialized.
-			bBold							= Convert.ToBoolean((info.GetValue("bBold", typeof(Stream)) as Stream).BinaryDeserializeCompressedObject());
-			m_qname							= new XmlQualifiedName((info.GetValue("m_qname.Name", typeof(Stream)) as Stream).BinaryDeserializeCompressedObject() as string
-																  ,(info.GetValue("m_qname.Namespace", typeof(Stream)) as Stream).BinaryDeserializeCompressedObject() as string);
-			ArrayList			ChildNodes	= (info.GetValue("TreeNodes", typeof(Stream)) as Stream).BinaryDeserializeCompressedObject() as ArrayList;
+			bBold							= Convert.ToBoolean(StreamSerializeObject.BinaryDeserializeCompressedObject(info.GetValue("bBold", typeof(Stream)) as Stream));
+			m_qname							= new XmlQualifiedName(StreamSerializeObject.BinaryDeserializeCompressedObject(info.GetValue("m_qname.Name", typeof(Stream)) as Stream) as string
+																  ,StreamSerializeObject.BinaryDeserializeCompressedObject(info.GetValue("m_qname.Namespace", typeof(Stream)) as Stream) as string);
+			ArrayList			ChildNodes	= StreamSerializeObject.BinaryDeserializeCompressedObject(info.GetValue("TreeNodes", typeof(Stream)) as Stream) as ArrayList;
 			if(ChildNodes != null && ChildNodes.Count > 0)
 			{
 				// Every child must be a SelectTypeTreeNode. Any other TreeNode type in the list
@@ -923,16 +920,16 @@ namespace Evnevia.Composer.Schema.Gui
 		/// </summary>
 		public void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			info.AddValue("bBold"           , bBold.BinaryCompressedSerializeObject());
-			info.AddValue("m_qname.Name"    , m_qname.Name.BinaryCompressedSerializeObject());
-			info.AddValue("m_qname.Namespace", m_qname.Namespace.BinaryCompressedSerializeObject());
+			info.AddValue("bBold"           , StreamSerializeObject.BinaryCompressedSerializeObject(bBold));
+			info.AddValue("m_qname.Name"    , StreamSerializeObject.BinaryCompressedSerializeObject(m_qname.Name));
+			info.AddValue("m_qname.Namespace", StreamSerializeObject.BinaryCompressedSerializeObject(m_qname.Namespace));
 
 			// The 255 is only an initial capacity and not a limit. Children are stored
 			// recursively, since each child serializes its own Nodes.
 			ArrayList	ChildNodes		= new ArrayList(255);
 			foreach(SelectTypeTreeNode tmpChildNode in Nodes)
 				ChildNodes.Add(tmpChildNode);
-			info.AddValue("TreeNodes", ChildNodes.BinaryCompressedSerializeObject());
+			info.AddValue("TreeNodes", StreamSerializeObject.BinaryCompressedSerializeObject(ChildNodes));
 		}
 
 		

@@ -99,7 +99,7 @@ namespace Evnevia.Composer.Schema.Gui
 			// 
 			// txtXsdFile
 			// 
-			this.txtXsdFile.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.OnlyDialogFunction;
+			this.txtXsdFile.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.OpenFileDialog;
 			this.txtXsdFile.BooleanValue = false;
 			this.txtXsdFile.ByteValue = ((System.Byte)(0));
 			this.txtXsdFile.DataSource = null;
@@ -339,7 +339,7 @@ namespace Evnevia.Composer.Schema.Gui
 			// 
 			// txtOutputFile
 			// 
-			this.txtOutputFile.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.OnlyFileInput;
+			this.txtOutputFile.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.SaveFileDialog;
 			this.txtOutputFile.BooleanValue = false;
 			this.txtOutputFile.ByteValue = ((System.Byte)(0));
 			this.txtOutputFile.DataSource = null;
@@ -716,7 +716,7 @@ namespace Evnevia.Composer.Schema.Gui
 			bool blnProcess = true;
 			try
 			{
-				SchemaDocumentGenerator xsdDocGen = new SchemaDocumentGenerator(this.txtXsdFile.StringValue, 
+				XsdDocGenerator.SchemaDocumentGenerator xsdDocGen = new XsdDocGenerator.SchemaDocumentGenerator(this.txtXsdFile.StringValue, 
 					this.txtSectNo.StringValue, this.txtXsdTitle.StringValue);
 				xsdDocGen.Generate(XsdDocOutputFileTypeEnumHelper.FromDescription(this.cboOutput.Text), this.txtOutputFile.StringValue);
 			}

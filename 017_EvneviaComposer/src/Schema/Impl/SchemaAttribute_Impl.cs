@@ -135,7 +135,7 @@ namespace Evnevia.Composer.Schema.Impl
                     if (settings != null)
                         msg = DetermineValueHelper.NullVal.IfNullStringVal(LanguageCaptionTool.GetLangTextMSG(settings.LanguageCaptionDataTable,
                             settings.LanguageCode, settings.ApplicationName, "I-2540"), msg);
-                    ret = MsgBox.Show(msg, DialogType.Ask, "Alert", false, MessageBoxButtons.YesNo);
+                    ret = MsgBox.Show(msg, DialogType.Question, "Alert", false, MessageBoxButtons.YesNo);
                 }
                 if (ret == System.Windows.Forms.DialogResult.Yes)
                 {
@@ -174,7 +174,7 @@ namespace Evnevia.Composer.Schema.Impl
                     if (settings != null)
                         msg = DetermineValueHelper.NullVal.IfNullStringVal(LanguageCaptionTool.GetLangTextMSG(settings.LanguageCaptionDataTable,
                             settings.LanguageCode, settings.ApplicationName, "I-2541"), msg);
-                    ret = MsgBox.Show(msg, DialogType.Ask, "Alert", false, MessageBoxButtons.YesNo);
+                    ret = MsgBox.Show(msg, DialogType.Question, "Alert", false, MessageBoxButtons.YesNo);
                 }
                 if (ret == System.Windows.Forms.DialogResult.Yes)
                 {

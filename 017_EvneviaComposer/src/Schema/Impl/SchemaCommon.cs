@@ -419,7 +419,7 @@ namespace Evnevia.Composer.Schema.Impl
         {
             // Shows a modal box for every warning and error, so a schema with many problems opens
             // one dialog per message.
-            MsgBox.Show(args.Message, DialogType.ERROR, "Error", false, MessageBoxButtons.OK);
+            MsgBox.Show(args.Message, DialogType.Error, "Error", false, MessageBoxButtons.OK);
         }
 
         public static ValidationEventHandler getValidationEventHandlerDoNothing()

@@ -7,7 +7,6 @@ using System.Windows.Forms.Design;
 using System.Drawing.Design;
 
 using Evnevia.UI.Controls.MessageControls;
-using Evnevia.Composer.Schema.Interface;						//  added 2004-01-17 v1.6.0
 
 namespace Evnevia.Composer.Schema.Impl
 {

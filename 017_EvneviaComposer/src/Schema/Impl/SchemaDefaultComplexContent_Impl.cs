@@ -2,13 +2,11 @@ using System;
 using System.Xml.Schema;
 using System.ComponentModel;        
 using Common;
-using Common.ControlHelper;
 using Evnevia.Resources;
 using log4net;
 using Evnevia.Composer.Schema.Gui;
 using Evnevia.Composer.Schema.Gui.Wizard;
 using System.Collections;
-using Common.CollectionHelper;
 using System.Drawing.Design;
 
 namespace Evnevia.Composer.Schema.Impl

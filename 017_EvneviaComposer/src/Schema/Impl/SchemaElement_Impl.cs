@@ -3,7 +3,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.ComponentModel;
 
-using Common.ControlHelper;
 using Common;
 using Evnevia.Composer.Schema.Gui.Wizard;
 using Evnevia.Composer.Schema.Gui;
@@ -175,7 +174,7 @@ namespace Evnevia.Composer.Schema.Impl
                 }
                 catch (Exception e)
                 {
-                    MsgBox.Show(String.Format("{0}\r\n{1}", ResourceHelper.GetMessage("E-2500"), ExceptionMessageHelper.PrepareTracingExceptionMessage(e)), DialogType.ERROR, "Error", false, MessageBoxButtons.OK);
+                    MsgBox.Show(String.Format("{0}\r\n{1}", ResourceHelper.GetMessage("E-2500"), ExceptionMessageHelper.PrepareTracingExceptionMessage(e)), DialogType.Error, "Error", false, MessageBoxButtons.OK);
                     m_element.MaxOccursString = null;
                 }
             }
@@ -202,7 +201,7 @@ namespace Evnevia.Composer.Schema.Impl
                 }
                 catch (Exception e)
                 {
-                    MsgBox.Show(String.Format("{0}\r\n{1}", ResourceHelper.GetMessage("E-2501"), ExceptionMessageHelper.PrepareTracingExceptionMessage(e)), DialogType.ERROR, "Error", false, MessageBoxButtons.OK);
+                    MsgBox.Show(String.Format("{0}\r\n{1}", ResourceHelper.GetMessage("E-2501"), ExceptionMessageHelper.PrepareTracingExceptionMessage(e)), DialogType.Error, "Error", false, MessageBoxButtons.OK);
                     m_element.MinOccursString = null;
                 }
             }
@@ -339,7 +338,7 @@ namespace Evnevia.Composer.Schema.Impl
                 if (HasDefaultValue())
                     m_element.DefaultValue = value;
                 else
-                    MsgBox.Show(ResourceHelper.GetMessage("E-2530"), DialogType.ERROR, "Error", false, MessageBoxButtons.OK);
+                    MsgBox.Show(ResourceHelper.GetMessage("E-2530"), DialogType.Error, "Error", false, MessageBoxButtons.OK);
 
             }
         }

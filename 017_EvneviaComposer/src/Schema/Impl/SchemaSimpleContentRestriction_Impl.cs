@@ -10,8 +10,6 @@ namespace Evnevia.Composer.Schema.Impl
 	using System.Xml;
 
 	using Evnevia.Resources;
-	using Evnevia.Composer.Exceptions;
-	using Evnevia.Log;
 
 	/// <summary>
 	/// Summary description for SchemaSimpleContentRestriction_Impl.

@@ -11,10 +11,8 @@ using System.Xml.Serialization;
 using Evnevia.Composer.Schema;
 using Evnevia.Composer.Schema.Gui;
 using Evnevia.Composer.Schema.Gui.Wizard;
-using Evnevia.Composer.Schema.Model;
 using MessageBoxComponent;
 using Evnevia.UI;
-using Evnevia.UI.Gui.Editor;
 
 namespace Evnevia.Composer.Schema.Impl
 {
@@ -232,7 +230,7 @@ namespace Evnevia.Composer.Schema.Impl
                     if (aSetting != null) defaultMsgText = Common.DetermineValueHelper.NullVal.IfNullStringVal(LanguageCaptionHelper.LanguageCaptionTool.GetLangTextMSG(
                                                                                                                                 aSetting.LanguageCaptionDataTable, aSetting.LanguageCode, 
                                                                                                                                 aSetting.ApplicationName, "E-2535"), defaultMsgText);
-                    MessageBoxComponent.MsgBox.Show(defaultMsgText, DialogType.Alert, "Validation", false);
+                    MessageBoxComponent.MsgBox.Show(defaultMsgText, DialogType.Warning, "Validation", false);
                     #endregion
                 }
                 else

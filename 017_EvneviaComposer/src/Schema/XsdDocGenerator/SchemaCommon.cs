@@ -249,12 +249,12 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 		}
 
 		/// <summary>
-		/// Splits on backslash only. "C:\a\b.xsd" gives "C:\a". A path with no backslash gives
-		/// null.
+		/// Splits on the last backslash or slash. "C:\a\b.xsd" gives "C:\a". A path with neither
+		/// gives null.
 		/// </summary>
 		public static string GetFileDirecotry(string filepath)
 		{
-			int i = filepath.LastIndexOf("\\");
+			int i = filepath.LastIndexOfAny(new char[] {'\\', '/'});
 			if(i>-1)
 				return filepath.Substring(0,i);
 			else
@@ -291,8 +291,8 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 		}
 
 		/// <summary>
-		/// Takes the part after the last backslash and removes every ".xsd" in it. The match is
-		/// case-sensitive. "C:\s\Order.xsd" gives "Order".
+		/// Takes the part after the last backslash or slash and removes every ".xsd" in it. The
+		/// match is case-sensitive. "C:\s\Order.xsd" gives "Order".
 		/// </summary>
 		public static string GetDomainName(string filepath)
 		{
@@ -300,7 +300,7 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 				return null;
 			else
 			{
-				int i = filepath.LastIndexOf("\\");
+				int i = filepath.LastIndexOfAny(new char[] {'\\', '/'});
 				if(i>-1)
 				{
 					string _tempstr = filepath.Substring(i+1);

@@ -470,7 +470,7 @@ namespace Evnevia.Composer.Designer.CTreeViews.CTreeNode
 					if(String.Compare(strRestriction, "Count.CT") == 0 || 
 						type == typeof(int) || type == typeof(short) ||type== typeof(long))
 					{
-						((CTreeViewTextBox)plugInControl).EditTextStyle = TextEditBoxControl.enumTextStyle.Integer;
+						((CTreeViewTextBox)plugInControl).EditTextStyle = TextEditBoxControl.enumTextStyle.Digit;
 					}
 					else if(String.Compare(strRestriction, "Measure.CT") == 0 || 
 						String.Compare(strRestriction, "Amount.CT") == 0 ||
@@ -480,10 +480,10 @@ namespace Evnevia.Composer.Designer.CTreeViews.CTreeNode
 						String.Compare(strRestriction, "Quantity.CT") == 0 ||
 						type == typeof(decimal))
 					{
-						((CTreeViewTextBox)plugInControl).EditTextStyle = TextEditBoxControl.enumTextStyle.Number;
+						((CTreeViewTextBox)plugInControl).EditTextStyle = TextEditBoxControl.enumTextStyle.Numeric;
 					}
 					else
-						((CTreeViewTextBox)plugInControl).EditTextStyle = TextEditBoxControl.enumTextStyle.General;
+						((CTreeViewTextBox)plugInControl).EditTextStyle = TextEditBoxControl.enumTextStyle.AlphaNumeric;
 				}
 			}
 			PlugInControl = plugInControl;

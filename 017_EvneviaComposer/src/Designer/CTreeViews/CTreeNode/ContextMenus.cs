@@ -4,16 +4,12 @@ using Evnevia.UI.Controls.EMenus;
 using Evnevia.UI.Controls.ETreeViews;
 using Evnevia.UI.Controls.MsgDialog;
 using Evnevia.Data.Xml;
-using Evnevia.Data.Xml.SchemaParsers;
 using Evnevia.Data.Xml.SchemaInstances;
 using Evnevia.Data.Xml.ValueInstances;
 using Evnevia.Composer.Mapper;
-using Evnevia.UI.Controls.EMenus.EMenuDraw;
 using System.Windows.Forms;
 using Common.LoggerHelper;
 using System.Reflection;
-using Common.ExceptionHndl;
-using Common.ExceptionHndl.ExceptionSource;
 using Common.ExceptionHelper;
 using Common.FileHelper;
 

@@ -411,7 +411,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
                 Evnevia.AppSettingConfiguration.AppConfigSetting ci = Evnevia.AppSettingConfiguration.AppConfigSetting.GetInstance();
                 if (ci != null)
                     strmsg = Common.DetermineValueHelper.NullVal.IfNullStringVal(LanguageCaptionHelper.LanguageCaptionTool.GetLangTextMSG(ci.LanguageCaptionDataTable, ci.LanguageCode, ci.ApplicationName, "I-2542"), strmsg);
-                MessageBoxComponent.MsgBox.Show(strmsg, MessageBoxComponent.DialogType.Info, "Information", false, System.Windows.Forms.MessageBoxButtons.OK);
+                MessageBoxComponent.MsgBox.Show(strmsg, MessageBoxComponent.DialogType.Information, "Information", false, System.Windows.Forms.MessageBoxButtons.OK);
                 return;
 			}
 			
@@ -424,7 +424,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
                     Evnevia.AppSettingConfiguration.AppConfigSetting ci = Evnevia.AppSettingConfiguration.AppConfigSetting.GetInstance();
                     if (ci != null)
                         strmsg = Common.DetermineValueHelper.NullVal.IfNullStringVal(LanguageCaptionHelper.LanguageCaptionTool.GetLangTextMSG(ci.LanguageCaptionDataTable, ci.LanguageCode, ci.ApplicationName, "I-2543"), strmsg);
-                    MessageBoxComponent.MsgBox.Show(strmsg, MessageBoxComponent.DialogType.Info, "Information", false, System.Windows.Forms.MessageBoxButtons.OK);
+                    MessageBoxComponent.MsgBox.Show(strmsg, MessageBoxComponent.DialogType.Information, "Information", false, System.Windows.Forms.MessageBoxButtons.OK);
                     return;
 				}
 

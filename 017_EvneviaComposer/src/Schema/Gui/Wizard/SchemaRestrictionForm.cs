@@ -398,7 +398,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 					//RestrictionValue의 값을 체크
 					if(temp.RestrictionValue.Length == 0)
 					{
-                        MsgBox.Show(ResourceHelper.GetMessage("E-2521"), MessageBoxComponent.DialogType.Stop, "Error", false, MessageBoxButtons.OK);
+                        MsgBox.Show(ResourceHelper.GetMessage("E-2521"), MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 						isCheck = true;
 						this.treeView1.SelectedNode = this.treeView1.Nodes[i];
 						break;
@@ -486,14 +486,14 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 				int i = int.Parse(value);
                 if (i <= 0)
                 {
-                    MsgBox.Show(ResourceHelper.GetMessage("E-2522"), MessageBoxComponent.DialogType.Stop, "Error", false, MessageBoxButtons.OK);
+                    MsgBox.Show(ResourceHelper.GetMessage("E-2522"), MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 					retVal = true; 
 					this.treeView1.SelectedNode = node;
 				}
 			}
 			catch (System.Exception)
 			{
-                MsgBox.Show(ResourceHelper.GetMessage("E-2523"), MessageBoxComponent.DialogType.Stop, "Error", false, MessageBoxButtons.OK);
+                MsgBox.Show(ResourceHelper.GetMessage("E-2523"), MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 				retVal = true;
 				this.treeView1.SelectedNode = node;
 			}
@@ -516,7 +516,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 			}
 			catch (System.Exception)
 			{
-                MsgBox.Show(ResourceHelper.GetMessage("E-2523"), MessageBoxComponent.DialogType.Stop, "Error", false, MessageBoxButtons.OK);
+                MsgBox.Show(ResourceHelper.GetMessage("E-2523"), MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 				retVal = true;
 				this.treeView1.SelectedNode = node;
 			}

@@ -1,16 +1,11 @@
 using System;
 using System.Windows.Forms;
-using Common.ExceptionHndl;
-using Common.ExceptionHndl.ExceptionSource;
 using Evnevia.Data.Xml.SchemaInstances;
 using Evnevia.Data.Xml.ValueInstances;
 using Evnevia.UI.Controls.ETreeViews.PlugInControls;
-using Evnevia.Data.Xml.SchemaParsers;
-using Evnevia.ApplicationParameter;
 using Evnevia.UI.Controls.MsgDialog;
 using Evnevia.UI.Controls.MessageControls;
 using Common.LoggerHelper;
-using Evnevia.Composer.Designer.CInterface;
 
 namespace Evnevia.Composer.Designer.CTreeViews.CTreeNode.PlugInControls
 {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Evnevia.UI.Controls.ETreeViews;
 using Evnevia.Data.Xml.ValueInstances;
 using Evnevia.Data.Xml.SchemaInstances;
-using Evnevia.Composer.Designer.CInterface;
 
 namespace Evnevia.Composer.Designer.CTreeViews.CTreeNode.PlugInControls
 {

@@ -113,8 +113,18 @@ case "${1:-}" in
     shift
     exec mono Evnevia.Composer.exe "$@"
     ;;
+  reader)
+    # Evnevia.Reader (024); its settings live in HKLM\SOFTWARE\EVNEVIAReader, whose first start is given the
+    # sample schema folder (and the empty agent code that Custom Information asks for)
+    dotnet build 024_EvneviaReader -v q -nologo >/dev/null
+    k=/etc/mono/registry/LocalMachine/software/evneviareader
+    [ -f "$k/values.xml" ] || { mkdir -p "$k"; printf '<values>\n<value name="AgentCode"\ntype="string"></value>\n<value name="CountryCode"\ntype="string">HK</value>\n<value name="SchemaRootFolder"\ntype="string">%s</value>\n</values>\n' "$top/sample/schemas" > "$k/values.xml"; }
+    cd 024_EvneviaReader/bin/Debug
+    shift
+    exec mono Evnevia.Reader.exe "$@"
+    ;;
   *)
-    echo "usage: bash run.sh setup|build|test|wmssvc|wmscomm|wmsadmin|wmsmonitor|composer" >&2
+    echo "usage: bash run.sh setup|build|test|wmssvc|wmscomm|wmsadmin|wmsmonitor|composer|reader" >&2
     exit 2
     ;;
 esac

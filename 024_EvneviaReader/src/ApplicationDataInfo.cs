@@ -16,9 +16,7 @@ using Evnevia.Reader.Configuration;
 using Evnevia.Data;
 using Evnevia.Conversion;
 using Evnevia.UI.Controls;
-using Evnevia.UI.Controls.Tables;
 using Evnevia.UI.Controls.MsgDialog;
-using Evnevia.UI.Controls.XPTableEditors;
 
 using IntegrityValidator = MineNor.IntegrityValidation.IntegrityValidator;
 

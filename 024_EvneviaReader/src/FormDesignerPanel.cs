@@ -34,22 +34,18 @@ namespace Evnevia.Reader
     using Evnevia.UI.Controls.EControls;
 	using Evnevia.UI.Controls.ETreeViews;
     using Evnevia.UI.Controls.EMenus;
-    using Evnevia.UI.Controls.ETreeViews.ETreeNodes;
 	using Evnevia.UI.Controls.MsgDialog;
 	using Evnevia.UI.Controls.DataTreeViews;
     using Evnevia.UI.Controls.DataTreeViews.DataTreeNodes;
     
 
     using Evnevia.UI.Controls.ReportWriters;
-    using Evnevia.UI.Controls.ReportWriters.ReportWriterMenus;
     using Evnevia.UI.Controls.ReportWriters.ReportWriterControls;
     using Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWritterSelectButtons;
     using Evnevia.UI.Controls.ReportWriters.ReportWriterTreeViews;
         
     using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
 
-    using Evnevia.UI.Controls.DataTreeViews.DataAdapter;
-    using Evnevia.UI.Controls.DataTreeViews.DataAdapter.DataTreeNodeInfoCollection;
     using Evnevia.UI.Controls.DataTreeViews.DataTreeNodes;
 
     using MineNor.IntegrityValidation;
@@ -422,14 +418,11 @@ namespace Evnevia.Reader
             // Subscribe the event
             reportWriterPage.FirstPage.Adapter.ChildFocus += new Evnevia.UI.Controls.DragDropControl.ChildFocusEventHandler(Adapter_ChildFocus);		
 
-			// The following lines are used to create the WebBrowser ActiveX control.
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FormDesignerPanel));
+			// The following lines are used to create the WebBrowser control.
 			this.webBrowserHtml = new EWebBrowser();
-			this.webBrowserHtml.ContainingControl = this;
 			this.webBrowserHtml.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.webBrowserHtml.Enabled = true;
 			this.webBrowserHtml.Location = new System.Drawing.Point(0, 0);
-			this.webBrowserHtml.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("webBrowserHtml.OcxState")));
 			this.webBrowserHtml.Size = new System.Drawing.Size(513, 403);
 			this.webBrowserHtml.TabIndex = 0;
 			this.tabPagePreview.Controls.Add(this.webBrowserHtml);
@@ -903,7 +896,7 @@ namespace Evnevia.Reader
                 {
                     rwt.ReportWriterSource = new ReportWriterSource();
                     rwt.ReportWriterSource.Root = ((DataSchemaHeaderTreeNode)((ReportWriterTreeView)this.reportWriterTreeView).Nodes[0]).SchemaStructure.Root.Name;
-                    rwt.ReportWriterSource.SourceInfo = ((DataSchemaHeaderTreeNode)((ReportWriterTreeView)this.reportWriterTreeView).Nodes[0]).SchemaStructure.SchemaPath.Replace(base.EvneviaInfo.RootDirectory + "\\", "");
+                    rwt.ReportWriterSource.SourceInfo = ((DataSchemaHeaderTreeNode)((ReportWriterTreeView)this.reportWriterTreeView).Nodes[0]).SchemaStructure.SchemaPath.Replace(base.EvneviaInfo.RootDirectory + Path.DirectorySeparatorChar, "");
                 }
                 
                 rwt.ReportWriterControl = this.reportWriterPage.GetTemplateControl();
@@ -935,7 +928,7 @@ namespace Evnevia.Reader
                 {
                     rwt.ReportWriterSource = new ReportWriterSource();
                     rwt.ReportWriterSource.Root = ((DataSchemaHeaderTreeNode)((ReportWriterTreeView)this.reportWriterTreeView).Nodes[0]).SchemaStructure.Root.Name;
-                    rwt.ReportWriterSource.SourceInfo = ((DataSchemaHeaderTreeNode)((ReportWriterTreeView)this.reportWriterTreeView).Nodes[0]).SchemaStructure.SchemaPath.Replace(base.EvneviaInfo.RootDirectory + "\\", "");
+                    rwt.ReportWriterSource.SourceInfo = ((DataSchemaHeaderTreeNode)((ReportWriterTreeView)this.reportWriterTreeView).Nodes[0]).SchemaStructure.SchemaPath.Replace(base.EvneviaInfo.RootDirectory + Path.DirectorySeparatorChar, "");
                 }
 
                 rwt.ReportWriterControl = this.reportWriterPage.GetTemplateControl();
@@ -1013,7 +1006,7 @@ namespace Evnevia.Reader
                 ReportWriterTemplate rwt = ReportWriterTemplate.LoadTemplate(base.AppInfo.Open);
                 if (rwt.ReportWriterSource != null)
                 {
-                    string strSourceInfo = base.EvneviaInfo.RootDirectory + "\\" + rwt.ReportWriterSource.SourceInfo;
+                    string strSourceInfo = base.EvneviaInfo.RootDirectory + Path.DirectorySeparatorChar + rwt.ReportWriterSource.SourceInfo;
 
                     // Checking the integrity
                     IntegrityValidator validator = new IntegrityValidator();
@@ -1141,7 +1134,7 @@ namespace Evnevia.Reader
             {
                 rwt.ReportWriterSource = new ReportWriterSource();
                 rwt.ReportWriterSource.Root = ((DataSchemaHeaderTreeNode)((ReportWriterTreeView)this.reportWriterTreeView).Nodes[0]).SchemaStructure.Root.Name;
-                rwt.ReportWriterSource.SourceInfo = ((DataSchemaHeaderTreeNode)((ReportWriterTreeView)this.reportWriterTreeView).Nodes[0]).SchemaStructure.SchemaPath.Replace(base.EvneviaInfo.RootDirectory, "");
+                rwt.ReportWriterSource.SourceInfo = ((DataSchemaHeaderTreeNode)((ReportWriterTreeView)this.reportWriterTreeView).Nodes[0]).SchemaStructure.SchemaPath.Replace(base.EvneviaInfo.RootDirectory + Path.DirectorySeparatorChar, "");
             }
 
             rwt.ReportWriterControl = this.reportWriterPage.GetTemplateControl();

@@ -13,7 +13,6 @@ using Evnevia.AppSettingConfiguration;
 using System.Reflection;
 using Evnevia.UI.Controls.MsgDialog;
 using Evnevia.UI.Controls.EMenus;
-using Common.RegistryHelper;
 using LanguageCaptionHelper;
 using TppConversion = Evnevia.UI.Conversion.UI.BatchConversionPanels;
 using System.Xml;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Xml;
 using System.Windows.Forms;
 using Common;
-using Common.XmlManipulation;
 using Common.LoggerHelper;
 using Common.StringHelper;
 using Evnevia.UI;
@@ -89,7 +88,7 @@ namespace Evnevia.Reader
             // 
             // tbOutput
             // 
-            this.tbOutput.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.isOpenDirRequired;
+            this.tbOutput.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.OpenFolderDialog;
             this.tbOutput.BooleanValue = false;
             this.tbOutput.ByteValue = ((byte)(0));
             this.tbOutput.DataSource = null;
@@ -172,7 +171,7 @@ namespace Evnevia.Reader
             // 
             // tbInput
             // 
-            this.tbInput.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.isOpenDirRequired;
+            this.tbInput.AllowSearchOrFileDialogFunction = TextEditBoxControl.enumSearchableField.OpenFolderDialog;
             this.tbInput.BooleanValue = false;
             this.tbInput.ByteValue = ((byte)(0));
             this.tbInput.DataSource = null;

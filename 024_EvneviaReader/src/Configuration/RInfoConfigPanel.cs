@@ -236,9 +236,9 @@ namespace Evnevia.Reader.Configuration
             string countryCodeFile = ReaderUtil.AppicationDirectory + "\\" + ReaderUtil.CountryCodeFile;
             DataSet countryCodeDS = new DataSet();
             countryCodeDS.ReadXml(countryCodeFile);
-            // Tables[1] is read whenever any table exists, so a file with exactly one table throws
-            // an IndexOutOfRangeException here rather than the NullReferenceException below.
-            if (countryCodeDS.Tables.Count > 0 && countryCodeDS.Tables[1].Rows.Count > 0)
+            // The list is the second table of the file; a file without it, or with no rows in it,
+            // gives the NullReferenceException below.
+            if (countryCodeDS.Tables.Count > 1 && countryCodeDS.Tables[1].Rows.Count > 0)
             {
                 this.cbCountry.DataSource = countryCodeDS.Tables[1];
                 // The first column supplies the text shown in the list and the second supplies the
@@ -362,28 +362,6 @@ namespace Evnevia.Reader.Configuration
                 // The parent form is closed before the information dialog is opened through it, so
                 // the cast and the DWinForm call depend on the form object still being reachable
                 // after Close.
-                this.ParentForm.Close();
-                ((RInfoConfig)this.ParentForm).DWinForm.CallConfigurationInfomationDialog();
-                if (CheckNullEmptyString.IsNullEmptyString(this.tbAgent.Text))
-                {
-                    WarningDialog.Show("Agent Responsible Codes cannot be empty!");
-                    return;
-                }
-
-                string[] returnChars = { "\\", "/", ":", "*", "?", "\"", "<", ">", "|" };
-                foreach (string returnChar in returnChars)
-                {
-                    if (this.tbAgent.Text.IndexOf(returnChar) > -1)
-                    {
-                        WarningDialog.Show(RInfoConfigPanel.InvalidARCContentErrorMessage);
-                        return;
-                    }
-                }
-                // Write configuration into the configuration file
-                this.appConfig.RCountryCode = (string)this.cbCountry.SelectedValue;
-                this.appConfig.RAgentCode = this.tbAgent.Text.Trim();
-                ReaderConfigHelper.SetAppConfiguration(this.appConfig);
-                this.btnCancel.Enabled = true;
                 this.ParentForm.Close();
                 ((RInfoConfig)this.ParentForm).DWinForm.CallConfigurationInfomationDialog();
             }

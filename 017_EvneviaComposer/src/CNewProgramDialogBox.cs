@@ -123,12 +123,10 @@ namespace Evnevia.Composer
 						break;
 					// Schema, mapper and conversion panels start with no file filter or folder, so
 					// each panel chooses its own source.
-#if SCHEMA_EDITOR
 					case SCHEMA_EDITOR:
 						formPanel = new SchemaEditorPanel();
 						answer = formPanel.DoNewCommand(string.Empty, string.Empty, string.Empty);
 						break;
-#endif
 				}
 			}
 			else

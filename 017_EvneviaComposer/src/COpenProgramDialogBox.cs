@@ -108,12 +108,10 @@ namespace Evnevia.Composer
 					formPanel = new MapperEditorPanel();
 					resType = formPanel.DoOpenCommand("Conversion Protocol Data files (*.cnv)|*.cnv", ".cnv", "");
 					break;
-#if SCHEMA_EDITOR
 				case SCHEMA_EDITOR:
 					formPanel = new SchemaEditorPanel();
 					resType = formPanel.DoOpenCommand("Schema files (*.xsd)|*.xsd", ".xsd", Configuration.ComposerConfigHelper.GetSchemaRootDirectory());
 					break;
-#endif
 				case BATCH_CONVERSION_EDITOR:
 					formPanel = new CBatchConversionPanel();
 					resType = formPanel.DoOpenCommand("", "", "");

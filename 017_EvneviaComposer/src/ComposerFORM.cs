@@ -300,23 +300,19 @@ namespace Evnevia.Composer
 
         private void menuItemNew_Click(object sender, System.EventArgs e)
         {
-#if SCHEMA_EDITOR
             // Re-expand the schema tree after New or Open replaces the panel contents.
             if (this.FormPanel != null && this.FormPanel is SchemaEditorPanel)
             {
                 ((SchemaEditorPanel)this.FormPanel).schemaEditor1.Expand();
             }
-#endif
         }
 
         private void menuItemOpen_Click(object sender, System.EventArgs e)
         {
-#if SCHEMA_EDITOR
             if (this.FormPanel != null && this.FormPanel is SchemaEditorPanel)
             {
                 ((SchemaEditorPanel)this.FormPanel).schemaEditor1.Expand();
             }
-#endif
         }
 
         private void ComposerFORM_SizeChanged(object sender, System.EventArgs e)

@@ -221,15 +221,10 @@ namespace Evnevia.ComposerCommon
                     
                     rsa = new RSACryptoServiceProvider(csp);
 
-                    // The CAPICOM certificate exposes its native PCCERT_CONTEXT as an int, which
-                    // is wrapped in an IntPtr so the managed X509Certificate can be built from the
-                    // same certificate.
-                    Interop.CAPICOM.ICertContext ccontext = (Interop.CAPICOM.ICertContext)cert;
-                    int i = ccontext.CertContext;
-                    IntPtr ptrCert = new IntPtr(i);
-
+                    // The managed X509Certificate is built from the CAPICOM certificate's exported
+                    // bytes (a native certificate handle can't be wrapped under Mono).
                     cert_context = new X509CertificateContext();
-                    cert_context.Certificate = new X509Certificate(ptrCert);
+                    cert_context.Certificate = new X509Certificate(Convert.FromBase64String(cert.Export(CAPICOM_ENCODING_TYPE.CAPICOM_ENCODE_BASE64)));
                     cert_context.RSA = rsa;
                 }
             }

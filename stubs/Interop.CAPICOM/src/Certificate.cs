@@ -1,5 +1,5 @@
 // Stand-in for the Windows COM library CAPICOM (its interop assembly Interop.CAPICOM): one certificate
-// (Certificate, ICertContext), its public key and private key information, read from the
+// (Certificate), its public key and private key information, read from the
 // framework's X509Certificate2 and RSACryptoServiceProvider.
 using System;
 using System.Security.Cryptography;
@@ -7,6 +7,11 @@ using System.Security.Cryptography.X509Certificates;
 
 namespace Interop.CAPICOM
 {
+	public enum CAPICOM_ENCODING_TYPE
+	{
+		CAPICOM_ENCODE_BASE64 = 0
+	}
+
 	public enum CAPICOM_KEY_SPEC
 	{
 		CAPICOM_KEY_SPEC_KEYEXCHANGE = 1,
@@ -20,14 +25,8 @@ namespace Interop.CAPICOM
 		bool HasPrivateKey();
 
 		PublicKey PublicKey();
-	}
 
-	/// <summary>
-	/// The native certificate context of a certificate.
-	/// </summary>
-	public interface ICertContext
-	{
-		int CertContext { get; }
+		string Export(CAPICOM_ENCODING_TYPE EncodingType);
 	}
 
 	/// <summary>
@@ -57,7 +56,7 @@ namespace Interop.CAPICOM
 	/// <summary>
 	/// A certificate read through X509Certificate2.
 	/// </summary>
-	public class CertificateClass : Certificate, ICertContext, PublicKey, PrivateKey
+	public class CertificateClass : Certificate, PublicKey, PrivateKey
 	{
 		private X509Certificate2 certificate;
 
@@ -82,11 +81,11 @@ namespace Interop.CAPICOM
 		}
 
 		/// <summary>
-		/// The PCCERT_CONTEXT handle, as CAPICOM gives it (a 32-bit value).
+		/// The certificate's DER bytes, Base64 encoded.
 		/// </summary>
-		public int CertContext
+		public string Export(CAPICOM_ENCODING_TYPE EncodingType)
 		{
-			get { return unchecked((int)certificate.Handle.ToInt64()); }
+			return Convert.ToBase64String(certificate.RawData);
 		}
 
 		Oid PublicKey.Algorithm
@@ -96,7 +95,11 @@ namespace Interop.CAPICOM
 
 		string PrivateKey.ContainerName
 		{
-			get { return KeyContainer().KeyContainerName; }
+			get
+			{
+				string name = KeyContainer().KeyContainerName;
+				return String.IsNullOrEmpty(name) ? StoreKeyContainerName() : name;
+			}
 		}
 
 		string PrivateKey.ProviderName
@@ -117,6 +120,23 @@ namespace Interop.CAPICOM
 		bool PrivateKey.IsMachineKeyset()
 		{
 			return KeyContainer().MachineKeyStore;
+		}
+
+		/// <summary>
+		/// Mono's certificate store reports no container for a store certificate's key; it keeps the
+		/// key pair in the container named by the hex hash (with the signature's hash algorithm)
+		/// of the certificate's to-be-signed part.
+		/// </summary>
+		private string StoreKeyContainerName()
+		{
+			byte[] raw = certificate.RawData;
+			int start = (raw[1] & 0x80) == 0 ? 2 : 2 + (raw[1] & 0x7F);
+			int lengthBytes = (raw[start + 1] & 0x80) == 0 ? 0 : raw[start + 1] & 0x7F;
+			int length = lengthBytes == 0 ? raw[start + 1] : 0;
+			for (int i = 0; i < lengthBytes; i++)
+				length = (length << 8) | raw[start + 2 + i];
+			using (HashAlgorithm hash = HashAlgorithm.Create(certificate.SignatureAlgorithm.FriendlyName.Replace("RSA", "")))
+				return BitConverter.ToString(hash.ComputeHash(raw, start, 2 + lengthBytes + length)).Replace("-", "");
 		}
 
 		/// <summary>

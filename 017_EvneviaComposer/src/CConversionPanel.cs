@@ -340,6 +340,7 @@ namespace Evnevia.Composer
             this.listViewResult.Size = new System.Drawing.Size(858, 53);
             this.listViewResult.TabIndex = 2;
             this.listViewResult.UnfocusedSelectionBackColor = System.Drawing.SystemColors.Window;
+            this.listViewResult.ResultDoubleClicked += new Evnevia.UI.Controls.MessageControls.ResultDoubleClickedEventHandler(this.listViewResult_ResultDoubleClicked);
             // 
             // columnHeaderSource
             // 

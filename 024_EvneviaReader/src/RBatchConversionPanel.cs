@@ -112,6 +112,7 @@ namespace Evnevia.Reader
             this.listViewResult.Size = new System.Drawing.Size(987, 160);
             this.listViewResult.TabIndex = 2;
             this.listViewResult.UnfocusedSelectionBackColor = System.Drawing.SystemColors.Window;
+            this.listViewResult.ResultDoubleClicked += new Evnevia.UI.Controls.MessageControls.ResultDoubleClickedEventHandler(this.listViewResult_ResultDoubleClicked);
             //
             // columnHeader1
             //

@@ -253,7 +253,7 @@ namespace Evnevia.UI.Controls.MapControls
             }
             // strContent is the baseline for CheckDirty. It must be taken from the same shape of
             // XML that GetTemplateString produces.
-            strContent = xDoc.DocumentElement.InnerXml;
+            strContent = xParent.InnerXml;
         }
 
         /// <summary>
@@ -308,7 +308,7 @@ namespace Evnevia.UI.Controls.MapControls
                 if(xNode != null)
                     xParent.RemoveChild(xNode);
             }
-            strContent = xDoc.DocumentElement.InnerXml;
+            strContent = xParent != null ? xParent.InnerXml : string.Empty;
             if (xParent != null)
                 xDoc.DocumentElement.RemoveChild(xParent);
             strPreviewContent = xDoc.InnerXml;

@@ -259,8 +259,8 @@ namespace MineNor.IntegrityValidation
 		}
 
 		/// <summary>
-		/// Stores the schema path relative to Root\Wdd, Root\Udd or the root, lower-cased, without
-		/// a leading folder separator; with fullRemainPath only the root is removed.
+		/// Stores the schema path relative to Root\Wdd, Root\Udd or the root (matched lower-cased),
+		/// without a leading folder separator; with fullRemainPath only the root is removed.
 		/// </summary>
 		public void SetRemainFile(string fullFile, bool fullRemainPath)
 		{
@@ -285,6 +285,10 @@ namespace MineNor.IntegrityValidation
 				else
 					tmpDataFolder = tmpDataFolder.Replace(mRootDirectory.ToLower(), string.Empty);
 			
+				// The base path is matched lower-cased; the rest keeps its own case, which a
+				// case-sensitive file system needs to find the schema again.
+				tmpDataFolder = info.DirectoryName.Substring(info.DirectoryName.Length - tmpDataFolder.Length);
+
 				mRemainFile = FileTool.FilePath(tmpDataFolder, info.Name);
 
 				if ( mRemainFile.IndexOf(BackSlashChar) == 0 )

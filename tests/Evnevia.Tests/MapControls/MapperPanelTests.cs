@@ -146,11 +146,16 @@ namespace Evnevia.Tests.MapControls
 				// Saved to a new file: saving over one shows the backup notice.
 				template = Path.Combine(dir, "Saved.cnv");
 				panel.SaveTemplate(template, null);
+				// A just-saved mapper is not dirty: Close would ask to save it again.
+				panel.CheckDirty();
+				Assert.False(panel.IsDirty);
 			}
 
 			using (Form form = new Form())
 			{
 				MapperPanel panel = LoadPanel(form, root, template);
+				panel.CheckDirty();
+				Assert.False(panel.IsDirty);
 				FunctionPoint point = panel.FunctionPointAdapter.GetFunctionPoint("StringConCat_1");
 				Assert.IsType<CalculationStringConCatFunctionBox>(point.FunctionBox);
 				Assert.Equal(2, point.SourcePoint.Lines.Count);

@@ -22,6 +22,7 @@ namespace Evnevia.UI.Conversion.UI.ConversionPanels
 	{
 		private ConversionBoxCollection boxes = new ConversionBoxCollection();
 		private string strInitialPath =string.Empty;
+		private bool bFocusing = false;
         private AppConfigSetting mAppConfig = AppConfigSetting.GetInstance();
 
 		private const int WM_VSCROLL = 0x115;
@@ -82,6 +83,7 @@ namespace Evnevia.UI.Conversion.UI.ConversionPanels
 		/// </summary>
 		public virtual void BindFolder(string strFolderPath)
 		{
+			if(bFocusing) return;
 			Cursor currentCursor = this.Cursor;
 			this.Cursor = Cursors.WaitCursor;
 			RemoveAllBoxes();
@@ -110,7 +112,11 @@ namespace Evnevia.UI.Conversion.UI.ConversionPanels
 				// Positions are only assigned here, after all boxes exist, so each box sits
 				// directly under the previous one.
 				ConfigBoxes();
-				if(boxes.Count>0) boxes[0].Focus();
+				// Under Mono, focusing the box itself leaves it a stale active control that throws later, and the
+				// focus move validates the input box again, whose handler would bind this folder again without end.
+				bFocusing = true;
+				if(boxes.Count>0) boxes[0].SelectNextControl(null, true, true, true, false);
+				bFocusing = false;
 			}
 			Invalidate();
 			this.Cursor = currentCursor;

@@ -276,13 +276,15 @@ namespace Evnevia.UI.Controls.DragDropControl
 
 		/// <summary>
 		/// Requires ControlHandle to be set; re-adding to the parent and BringToFront keep the
-		/// frame above its sibling items.
+		/// frame above its sibling items, and the control above the frame, since Mono does not
+		/// let drops and clicks through the frame's Region to the control under it.
 		/// </summary>
 		public void SetHandles()
 		{
 			if(ctl.Parent!=null)
 				ctl.Parent.Controls.Add(this);
 			this.BringToFront();
+			ctl.BringToFront();
 			MoveHandles();
 			ShowHandles();
 		}

@@ -30,8 +30,9 @@ namespace Evnevia.Tests.UIControls
 		}
 
 		/// <summary>
-		/// Drags from the sender and drops at the screen point, as the window system does: onto the topmost
-		/// visible control there that takes drops, then the pointer moves on over the control under it.
+		/// Makes the sender's drag data as its drag controller does and drops it at the screen point as Mono's
+		/// window system does: onto the topmost visible control there that takes drops; then the pointer moves
+		/// on over the control under it.
 		/// </summary>
 		private static void DropAt(Form form, IDragDropSender sender, Point screen)
 		{

@@ -155,12 +155,8 @@ namespace Evnevia.UI.Controls.MapControls
 				// saved document.
 				docXslt.InsertBefore(xmldecl, docXslt.DocumentElement);
 
-				StringWriter output = new StringWriter();
-				docXslt.Save(output);
-				// File.CreateText overwrites any existing file and writes UTF-8.
-				StreamWriter sw = File.CreateText(strFile); 
-				sw.Write(output.ToString());
-				sw.Close();
+				// Saved to the file itself, so the bytes are in the declared encoding.
+				docXslt.Save(strFile);
 			}
 			catch(Exception ex)
 			{

@@ -470,13 +470,32 @@ namespace Evnevia.UI.Controls.MapControls
                         // The PDF schema location is stored with the target namespace as prefix,
                         // and that prefix is mapped to the local root directory before loading.
                         string schemaLocation = pdfCnv.SchemaLocation.Replace(appSetting.EvneviaTargetNamespace, evneviaInfo.RootDirectory);
-                        newStructure.LoadSchema(schemaLocation);
+                        newStructure.LoadSchema(LocalPath(schemaLocation));
                         break;
                 }
                 this.IsDirty = true;
                 return newStructure;
             }
             else return null;
+        }
+
+        /// <summary>
+        /// The file that a path built from namespace text names: where a folder or file of that
+        /// name is missing, one whose name differs only in case is taken, as the namespace's folder
+        /// names (wdd) may differ in case from the schema folder's (Wdd).
+        /// </summary>
+        internal static string LocalPath(string path)
+        {
+            path = path.Replace('\\', '/');
+            string result = System.IO.Path.GetPathRoot(path);
+            foreach (string part in path.Substring(result.Length).Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string exact = System.IO.Path.Combine(result, part), found = null;
+                if (!System.IO.File.Exists(exact) && !System.IO.Directory.Exists(exact) && System.IO.Directory.Exists(result))
+                    found = Array.Find(System.IO.Directory.GetFileSystemEntries(result), e => string.Compare(System.IO.Path.GetFileName(e), part, true) == 0);
+                result = found != null ? found : exact;
+            }
+            return result;
         }
 
         /// <summary>

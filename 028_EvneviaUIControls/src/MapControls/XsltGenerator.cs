@@ -725,25 +725,10 @@ namespace Evnevia.UI.Controls.MapControls
                         if (!(func.Calculation is Calculation_If))
                         {
                             ISchemaTreeNode _target_node = (ISchemaTreeNode)target;
+                            // The variable goes after the loop variables and the helper
+                            // variables of the calculation that it reads.
                             if (old_current_xml_node != null)
-                            {
-                                XmlNode _child = old_current_xml_node.FirstChild;
-                                if (_child != null)
-                                {
-                                    XmlNode _grandchild = _child.FirstChild;
-                                    // If a value-of already leads the sibling output, the variable
-                                    // goes after it. Otherwise the variable goes first, so it is
-                                    // declared before any sibling that reads it.
-                                    if (_grandchild != null)
-                                        if (_grandchild.LocalName.ToLower().Trim().Equals("value-of"))
-                                            current_xml_node.AppendChild(_variable);
-                                        else current_xml_node.InsertBefore(_variable, current_xml_node.FirstChild);
-                                    else
-                                        current_xml_node.AppendChild(_variable);
-                                }
-                                else
-                                    current_xml_node.AppendChild(_variable);
-                            }
+                                current_xml_node.AppendChild(_variable);
                             variables.Add(current_xml_node, variable_name);
 
                             XmlElement _target_element = null;
@@ -783,7 +768,7 @@ namespace Evnevia.UI.Controls.MapControls
                                                 _child.AppendChild(_grandchild);
                                             }
                                             else
-                                                current_xml_node.InsertAfter(_target_element, current_xml_node.FirstChild);
+                                                current_xml_node.InsertAfter(_target_element, _variable);
                                         }
                                     }
                                     else

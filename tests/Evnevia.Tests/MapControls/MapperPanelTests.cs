@@ -178,6 +178,43 @@ namespace Evnevia.Tests.MapControls
 		}
 
 		[Fact]
+		public void GeneratedXsltFileOfABoxIntoANestedTargetTransformsTheDataFile()
+		{
+			AppConfigSetting setting = AppConfigSetting.GetInstance();
+			setting.XslTagPrefix = "xsl";
+			setting.W3CXslNamespaceUri = "http://www.w3.org/1999/XSL/Transform";
+			string dir = TestFolder.Create();
+			string template = Path.Combine(dir, "Order2Order.cnv");
+			File.WriteAllText(template, Template.Replace("\"Shipment\"", "\"Order\"").Replace("shp\\1.0\\Shipment.xsd", "wdd\\1.0\\Order.xsd"));
+			using (Form form = new Form())
+			{
+				MapperPanel panel = LoadPanel(form, SchemaRoot(), template);
+				Click(SourcePoint(panel, "Number"));
+				Click(TargetPoint(panel, "Number"));
+				// Upper Case of Customer/Name into Customer/Name, inside the target's Customer element.
+				FunctionBox box = Drop(panel, "CalculationStringUpperFunctionBox", 380, 200);
+				Click(SourcePoint(panel, "Customer/Name"));
+				Click(box.SourcePoint);
+				Click(box.TargetPoint);
+				Click(TargetPoint(panel, "Customer/Name"));
+
+				// Generate Xslt: the saved file is read as XML by its own declaration.
+				string xsl = Path.Combine(dir, "map.xsl");
+				panel.GenXslt(xsl);
+				XslCompiledTransform transform = new XslCompiledTransform();
+				transform.Load(xsl);
+				string output = Path.Combine(dir, "out.xml");
+				transform.Transform(Sample.Path("data", "Order-valid.xml"), output);
+				XmlDocument result = new XmlDocument();
+				result.Load(output);
+				XmlNamespaceManager ns = new XmlNamespaceManager(result.NameTable);
+				ns.AddNamespace("o", "http://schemas.example.org/evnevia/wdd/1.0");
+				Assert.Equal("A-1001", result.SelectSingleNode("/o:Order/o:Number", ns).InnerText);
+				Assert.Equal("SAMPLE CUSTOMER", result.SelectSingleNode("/o:Order/o:Customer/o:Name", ns).InnerText);
+			}
+		}
+
+		[Fact]
 		public void SelectedLineIsHitAndDeletedWithTheDeleteKey()
 		{
 			string template = Path.Combine(TestFolder.Create(), "m.cnv");

@@ -144,7 +144,7 @@ namespace Evnevia.UI.Controls.MapControls.MapperBuilder
                     // The PDF schema location is stored under the configured target namespace.
                     // That prefix is swapped for the work root plus "\" to get a local path.
                     String schemaloc = pdf.SchemaLocation.Replace(appSetting.EvneviaTargetNamespace, mapper.EvneviaInfo.RootDirectory + "\\");
-                    ss.LoadSchema(schemaloc);
+                    ss.LoadSchema(MapperPanel.LocalPath(schemaloc));
                 }
                 // Root must name an element in the loaded schema. An unmatched Type leaves ss with
                 // no schema loaded at this point.
@@ -210,7 +210,7 @@ namespace Evnevia.UI.Controls.MapControls.MapperBuilder
                     mapper.OutputConversionFile = pdf;
                     AppConfigSetting appSetting = AppConfigSetting.GetInstance();
                     String schemaloc = pdf.SchemaLocation.Replace(appSetting.EvneviaTargetNamespace, mapper.EvneviaInfo.RootDirectory + "\\");
-                    ss.LoadSchema(schemaloc);
+                    ss.LoadSchema(MapperPanel.LocalPath(schemaloc));
                 }
                 ss.SelectRootElement(mapperInfo.TargetInfo.Root);
                 this.mapper.RightStructure = ss;

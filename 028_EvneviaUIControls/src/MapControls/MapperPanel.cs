@@ -482,20 +482,28 @@ namespace Evnevia.UI.Controls.MapControls
         /// <summary>
         /// The file that a path built from namespace text names: where a folder or file of that
         /// name is missing, one whose name differs only in case is taken, as the namespace's folder
-        /// names (wdd) may differ in case from the schema folder's (Wdd).
+        /// names (wdd) may differ in case from the schema folder's (Wdd, beside the editor's WDD).
         /// </summary>
         internal static string LocalPath(string path)
         {
             path = path.Replace('\\', '/');
-            string result = System.IO.Path.GetPathRoot(path);
-            foreach (string part in path.Substring(result.Length).Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                string exact = System.IO.Path.Combine(result, part), found = null;
-                if (!System.IO.File.Exists(exact) && !System.IO.Directory.Exists(exact) && System.IO.Directory.Exists(result))
-                    found = Array.Find(System.IO.Directory.GetFileSystemEntries(result), e => string.Compare(System.IO.Path.GetFileName(e), part, true) == 0);
-                result = found != null ? found : exact;
-            }
-            return result;
+            string root = System.IO.Path.GetPathRoot(path);
+            string found = LocalPath(root, path.Substring(root.Length).Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries), 0);
+            return found != null ? found : path;
+        }
+
+        private static string LocalPath(string folder, string[] parts, int index)
+        {
+            if (index == parts.Length)
+                return System.IO.File.Exists(folder) ? folder : null;
+            if (!System.IO.Directory.Exists(folder))
+                return null;
+            string found = LocalPath(System.IO.Path.Combine(folder, parts[index]), parts, index + 1);
+            if (found == null)
+                foreach (string entry in System.IO.Directory.GetFileSystemEntries(folder))
+                    if (found == null && string.Compare(System.IO.Path.GetFileName(entry), parts[index], true) == 0)
+                        found = LocalPath(entry, parts, index + 1);
+            return found;
         }
 
         /// <summary>

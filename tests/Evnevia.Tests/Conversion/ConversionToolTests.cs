@@ -38,11 +38,12 @@ namespace Evnevia.Tests.Conversion
 			doc.Load(output);
 			XmlElement root = doc.DocumentElement;
 			Assert.Equal("Shipment", root.Name);
-			Assert.Equal("A-1001", root.GetAttribute("Order"));
+			Assert.Equal("http://schemas.example.org/evnevia/wdd/1.0/Shipment.xsd", root.GetAttribute("schemaLocation", "http://www.w3.org/2001/XMLSchema-instance"));
+			Assert.Equal("A-1001", root["OrderRef"].InnerText);
 			// The urn:evnevia extension object: seven days after the order date.
-			Assert.Equal("2026-12-08", root.GetAttribute("Due"));
+			Assert.Equal("2026-12-08", root["Due"].InnerText);
 			Assert.Equal("Sample Customer", root["To"].InnerText);
-			Assert.Equal(new[] { "P-1:2", "P-2:1" }, root.SelectNodes("Item").Cast<XmlElement>().Select(e => e["Code"].InnerText + ":" + e["Count"].InnerText));
+			Assert.Equal(new[] { "P-1:2", "P-2:1" }, root.GetElementsByTagName("Item").Cast<XmlElement>().Select(e => e["Code"].InnerText + ":" + e["Count"].InnerText));
 			Assert.Null(root["Note"]);
 		}
 
@@ -98,7 +99,7 @@ namespace Evnevia.Tests.Conversion
 			Assert.False(tool.HasError, string.Join("\n", tool.ErrorList.Cast<string>()));
 			string data = Path.Combine(dir, "data.xml");
 			new PDFLib.PDFLibHelper().ExportData(output, data, true, dir);
-			Assert.Equal("A-1001", XmlText(data, "/Order/Number"));
+			Assert.Equal("A-1001", XmlText(data, "/o:Order/o:Number"));
 		}
 
 		[Fact]
@@ -125,7 +126,9 @@ namespace Evnevia.Tests.Conversion
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.Load(file);
-			return doc.SelectSingleNode(xpath).InnerText;
+			XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+			ns.AddNamespace("o", "http://schemas.example.org/evnevia/wdd/1.0");
+			return doc.SelectSingleNode(xpath, ns).InnerText;
 		}
 	}
 }

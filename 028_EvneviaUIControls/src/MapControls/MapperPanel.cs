@@ -338,11 +338,13 @@ namespace Evnevia.UI.Controls.MapControls
         /// </summary>
         public void GenXslt(string strFile)
         {
+            HandleAttBeforeAction();
             BuildXsltEngine xbuilder = new BuildXsltEngine(this);
             xbuilder.StartWrap();
             if (treeViewSource.Nodes[0].Nodes.Count > 0 && treeViewTarget.Nodes[0].Nodes.Count > 0)
                 xbuilder.GenXslt(leftStructure.XmlSchema.TargetNamespace, rightStructure.XmlSchema.TargetNamespace,
                     treeViewSource.Nodes[0].Nodes[0], treeViewTarget.Nodes[0].Nodes[0], strFile);
+            HandleAttAfterAction();
         }
 
         /// <summary>

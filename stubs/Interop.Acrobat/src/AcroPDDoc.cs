@@ -123,15 +123,18 @@ namespace Interop.Acrobat
                         // so the form data is carried over into it.
                         XfaForm xfa = stamper.AcroFields.Xfa;
                         XmlElement data = xfa.DatasetsNode[JSObject.XfaDataName, JSObject.XfaDataNamespace];
+                        XmlElement source = mXfa.DatasetsNode[JSObject.XfaDataName, JSObject.XfaDataNamespace];
+                        // Field values shown on the page follow the form data, as Acrobat
+                        // renders them. Each field also writes its value back into the form data
+                        // by its name, which repeated groups share, so this comes before the data
+                        // is carried over.
+                        stamper.AcroFields.MergeXfaData(source);
                         while (data.HasChildNodes)
                             data.RemoveChild(data.FirstChild);
-                        foreach (XmlNode node in mXfa.DatasetsNode[JSObject.XfaDataName, JSObject.XfaDataNamespace].ChildNodes)
+                        foreach (XmlNode node in source.ChildNodes)
                             data.AppendChild(xfa.DomDocument.ImportNode(node, true));
                         xfa.DatasetsSom = new XfaForm.Xml2SomDatasets(data);
                         xfa.Changed = true;
-                        // Field values shown on the page follow the form data, as Acrobat
-                        // renders them.
-                        stamper.AcroFields.MergeXfaData(data);
                     }
                     stamper.Close();
                     reader.Close();

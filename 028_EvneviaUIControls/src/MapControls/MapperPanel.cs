@@ -338,11 +338,13 @@ namespace Evnevia.UI.Controls.MapControls
         /// </summary>
         public void GenXslt(string strFile)
         {
+            HandleAttBeforeAction();
             BuildXsltEngine xbuilder = new BuildXsltEngine(this);
             xbuilder.StartWrap();
             if (treeViewSource.Nodes[0].Nodes.Count > 0 && treeViewTarget.Nodes[0].Nodes.Count > 0)
                 xbuilder.GenXslt(leftStructure.XmlSchema.TargetNamespace, rightStructure.XmlSchema.TargetNamespace,
                     treeViewSource.Nodes[0].Nodes[0], treeViewTarget.Nodes[0].Nodes[0], strFile);
+            HandleAttAfterAction();
         }
 
         /// <summary>
@@ -470,13 +472,40 @@ namespace Evnevia.UI.Controls.MapControls
                         // The PDF schema location is stored with the target namespace as prefix,
                         // and that prefix is mapped to the local root directory before loading.
                         string schemaLocation = pdfCnv.SchemaLocation.Replace(appSetting.EvneviaTargetNamespace, evneviaInfo.RootDirectory);
-                        newStructure.LoadSchema(schemaLocation);
+                        newStructure.LoadSchema(LocalPath(schemaLocation));
                         break;
                 }
                 this.IsDirty = true;
                 return newStructure;
             }
             else return null;
+        }
+
+        /// <summary>
+        /// The file that a path built from namespace text names: where a folder or file of that
+        /// name is missing, one whose name differs only in case is taken, as the namespace's folder
+        /// names (wdd) may differ in case from the schema folder's (Wdd, beside the editor's WDD).
+        /// </summary>
+        internal static string LocalPath(string path)
+        {
+            path = path.Replace('\\', '/');
+            string root = System.IO.Path.GetPathRoot(path);
+            string found = LocalPath(root, path.Substring(root.Length).Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries), 0);
+            return found != null ? found : path;
+        }
+
+        private static string LocalPath(string folder, string[] parts, int index)
+        {
+            if (index == parts.Length)
+                return System.IO.File.Exists(folder) ? folder : null;
+            if (!System.IO.Directory.Exists(folder))
+                return null;
+            string found = LocalPath(System.IO.Path.Combine(folder, parts[index]), parts, index + 1);
+            if (found == null)
+                foreach (string entry in System.IO.Directory.GetFileSystemEntries(folder))
+                    if (found == null && string.Compare(System.IO.Path.GetFileName(entry), parts[index], true) == 0)
+                        found = LocalPath(entry, parts, index + 1);
+            return found;
         }
 
         /// <summary>

@@ -93,6 +93,7 @@ namespace Evnevia.FolderMonitorManager {
                         ProceedEdmsRegistration(fObj.DisseminationFolder);
 
                         PerformCopyingToBackupOrErrorFolder(fObj.DisseminationFolder);
+                        PrepareWebtEmailNotificaton(fObj.DisseminationFolder);
                         UpdateDisseminateInfoIntoLogger(fObj.DisseminationFolder);
                         // The raw message backup runs after the record is written, so its copy
                         // failures do not appear in the stored result.
@@ -125,7 +126,7 @@ namespace Evnevia.FolderMonitorManager {
                         // ignoring case. The first match ends the search.
                         if (string.Compare(tp.FullName, webtAppConfig.WebtConfigInstance.EdmsClassName, true) == 0 || string.Compare(tp.Name, webtAppConfig.WebtConfigInstance.EdmsClassName, true) == 0) {
                             Log4NetHelper.WriteInfoLog(iLog, string.Format("Creating Edms library class: {0}......", webtAppConfig.WebtConfigInstance.EdmsClassName));
-                            inst = ass.CreateInstance(webtAppConfig.WebtConfigInstance.EdmsClassName, true, BindingFlags.CreateInstance, null, null, null, null);
+                            inst = ass.CreateInstance(tp.FullName, true, BindingFlags.CreateInstance, null, null, null, null);
                             break;
                         }
                     }
@@ -180,6 +181,15 @@ namespace Evnevia.FolderMonitorManager {
         }
         //------------------------------------------------------------------
         protected void PrepareWebtEmailNotificaton(DisseminationFolderVO dObj) {
+            try {
+                // As WMS does: a failed send is recorded as a warning, which the logger then stores.
+                // A failed copy raises the folder to error after its recipients were prepared.
+                if (dObj.HasError()) ConstructRecipientInfo(dObj, true);
+                using (WebtEmailNotifyUtils notifyUtils = new WebtEmailNotifyUtils(dObj))
+                    if (!notifyUtils.ProceedEmailNotification()) dObj.AddValidationError(ValidationErrorType.ValidationWarning, "Error in sending email notification message.");
+            } catch (Exception e) {
+                Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(e), MethodBase.GetCurrentMethod().Name);
+            }
         }
         //-----------------------------------------------------
         //----- Check whether the raw email file existing in the folder ----
@@ -353,7 +363,8 @@ namespace Evnevia.FolderMonitorManager {
                         // a subfolder named after the last level of the delivery folder.
                         MoveAllFilesToSpecifiedFolder(dObj, FileTool.FilePath(webtAppConfig.WebtConfigInstance.ProcessErrorFolder, FileTool.GetLastLevelSubFolderName(dObj.DisseminationFolder)));
                     } else {
-                        ConstructRecipientInfo(dObj, dObj.HasError());
+                        // Recipients were prepared before registration; preparing them again
+                        // would clear the officers' notify flags.
                         PerformMoveFilesToBackupErrorFolder(dObj);
                     }
                 }

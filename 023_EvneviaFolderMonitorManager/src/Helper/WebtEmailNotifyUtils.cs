@@ -242,6 +242,13 @@ namespace Evnevia.FolderMonitorManager.Helper
         /// <param name="emlFileName">String</param>
         private void SendSmtpEmail(NotifyEmailVO neVO, string emlFileName)
         {
+            using (Evnevia.SMTP.EvneviaCDOEmail evneviaEmail = new Evnevia.SMTP.EvneviaCDOEmail())
+            {
+                evneviaEmail.SmtpAuthentication = CDO.CdoProtocolsAuthentication.cdoAnonymous;
+                evneviaEmail.SmtpServer = this.webtAppConfig.WebtConfigInstance.NotificationSMTPServer;
+                evneviaEmail.SmtpPortNo = this.webtAppConfig.WebtConfigInstance.NotificationSMTPPort;
+                evneviaEmail.SendMail(neVO.From, neVO.To, neVO.Cc, neVO.Bcc, neVO.Subject, neVO.MessageBody, neVO.IsHtmlBody, neVO.Attachments, emlFileName);
+            }
         }
         /// <summary>
         /// Prepare email notification file name including path string
@@ -321,6 +328,7 @@ namespace Evnevia.FolderMonitorManager.Helper
         /// <param name="neVO">NotifyEmailVO</param>
         private void PrepareNotifyEmailSenderInfo(ref NotifyEmailVO neVO)
         {
+            if (neVO != null) neVO.From = this.webtAppConfig.WebtConfigInstance.NotificationSenderEmail;
         }
         /// <summary>
         /// Prepare error dissemination notification email Subject infomation

@@ -36,6 +36,9 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 		private string	edmsInvokeMethod					= string.Empty;
 		private string	edmsRegisterResultProperty			= string.Empty;
 		private string	edmsRegisterErrorContentProperty	= string.Empty;
+		private string	notificationSenderEmail				= string.Empty;
+		private string	notificationSMTPServer				= string.Empty;
+		private int		notificationSMTPPort				= 25;
 
 		#endregion
 
@@ -295,6 +298,13 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 				RenewalModifiedDate();
 			}
 		}
+
+		/// <summary>
+		/// Sender and anonymous SMTP server of the notification e-mails, as the WMS settings have them.
+		/// </summary>
+		public string NotificationSenderEmail { get { return notificationSenderEmail; } set { notificationSenderEmail = value; RenewalModifiedDate(); } }
+		public string NotificationSMTPServer { get { return notificationSMTPServer; } set { notificationSMTPServer = value; RenewalModifiedDate(); } }
+		public int NotificationSMTPPort { get { return notificationSMTPPort; } set { notificationSMTPPort = value; RenewalModifiedDate(); } }
 		#endregion
 	}
 }

@@ -605,6 +605,7 @@ namespace DisseminateValidationManager.ValidationProcess.WebtDisseminationProtoc
 										//invalid
 										this.dissemFolderVO.SetVOWarningStatus();
 										this.dissemFolderVO.DisseminationInfo.SetVOWarningStatus();
+										domainFile.AddValidationError(ValidationErrorType.ValidationError, string.Format("Domain data file ({0}) not found .", strDomainFile));
 										domainFile.DomainDataFile.AddValidationError(ValidationErrorType.ValidationError, string.Format("Domain data file ({0}) not found .", strDomainFile));
 									}
 									else

@@ -182,9 +182,9 @@ namespace Evnevia.FolderMonitorManager {
         //------------------------------------------------------------------
         protected void PrepareWebtEmailNotificaton(DisseminationFolderVO dObj) {
             try {
-                // As WMS does: a failed send is recorded as a warning, which the logger then stores.
                 // A failed copy raises the folder to error after its recipients were prepared.
                 if (dObj.HasError()) ConstructRecipientInfo(dObj, true);
+                // As WMS does: a failed send is recorded as a warning, which the logger then stores.
                 using (WebtEmailNotifyUtils notifyUtils = new WebtEmailNotifyUtils(dObj))
                     if (!notifyUtils.ProceedEmailNotification()) dObj.AddValidationError(ValidationErrorType.ValidationWarning, "Error in sending email notification message.");
             } catch (Exception e) {

@@ -56,7 +56,7 @@ namespace Evnevia.Tests.FolderMonitor
 				smtp.Dispose();
 
 				Assert.Empty(Directory.GetDirectories(Path.Combine(baseDir, "Source")));
-				Assert.Contains("\"Order\",\"Code\",\"Quantity\"", File.ReadAllText(Path.Combine(baseDir, "Output", "Orders", "Order-1.csv")));
+				Assert.Contains("B-1001", File.ReadAllText(Path.Combine(baseDir, "Output", "Orders", "Order-1.csv")));
 				Assert.Contains("B-1002", File.ReadAllText(Path.Combine(baseDir, "Output", "Orders", "Order-2.csv")));
 				Assert.True(File.Exists(Path.Combine(baseDir, "Backup", "Orders", "Order-1.xml")));
 				Assert.True(File.Exists(Path.Combine(baseDir, "Backup", "Orders", "Order-2.xml")));

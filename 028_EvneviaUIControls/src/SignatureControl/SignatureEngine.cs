@@ -32,9 +32,9 @@ namespace Evnevia.UI.Controls.SignatureControl
 		}
 
 		/// <summary>
-		/// Returns false with the document untouched when no certificate is chosen or the schema
-		/// path matches no node. Otherwise the node at that path is removed and the new signature
-		/// is appended to that node's former parent as its last child.
+		/// Returns false with the document untouched when no certificate is chosen or neither the
+		/// schema path nor its parent's matches a node. Otherwise the node at that path is removed
+		/// and the new signature is appended to that node's former parent as its last child.
 		/// </summary>
 		public bool SignXml(XmlDocument doc, ValueInstance instance)
 		{
@@ -44,13 +44,16 @@ namespace Evnevia.UI.Controls.SignatureControl
 			if (certContext != null)
 			{
 				XmlNode xNode = SelectNode(doc.DocumentElement, instance.SchemaInstance.GetFullPath());
-				if(xNode == null)
+				// An empty Signature element is left out of the built document; the signature then
+				// goes under the node of its parent's path.
+				XmlNode xNodeParent = (xNode != null) ? xNode.ParentNode : SelectNode(doc.DocumentElement, instance.SchemaInstance.ParentInstance.GetFullPath());
+				if(xNodeParent == null)
 				{
 					isSigned = false;
 					return isSigned;
 				}
-				XmlNode xNodeParent = xNode.ParentNode;
-				xNodeParent.RemoveChild(xNode);
+				if(xNode != null)
+					xNodeParent.RemoveChild(xNode);
 
 				// Earlier Signature elements are renamed to Signature1 before this signature is
 				// computed. RecheckSignatureTagNodes renames them back afterwards, so both calls

@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using System.Xml;
 using Evnevia.Composer;
@@ -8,7 +10,9 @@ using Evnevia.Composer.Configuration;
 using Evnevia.Composer.Designer.CTreeViews;
 using Evnevia.Composer.Designer.CTreeViews.CTreeNode;
 using Evnevia.AppSettingConfiguration;
+using Evnevia.ComposerCommon;
 using Evnevia.Tests.Integrity;
+using Evnevia.UI.Controls.SignatureControl;
 using Evnevia.UI.Conversion.UI.ConversionPanels;
 using FlatButtonControl;
 using MessageBoxComponent;
@@ -55,6 +59,8 @@ namespace Evnevia.Tests.Composer
 						((FlatButton)form.Controls[cancelSave ? "btnCancel" : "btnOK"]).PerformClick();
 					else if (form is MessageBoxForm)
 						((FlatButton)form.Controls.Find("btnOne", true)[0]).PerformClick();
+					else if (form.Text == "Save As")
+						((Button)form.AcceptButton).PerformClick();
 				}
 			};
 			answer.Start();
@@ -186,6 +192,67 @@ namespace Evnevia.Tests.Composer
 			string csv = File.ReadAllText(Path.Combine(output, "Order.csv"));
 			Assert.Contains("Code", csv);
 			Assert.Contains("A-1001", csv);
+		}
+
+		[Fact]
+		public void DataFileSignedFromItsSignatureNodeChecksValidUntilAValueIsEdited()
+		{
+			string pfx = TestFolder.Data("Integrity", "signer.pfx");
+			X509Certificate2 certificate = new X509Certificate2(pfx, "test");
+			X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+			store.Open(OpenFlags.ReadWrite);
+			store.Add(certificate);
+			Process.Start(new ProcessStartInfo("certmgr", "-importKey -c -p test My \"" + pfx + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+			string file = Path.Combine(output, "Order.xml");
+			try
+			{
+				using (ComposerFORM composer = new ComposerFORM())
+				{
+					composer.Show();
+					DataEditorPanel panel = new DataEditorPanel();
+					composer.AddFormPanel(panel);
+					Assert.Equal(DialogResult.OK, panel.DoNewCommand(string.Empty, "*.xsd", root));
+					CTreeView tree = (CTreeView)panel.Controls.Find("treeView", true)[0];
+					foreach (string[] value in new[] { new[] { "Number", "PO-1001" }, new[] { "Name", "Ann" }, new[] { "Phone", "123" }, new[] { "Code", "C-01" }, new[] { "Quantity", "2" } })
+						Node(tree.Nodes, value[0]).ValueInstance.Value = value[1];
+					Click(Node(tree.Nodes, "Order"), "Add Signature");
+					panel.AppInfo.SaveAs = file;
+					Click(Node(tree.Nodes, "Signature"), "Sign document");
+
+					XmlDocument saved = new XmlDocument();
+					saved.Load(file);
+					panel.BindXml(saved);
+					Assert.Equal(DigitalSignatureVerificationEnum.ValidDigitalSignature, Check(panel));
+					IntegrityValidator validator = new IntegrityValidator();
+					validator.WorkFolder = root;
+					validator.ValidateXmlDocument(file);
+					Assert.True(validator.IsXmlValid, validator.Message());
+
+					saved.LoadXml(File.ReadAllText(file).Replace("PO-1001", "PO-1002"));
+					panel.BindXml(saved);
+					Assert.Equal(DigitalSignatureVerificationEnum.InvalidDigitalSignature, Check(panel));
+				}
+			}
+			finally
+			{
+				X509CertificateContext context = XmlSignatureHelper.GetX509CertificateFromStore();
+				context.RSA.PersistKeyInCsp = false;
+				context.RSA.Clear();
+				store.Remove(certificate);
+				store.Close();
+			}
+		}
+
+		private static void Click(CTreeNodeBase node, string text)
+		{
+			node.MenuItemsAdapter.MenuItemList.Cast<MenuItem>().Single(item => item.Text == text).PerformClick();
+		}
+
+		private static DigitalSignatureVerificationEnum Check(DataEditorPanel panel)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(panel.BuildXml(true, true));
+			return SignatureEngine.CheckSignature(doc);
 		}
 	}
 }

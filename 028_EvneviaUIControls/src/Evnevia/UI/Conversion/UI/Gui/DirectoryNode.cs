@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 using Evnevia.Conversion;
@@ -60,7 +62,9 @@ namespace Evnevia.UI.Conversion.UI.Gui
 		/// </summary>
 		public void LoadFiles()
 		{
-			FileInfo[] files = _directoryInfo.GetFiles(_filter);
+			// The filter matches names ignoring case, as on Windows, where "*.*" takes every file.
+			Regex filter = new Regex("^" + Regex.Escape(_filter == "*.*" ? "*" : _filter).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", RegexOptions.IgnoreCase);
+			FileInfo[] files = Array.FindAll(_directoryInfo.GetFiles(), file => filter.IsMatch(file.Name));
 			ConversionFilter cnvFilter = _treeView.ConversionFilter;
 			if (cnvFilter != null)
 			{

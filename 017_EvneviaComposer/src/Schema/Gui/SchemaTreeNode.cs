@@ -337,7 +337,10 @@ namespace Evnevia.Composer.Schema.Gui
 
 		private void item_select(object  sender, TreeViewEventArgs e)
 		{
-			
+			if(this.Grid!=null)
+			{
+				this.Grid.SelectedObject = m_complex_type;
+			}
 		}
 		
 		private void key_down(object sender, KeyEventArgs e)

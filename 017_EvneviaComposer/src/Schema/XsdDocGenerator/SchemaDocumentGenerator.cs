@@ -444,6 +444,7 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 			// A schema that is null or has no top-level items adds nothing, not even namespaces.
 			if(schema == null || schema.Items.Count ==0)
 				return;
+			this.NameInlineTypes(schema, schema.Items);
 			this.CheckNameSpace(schema, basevo);
 			// The counters are sized only on the first schema read into this record. A record
 			// shared by repeated imports keeps its first size.
@@ -493,6 +494,31 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 			}
 		}
 		#endregion
+
+		/// <summary>
+		/// The document is made from the schema's global types: an element's own (anonymous) complex
+		/// type is moved among them, named after the element ("Line" gives "LineType"), and the
+		/// element names it. The types moved are walked in turn, so nested ones move too.
+		/// </summary>
+		private void NameInlineTypes(XmlSchema schema, XmlSchemaObjectCollection items)
+		{
+			for(int i=0;i < items.Count;i++)
+			{
+				XmlSchemaElement elt = items[i] as XmlSchemaElement;
+				if(elt != null && elt.Name != null && elt.SchemaType is XmlSchemaComplexType)
+				{
+					XmlSchemaComplexType ct = (XmlSchemaComplexType)elt.SchemaType;
+					ct.Name = elt.Name + "Type";
+					elt.SchemaType = null;
+					elt.SchemaTypeName = new XmlQualifiedName(ct.Name, schema.TargetNamespace);
+					schema.Items.Add(ct);
+				}
+				else if(items[i] is XmlSchemaComplexType && ((XmlSchemaComplexType)items[i]).Particle is XmlSchemaGroupBase)
+					this.NameInlineTypes(schema, ((XmlSchemaGroupBase)((XmlSchemaComplexType)items[i]).Particle).Items);
+				else if(items[i] is XmlSchemaGroupBase)
+					this.NameInlineTypes(schema, ((XmlSchemaGroupBase)items[i]).Items);
+			}
+		}
 
 		#region CheckSimpleType
 		private void CheckSimpleType(XmlSchemaSimpleType st,SchemaBaseInfoVo basevo)

@@ -83,11 +83,17 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
                                 se.IsComplexType = true;
                                 m_elements.Add(se);
                             }
-                        // If no complex type matches the name, m_parent stays null and elements
-                        // made by Add get a null parent.
                         m_parent = p;
                     }
                 }
+            // An element's own complex type has no name to match: its elements are the caller's,
+            // and Add makes new ones in a sequence of their own until OK writes the list back.
+            if (m_parent == null)
+            {
+                m_parent = new XmlSchemaSequence();
+                foreach (ISchemaElement el in col)
+                    m_elements.Add(el);
+            }
             for (int i = 0; i < m_elements.Count; i ++)
             {
                 TreeNode node = new TreeNode(m_elements[i].Name);
@@ -150,7 +156,9 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
             this.button_OK.BackColorFocus = System.Drawing.SystemColors.InactiveCaptionText;
             this.button_OK.BorderColorFocus = System.Drawing.SystemColors.Highlight;
             this.button_OK.DefaultAcceptButtonBorderColor = System.Drawing.Color.FromArgb(((System.Byte)(179)), ((System.Byte)(176)), ((System.Byte)(208)));
-            this.button_OK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            // None: Click marks the choice and then closes the form; under Mono a DialogResult closes a
+            // modal form at once, before Click has run.
+            this.button_OK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.button_OK.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.button_OK.IsDefaultButton = true;
             this.button_OK.Location = new System.Drawing.Point(304, 298);

@@ -119,7 +119,9 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 			this.button_Select.BackColorFocus = System.Drawing.SystemColors.InactiveCaptionText;
 			this.button_Select.BorderColorFocus = System.Drawing.SystemColors.Highlight;
 			this.button_Select.DefaultAcceptButtonBorderColor = System.Drawing.Color.FromArgb(((System.Byte)(179)), ((System.Byte)(176)), ((System.Byte)(208)));
-			this.button_Select.DialogResult = System.Windows.Forms.DialogResult.OK;
+			// None: Click marks the choice and then closes the form; under Mono a DialogResult closes a
+			// modal form at once, before Click has run.
+			this.button_Select.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.button_Select.IsDefaultButton = true;
 			this.button_Select.Location = new System.Drawing.Point(360, 408);
 			this.button_Select.Name = "button_Select";

@@ -64,7 +64,7 @@ namespace Evnevia.Composer
     private static Process GetRunningInstance(string processName)
     {
       // Loop through the running processes with the same name 
-      Process[] processes = Process.GetProcessesByName(processName); 
+      Process[] processes = Common.SystemHelper.ProcessTerminateTool.GetProcessesByName(processName); 
     
       foreach (Process process in processes) 
       { 

@@ -62,7 +62,7 @@ namespace Evnevia.Reader
         /// </summary>
         private static System.Diagnostics.Process GetRunningInstance(string processName)
         {
-            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName(processName);
+            System.Diagnostics.Process[] processes = Common.SystemHelper.ProcessTerminateTool.GetProcessesByName(processName);
             //Loop through the running processes in with the same name
             foreach (System.Diagnostics.Process process in processes)
             {

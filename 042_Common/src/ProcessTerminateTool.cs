@@ -252,6 +252,37 @@ namespace Common
 
 
 			/// <summary>
+			/// The processes of that name. Under Mono on Unix a managed program's process bears the
+			/// runtime's name (mono-sgen) to others, so there the name is the first ".exe" file on its
+			/// command line in /proc/&lt;pid&gt;/cmdline, without the extension.
+			/// </summary>
+			public static Process[] GetProcessesByName(string processName)
+			{
+				if(Environment.OSVersion.Platform != PlatformID.Unix)
+					return Process.GetProcessesByName(processName);
+				ArrayList procList = new ArrayList();
+				foreach(Process proc in Process.GetProcesses())
+				{
+					try
+					{
+						foreach(string arg in System.IO.File.ReadAllText("/proc/" + proc.Id + "/cmdline").Split('\0'))
+							if(arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+							{
+								if(System.IO.Path.GetFileNameWithoutExtension(arg) == processName)
+									procList.Add(proc);
+								break;
+							}
+					}
+					catch(System.IO.IOException)
+					{
+						// the process has ended meanwhile
+					}
+				}
+				return (Process[])procList.ToArray(typeof(Process));
+			}
+
+
+			/// <summary>
 			/// Kill process and its child process
 			/// </summary>
 			/// <param name="processName">process name</param>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -94,6 +95,11 @@ namespace Evnevia.Tests.SchemaEditor
 			return editor.Controls.OfType<SchemaTreeView>().Single();
 		}
 
+		private static IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
+		{
+			return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
+		}
+
 		private static string Outline(TreeNodeCollection nodes)
 		{
 			return string.Join(",", nodes.Cast<TreeNode>().Select(n => n.Text + "(" + Outline(n.Nodes) + ")"));
@@ -113,6 +119,34 @@ namespace Evnevia.Tests.SchemaEditor
 			fill((T)((PropertyGrid)wizard.Controls["propertyGrid1"]).SelectedObject);
 			((FlatButton)wizard.Controls["button_OK"]).PerformClick();
 			Assert.True(wizard.IsDisposed, "the wizard refused its entries");
+		}
+
+		private static IEnumerable<Control> AllControls(Control control)
+		{
+			return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+		}
+
+		private static GridItem Item(GridItem item, string label)
+		{
+			return item.Label == label ? item : item.GridItems.Cast<GridItem>().Select(c => Item(c, label)).FirstOrDefault(c => c != null);
+		}
+
+		/// <summary>
+		/// Clicks the "..." button of the grid's item of that label, as the user opens its editor; the
+		/// editor's modal form is worked by <paramref name="work"/> once it shows.
+		/// </summary>
+		private static void EditInGrid<T>(PropertyGrid grid, string label, Action<T> work) where T : Form
+		{
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate { foreach (T form in Application.OpenForms.OfType<T>().ToArray()) { timer.Stop(); work(form); } };
+				timer.Start();
+				GridItem root = grid.SelectedGridItem;
+				while (root.Parent != null)
+					root = root.Parent;
+				grid.SelectedGridItem = Item(root, label);
+				AllControls(grid).OfType<Button>().Single(b => b.Visible).PerformClick();
+			}
 		}
 
 		[Fact]
@@ -156,6 +190,65 @@ namespace Evnevia.Tests.SchemaEditor
 		}
 
 		[Fact]
+		public void GlobalTypeNamedInGridElementsOwnTypeAndTypeSetThroughFormsSaveReopenAndAreDocumented()
+		{
+			Editor editor = NewEditor();
+			editor.NewSchema();
+			SchemaTreeView tree = Tree(editor);
+			PropertyGrid grid = editor.Controls.OfType<PropertyGrid>().Single();
+
+			RootMenu(tree, "Add &ComplexType");
+			Assert.Same(tree.SelectedNode.Tag, grid.SelectedObject);
+			TypeDescriptor.GetProperties(grid.SelectedObject)["Name"].SetValue(grid.SelectedObject, "PartyType");
+			XmlQualifiedName party = new XmlQualifiedName("PartyType", tree.XmlSchema.TargetNamespace);
+
+			RootMenu(tree, "Add &Element");
+			SchemaElement_Impl owner = (SchemaElement_Impl)grid.SelectedObject;
+			PropertyDescriptor content = TypeDescriptor.GetProperties(owner)["ElementContent"];
+			content.SetValue(owner, content.Converter.ConvertFrom((ITypeDescriptorContext)grid.SelectedGridItem, null, "<xs:complexType>"));
+			grid.Refresh();
+			EditInGrid<SchemaElementForm>(grid, "Elements", form =>
+			{
+				((FlatButton)form.Controls["button_Add"]).PerformClick();
+				SchemaElement_Impl child = (SchemaElement_Impl)((PropertyGrid)form.Controls["propertyGrid1"]).SelectedObject;
+				child.Name = "Line";
+				child.Type = new XmlQualifiedName("string", XmlSchema.Namespace);
+				((FlatButton)form.Controls["button_OK"]).PerformClick();
+			});
+			Assert.Single(((ISchemaDefaultComplexContent)((ISchemaComplexType)owner.ElementContent).Content).Elements);
+
+			RootMenu(tree, "Add &Element");
+			ISchemaElement typed = (ISchemaElement)grid.SelectedObject;
+			EditInGrid<SchemaTypeForm>(grid, "Type", form =>
+			{
+				TreeView types = (TreeView)form.Controls["treeView1"];
+				types.ExpandAll();
+				types.SelectedNode = AllNodes(types.Nodes).OfType<SelectTypeTreeNode>().Single(n => n.QName == party);
+				((FlatButton)form.Controls["button_Select"]).PerformClick();
+			});
+			Assert.Equal(party, typed.Type);
+
+			editor.ValidateSchema();
+			string file = Path.Combine(TestFolder.Create(), "New.xsd");
+			editor.SaveSchema(file, true);
+			string outline = Outline(tree.Nodes);
+			Editor reopened = NewEditor();
+			reopened.OpenSchema(file);
+			Assert.Equal(outline, Outline(Tree(reopened).Nodes));
+			XmlSchema saved;
+			using (XmlReader reader = XmlReader.Create(file))
+				saved = XmlSchema.Read(reader, null);
+			Assert.Equal("PartyType", saved.Items.OfType<XmlSchemaComplexType>().Single().Name);
+			XmlSchemaElement[] elements = saved.Items.OfType<XmlSchemaElement>().ToArray();
+			Assert.Equal("Line", ((XmlSchemaElement)((XmlSchemaSequence)((XmlSchemaComplexType)elements[0].SchemaType).Particle).Items[0]).Name);
+			Assert.Equal(party, elements[1].SchemaTypeName);
+
+			string html = GenerateHtml(file);
+			Assert.Contains(" " + elements[0].Name + "Type</span>", html);
+			Assert.Contains(">Line<", html);
+		}
+
+		[Fact]
 		public void ValidationRefusesAnElementWithoutAType()
 		{
 			Editor editor = NewEditor();
@@ -166,19 +259,25 @@ namespace Evnevia.Tests.SchemaEditor
 			Assert.Equal(Evnevia.Resources.ResourceHelper.GetMessage("E-2515"), refused.Message);
 		}
 
-		[Fact]
-		public void GenerateDocumentWritesTheSchemaAsHtml()
+		/// <summary>Generate Document: the schema's HTML document, as frmGenXsdDoc writes it.</summary>
+		private string GenerateHtml(string xsd)
 		{
-			string output = Path.Combine(TestFolder.Create(), "Shipment.html");
+			string output = Path.Combine(TestFolder.Create(), "Document.html");
 			frmGenXsdDoc dialog = new frmGenXsdDoc();
-			dialog.OpenedSchemaFile = TestFolder.Data("SchemaEditor", "Shipment.xsd");
+			dialog.OpenedSchemaFile = xsd;
 			dialog.Show();
 			((ComboBox)dialog.Controls["cboOutput"]).SelectedItem = XsdDocOutputFileTypeEnumHelper.GetDescription(XsdOutputTypeEnum.XsdOutputFileType.Html);
 			((TextEditBoxControl.TextEditBox)dialog.Controls["txtOutputFile"]).StringValue = output;
 			((FlatButton)dialog.Controls["btnOk"]).PerformClick();
+			Assert.StartsWith("Notification", messages.Last());
+			return File.ReadAllText(output);
+		}
 
-			Assert.StartsWith("Notification", messages.Single());
-			string html = File.ReadAllText(output);
+		[Fact]
+		public void GenerateDocumentWritesTheSchemaAsHtml()
+		{
+			string html = GenerateHtml(TestFolder.Data("SchemaEditor", "Shipment.xsd"));
+			Assert.Single(messages);
 			Assert.Contains("<html", html, StringComparison.OrdinalIgnoreCase);
 			Assert.Contains(">Shipment<", html);
 			Assert.Contains("ShipmentType", html);

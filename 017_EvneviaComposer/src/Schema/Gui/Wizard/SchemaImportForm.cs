@@ -176,7 +176,9 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 			this.button_OK.BackColorFocus = System.Drawing.SystemColors.InactiveCaptionText;
 			this.button_OK.BorderColorFocus = System.Drawing.SystemColors.Highlight;
 			this.button_OK.DefaultAcceptButtonBorderColor = System.Drawing.Color.FromArgb(((System.Byte)(179)), ((System.Byte)(176)), ((System.Byte)(208)));
-			this.button_OK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			// None: Click marks the choice and then closes the form; under Mono a DialogResult closes a
+			// modal form at once, before Click has run.
+			this.button_OK.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.button_OK.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
 			this.button_OK.IsDefaultButton = true;
 			this.button_OK.Location = new System.Drawing.Point(304, 290);

@@ -178,7 +178,9 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
             this.button_OK.BackColorFocus = System.Drawing.SystemColors.InactiveCaptionText;
             this.button_OK.BorderColorFocus = System.Drawing.SystemColors.Highlight;
             this.button_OK.DefaultAcceptButtonBorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(179)))), ((int)(((byte)(176)))), ((int)(((byte)(208)))));
-            this.button_OK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            // None: Click marks the choice and then closes the form; under Mono a DialogResult closes a
+            // modal form at once, before Click has run.
+            this.button_OK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.button_OK.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.button_OK.IsDefaultButton = false;
             this.button_OK.Location = new System.Drawing.Point(304, 352);

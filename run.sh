@@ -15,13 +15,18 @@ install_service() {
   mv "$SERVICE_TABLE.new" "$SERVICE_TABLE"
 }
 
+# The stand-in printer's scheduler (CUPS) runs, started as a daemon where it does not
+cups_up() {
+  LC_ALL=C lpstat -r | grep -q "is running" || cupsd
+}
+
 runner() {
   ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 }
 
 case "${1:-}" in
   setup)
-    pkgs="mono-devel libgdiplus xvfb xauth libmono-sqlite4.0-cil sqlite3 mono-4.0-service"
+    pkgs="mono-devel libgdiplus xvfb xauth libmono-sqlite4.0-cil sqlite3 mono-4.0-service cups printer-driver-cups-pdf"
     missing=""
     for p in $pkgs; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
     if [ -n "$missing" ]; then
@@ -37,6 +42,10 @@ case "${1:-}" in
       mkdir -p "$d"
       printf '<values>\n<value name=""\ntype="string">{%s}</value>\n</values>\n' "${p#*:}" > "$d/values.xml"
     done
+    # The printer: CUPS's PDF printer, made the default; it writes each job as a PDF file (root's into /root/PDF).
+    cups_up
+    lpadmin -p PDF -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd -E
+    lpadmin -d PDF
     ;;
   build)
     dotnet build Evnevia.sln -v q -nologo
@@ -106,6 +115,7 @@ case "${1:-}" in
   composer)
     # Evnevia.Composer (017); its settings live in HKLM\SOFTWARE\EVNEVIAComposer, whose first start is given
     # the sample schema folder
+    cups_up
     dotnet build 017_EvneviaComposer -v q -nologo >/dev/null
     k=/etc/mono/registry/LocalMachine/software/evneviacomposer
     [ -f "$k/values.xml" ] || { mkdir -p "$k"; printf '<values>\n<value name="SchemaRootFolder"\ntype="string">%s</value>\n</values>\n' "$top/sample/schemas" > "$k/values.xml"; }
@@ -116,6 +126,7 @@ case "${1:-}" in
   reader)
     # Evnevia.Reader (024); its settings live in HKLM\SOFTWARE\EVNEVIAReader, whose first start is given the
     # sample schema folder (and the empty agent code that Custom Information asks for)
+    cups_up
     dotnet build 024_EvneviaReader -v q -nologo >/dev/null
     k=/etc/mono/registry/LocalMachine/software/evneviareader
     [ -f "$k/values.xml" ] || { mkdir -p "$k"; printf '<values>\n<value name="AgentCode"\ntype="string"></value>\n<value name="CountryCode"\ntype="string">HK</value>\n<value name="SchemaRootFolder"\ntype="string">%s</value>\n</values>\n' "$top/sample/schemas" > "$k/values.xml"; }

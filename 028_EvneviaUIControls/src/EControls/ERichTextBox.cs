@@ -77,9 +77,12 @@ namespace Evnevia.UI.Controls.EControls
         }
         public void PrintPreview()
         {
+            // Mono's preview leaves its own controller on the document; Print needs the printer's back.
+            PrintController printController = printDocument.PrintController;
             printPreviewDialog.Document = printDocument;
             printPreviewDialog.WindowState = FormWindowState.Maximized;
             printPreviewDialog.ShowDialog();
+            printDocument.PrintController = printController;
         }
 
         /// <summary>

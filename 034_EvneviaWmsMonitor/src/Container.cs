@@ -333,7 +333,11 @@ namespace Evnevia.WmsMonitor
             RemoteSetting remoteSettingFrm = (RemoteSetting)sender;
 
             if (remoteSettingFrm.IsCancelled)
+            {
                 IsCancelled = true;
+                // Mono validates every field before closing; a cancel closes all the same.
+                e.Cancel = false;
+            }
             else
             {
                 remoteSettingFrm.Cursor = Cursors.WaitCursor;

@@ -140,6 +140,43 @@ namespace Evnevia.Tests.WmsMonitor
 		}
 
 		[Fact]
+		public void LoginFormWithAnEmptyProfileNameStaysOpenWithItsMarkersAndCancels()
+		{
+			// The login form as Container shows it; Ok with the profile name cleared, as a click does.
+			RemoteSetting form = new RemoteSetting();
+			form.Closing += new System.ComponentModel.CancelEventHandler(Container.rs_Closing);
+			ArrayList errors = new ArrayList();
+			System.Threading.ThreadExceptionEventHandler record = delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { errors.Add(e.Exception); };
+			Application.ThreadException += record;
+			try
+			{
+				form.Show();
+				TextEditBoxControl.TextEditBox profile = (TextEditBoxControl.TextEditBox)typeof(RemoteSetting).GetField("txtProfileName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				FlatButtonControl.FlatButton ok = (FlatButtonControl.FlatButton)typeof(RemoteSetting).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				profile.Focus();
+				profile.StringValue = string.Empty;
+				ok.Focus();
+				ok.PerformClick();
+				for (int i = 0; i < 20; i++)
+					Application.DoEvents();
+
+				Assert.Empty(errors);
+				Assert.True(form.Visible);
+				Assert.NotEmpty(profile.ErrorIndicatorMessage);
+
+				((FlatButtonControl.FlatButton)typeof(RemoteSetting).GetField("btnCancel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+				Application.DoEvents();
+				Assert.True(form.IsCancelled);
+				Assert.False(form.Visible);
+			}
+			finally
+			{
+				Application.ThreadException -= record;
+				form.Dispose();
+			}
+		}
+
+		[Fact]
 		public void UploadPutsTheListedFilesIntoANewSubfolderOfTheMonitoredFolder()
 		{
 			string source = Path.Combine(session.BaseDir, "upload");

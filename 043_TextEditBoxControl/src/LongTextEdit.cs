@@ -450,6 +450,15 @@ namespace TextEditBoxControl
 			}
 		}
 
+		/// <summary>
+		/// Focus on the control goes to its text box. Under Mono, focusing the user control itself makes it
+		/// select an active control that Mono's validation left pointing at another field, which throws.
+		/// </summary>
+		public new bool Focus()
+		{
+			return txtEdit.Focus();
+		}
+
 		private void TextEditBox_GotFocus(object sender, EventArgs e)
 		{
 			try

@@ -1178,7 +1178,7 @@ namespace TextEditBoxControl
                             // then moves to the control so the user lands on the faulty field.
                             this.ClearTextBoxErrorProvider();
                             errPTextEditBox.SetError(txtEdit, m_strErrorInputMSG);
-                            this.txtEdit.Focus();
+                            this.Focus();
                         }
                     }
                 }

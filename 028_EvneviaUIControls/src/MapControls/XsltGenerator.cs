@@ -770,6 +770,8 @@ namespace Evnevia.UI.Controls.MapControls
                                             else
                                                 current_xml_node.InsertAfter(_target_element, _variable);
                                         }
+                                        else
+                                            current_xml_node.AppendChild(_target_element);
                                     }
                                     else
                                         current_xml_node.AppendChild(_target_element);

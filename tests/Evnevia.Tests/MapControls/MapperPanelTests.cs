@@ -197,6 +197,14 @@ namespace Evnevia.Tests.MapControls
 				Click(box.SourcePoint);
 				Click(box.TargetPoint);
 				Click(TargetPoint(panel, "Customer/Name"));
+				// Upper Case of @Date into the target's @Date, with the attributes shown (tree menu).
+				Raise(panel.TreeViewSource, "menuAtt_Click", panel, EventArgs.Empty);
+				Raise(panel.TreeViewTarget, "menuAtt_Click", panel, EventArgs.Empty);
+				box = Drop(panel, "CalculationStringUpperFunctionBox", 380, 300);
+				Click(SourcePoint(panel, "Date"));
+				Click(box.SourcePoint);
+				Click(box.TargetPoint);
+				Click(TargetPoint(panel, "Date"));
 
 				// Generate Xslt: the saved file is read as XML by its own declaration.
 				string xsl = Path.Combine(dir, "map.xsl");
@@ -211,6 +219,7 @@ namespace Evnevia.Tests.MapControls
 				ns.AddNamespace("o", "http://schemas.example.org/evnevia/wdd/1.0");
 				Assert.Equal("A-1001", result.SelectSingleNode("/o:Order/o:Number", ns).InnerText);
 				Assert.Equal("SAMPLE CUSTOMER", result.SelectSingleNode("/o:Order/o:Customer/o:Name", ns).InnerText);
+				Assert.Equal("2026-12-01", result.DocumentElement.GetAttribute("Date"));
 			}
 		}
 

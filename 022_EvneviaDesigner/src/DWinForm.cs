@@ -1054,9 +1054,9 @@ namespace Evnevia.Designer
 
 			foreach(Control ctl in this.Controls)
 			{
-				// Only controls whose direct base type is FormPanel match, so a FormPanel instance
-				// itself or a deeper subclass is never asked to close here.
-				if ((ctl != null) && (ctl.GetType().BaseType == typeof(FormPanel)))
+				// Every document panel is asked, deeper subclasses (the dissemination and mapper
+				// editors) included.
+				if (ctl is FormPanel)
 				{
 					formPanel = (FormPanel) ctl;
 					// Brought to front so the document being asked about is the one visible.

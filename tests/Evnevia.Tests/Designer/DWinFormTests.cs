@@ -29,6 +29,11 @@ namespace Evnevia.Tests.Designer
 			}
 		}
 
+		/// <summary>A panel deriving from another document panel, as the dissemination and mapper editors do.</summary>
+		private class DerivedDocumentPanel : DocumentPanel
+		{
+		}
+
 		/// <summary>Presses the default button of the first dialog that opens; tells whether one opened.</summary>
 		private static Timer PressLater(string buttonName, bool[] pressed)
 		{
@@ -58,7 +63,7 @@ namespace Evnevia.Tests.Designer
 			using (DWinForm window = new DWinForm())
 			{
 				window.Show();
-				DocumentPanel panel = new DocumentPanel();
+				DocumentPanel panel = new DerivedDocumentPanel();
 				window.AddFormPanel(panel);
 
 				Assert.Contains(panel.menuItemDocument, window.mainMenu.MenuItems.Cast<MenuItem>());

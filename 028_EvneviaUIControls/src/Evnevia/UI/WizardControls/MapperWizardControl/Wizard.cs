@@ -209,10 +209,8 @@ namespace Evnevia.UI.WizardControls.MapperWizardControl
 		{
 			if (!this.Controls.Contains(page))
 				this.Controls.Add(page);
-			if (iSelectedIndex < 0)
-				ShowPage(0);
-			else
-				page.Visible = pages.IndexOf(page) == iSelectedIndex;
+			page.Dock = DockStyle.Fill;
+			ShowPage(iSelectedIndex < 0 ? 0 : iSelectedIndex);
 		}
 
 		private void ShowPage(int index)

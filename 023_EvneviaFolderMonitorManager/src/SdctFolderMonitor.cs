@@ -823,7 +823,7 @@ namespace Evnevia.FolderMonitorManager
                     Log4NetHelper.WriteInfoLog(iLog, "Prepare email notification recipient list......");
                     // A folder with errors notifies only the officers predefined for the profile.
                     // Recipients for each file are gathered only for a clean folder.
-                    if (!cfObj.HasError)
+                    if (!cfObj.SdctConversionFolderVO.HasError())
                     {
                         SdctConversionFolderVO sfVO = cfObj.SdctConversionFolderVO;
                         // Destination file names are rebuilt here because this step also runs for

@@ -16,7 +16,7 @@ namespace Evnevia.Tests.FolderMonitor
 		private readonly string baseDir = TestFolder.Create();
 
 		[Fact]
-		public void DroppedOrdersAreConvertedAndAFailingFileGoesToTheErrorFolder()
+		public void DroppedOrdersAreConvertedAndFailingOnesGoToTheErrorFolder()
 		{
 			using (WmsFolderMonitorTests.SmtpListener smtp = new WmsFolderMonitorTests.SmtpListener())
 			{
@@ -46,6 +46,9 @@ namespace Evnevia.Tests.FolderMonitor
 					foreach (string file in Directory.GetFiles(TestFolder.Data("FolderMonitor", "sdct", folder)))
 						File.Copy(file, Path.Combine(baseDir, "Source", folder, Path.GetFileName(file)));
 				}
+				// A folder whose order is not well-formed fails as a whole: only the profile's officers are told.
+				Directory.CreateDirectory(Path.Combine(baseDir, "Source", "Malformed"));
+				File.WriteAllText(Path.Combine(baseDir, "Source", "Malformed", "Order-4.xml"), "<?xml version=\"1.0\"?>\n<Order>\n  <Number>B-1004</Number>\n  <Line>\n</Order>\n");
 
 				using (SdctFolderMonitor monitor = new SdctFolderMonitor(profile))
 				{
@@ -62,8 +65,9 @@ namespace Evnevia.Tests.FolderMonitor
 				Assert.True(File.Exists(Path.Combine(baseDir, "Backup", "Orders", "Order-2.xml")));
 				Assert.True(File.Exists(Path.Combine(baseDir, "Error", "Broken", "Order-3.xml")));
 				Assert.False(File.Exists(Path.Combine(baseDir, "Output", "Broken", "Order-3.csv")));
+				Assert.True(File.Exists(Path.Combine(baseDir, "Error", "Malformed", "Order-4.xml")));
 
-				Assert.Equal(3, smtp.Messages.Count);
+				Assert.Equal(4, smtp.Messages.Count);
 				Assert.All(smtp.Messages, mail => Assert.Contains("RCPT TO:<subject.officer@evnevia.test>", mail));
 				object count = DataAccessLayerFactory.GetDataAccessLayer("DataAccessLayer11.OleDbDataAccessLayer", "Data Source=" + db)
 					.ExecuteScalar("select count(*) from SDCTLog where LogStatus = 'Nil' and DestFileName like 'Order-_.csv'", CommandType.Text);

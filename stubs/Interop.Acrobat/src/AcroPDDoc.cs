@@ -2,6 +2,7 @@
 // its save flags. The document is read and written with iTextSharp (iTextSharp.LGPLv2.Core);
 // its XFA form data is kept as iTextSharp's XfaForm, which the JavaScript object reads and fills.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Xml;
@@ -125,10 +126,16 @@ namespace Interop.Acrobat
                         XmlElement data = xfa.DatasetsNode[JSObject.XfaDataName, JSObject.XfaDataNamespace];
                         XmlElement source = mXfa.DatasetsNode[JSObject.XfaDataName, JSObject.XfaDataNamespace];
                         // Field values shown on the page follow the form data, as Acrobat
-                        // renders them. Each field also writes its value back into the form data
-                        // by its name, which repeated groups share, so this comes before the data
-                        // is carried over.
-                        stamper.AcroFields.MergeXfaData(source);
+                        // renders them: a field the data does not hold is empty, and a field held
+                        // once shows the first data item it binds to (so the items are set last
+                        // first). Each field also writes its value back into the form data by its
+                        // name, which repeated groups share, so this comes before the data is
+                        // carried over.
+                        foreach (string field in new List<string>(stamper.AcroFields.Fields.Keys))
+                            stamper.AcroFields.SetField(field, "");
+                        XfaForm.Xml2SomDatasets som = new XfaForm.Xml2SomDatasets(source);
+                        for (int i = som.Order.Count - 1; i >= 0; i--)
+                            stamper.AcroFields.SetField(som.Order[i], XfaForm.GetNodeText(som.Name2Node[som.Order[i]]));
                         while (data.HasChildNodes)
                             data.RemoveChild(data.FirstChild);
                         foreach (XmlNode node in source.ChildNodes)

@@ -17,9 +17,8 @@ namespace Evnevia.UI.Controls.MapControls
 		}
 
 		/// <summary>
-		/// Returns true when a path already stored under var_name is a prefix of the node's path,
-		/// meaning an ancestor or the node itself already declared the variable. An unknown name
-		/// returns false.
+		/// Returns true when a node stored under var_name is the node itself or one of its
+		/// ancestors, meaning the variable is in scope there. An unknown name returns false.
 		/// </summary>
 		public bool ExistsIn(XmlNode node, string var_name)
 		{
@@ -29,14 +28,9 @@ namespace Evnevia.UI.Controls.MapControls
                 paths = (ArrayList)m_variables[var_name];
             if (paths != null)
             {
-                string path = GetVariablePath(node);
-
                 for (int i = 0; i < paths.Count; i++)
                 {
-                    string p = (string)paths[i];
-                    // The prefix test is plain string matching, so a stored "a/b" also matches a
-                    // node at "a/bc".
-                    if (path.StartsWith(p))
+                    if (IsWithin(node, (XmlNode)paths[i]))
                     {
                         hasSameVar = true;
                         break;
@@ -47,7 +41,7 @@ namespace Evnevia.UI.Controls.MapControls
 		}
 
 		/// <summary>
-		/// Records the node's path under var_name unless an ancestor path is already stored, so
+		/// Records the node under var_name unless the node or an ancestor is already stored, so
 		/// only the outermost declaration is kept.
 		/// </summary>
 		public	void	Add(XmlNode node, string var_name)
@@ -63,12 +57,10 @@ namespace Evnevia.UI.Controls.MapControls
             }
 
             bool chk_same = false;
-            string path = GetVariablePath(node);
 
             for (int i = 0; i < paths.Count; i++)
             {
-                string p = (string)paths[i];
-                if (path.StartsWith(p))
+                if (IsWithin(node, (XmlNode)paths[i]))
                 {
                     chk_same = true;
                     break;
@@ -76,20 +68,19 @@ namespace Evnevia.UI.Controls.MapControls
             }
 
             if (!chk_same)
-                paths.Add(path);
+                paths.Add(node);
         }
 
         /// <summary>
-        /// Builds a slash-joined path of node names from the root down, for example
-        /// "#document/root/item" for an item element under root.
+        /// True when scope is the node itself or one of its ancestors; a sibling of the same
+        /// name does not count.
         /// </summary>
-        private string GetVariablePath(XmlNode node)
+        private bool IsWithin(XmlNode node, XmlNode scope)
         {
-            string paths = string.Empty;
-            if (node.ParentNode != null)
-                paths = GetVariablePath(node.ParentNode) + "/";
-            paths += node.Name;
-            return paths;
+            for (; node != null; node = node.ParentNode)
+                if (node == scope)
+                    return true;
+            return false;
         }
 
 	}

@@ -224,6 +224,34 @@ namespace Evnevia.Tests.MapControls
 		}
 
 		[Fact]
+		public void GeneratedXsltOfTwoBoxesReadingOneSourceInTwoLoopsTransformsTheDataFile()
+		{
+			AppConfigSetting setting = AppConfigSetting.GetInstance();
+			setting.XslTagPrefix = "xsl";
+			setting.W3CXslNamespaceUri = "http://www.w3.org/1999/XSL/Transform";
+			using (Form form = new Form())
+			{
+				// concat(Number, Customer/Name) into To, then concat(Number, Line/Code) into Item/Code of Line's loop:
+				// the second loop declares Number for itself, not the first loop's.
+				MapperPanel panel = LoadPanel(form, Sample.Path("schemas"), TestFolder.Data("MapControls", "Order-TwoScopes.cnv"));
+				string xsl = Path.Combine(TestFolder.Create(), "map.xsl");
+				panel.GenXslt(xsl);
+				XslCompiledTransform transform = new XslCompiledTransform();
+				transform.Load(xsl);
+				StringWriter output = new StringWriter();
+				transform.Transform(Sample.Path("conversion", "Order-A1002.xml"), null, output);
+				XmlDocument result = new XmlDocument();
+				result.LoadXml(output.ToString());
+				XmlNamespaceManager ns = new XmlNamespaceManager(result.NameTable);
+				ns.AddNamespace("s", "http://schemas.example.org/evnevia/wdd/1.0");
+				Assert.Equal("A-1002Second Customer", result.SelectSingleNode("/s:Shipment/s:To", ns).InnerText);
+				XmlNodeList codes = result.SelectNodes("/s:Shipment/s:Item/s:Code", ns);
+				Assert.Equal(3, codes.Count);
+				Assert.Equal(new[] { "A-1002P-4", "A-1002P-1", "A-1002P-5" }, new[] { codes[0].InnerText, codes[1].InnerText, codes[2].InnerText });
+			}
+		}
+
+		[Fact]
 		public void SelectedLineIsHitAndDeletedWithTheDeleteKey()
 		{
 			string template = Path.Combine(TestFolder.Create(), "m.cnv");

@@ -186,11 +186,21 @@ namespace Evnevia.UI.Controls.EControls
                 return charTo;
             strText = strText.Substring(charFrom, charTo - charFrom);
 
+            // Mono lays a printer page's text out in points whatever the page unit, which scales only
+            // shapes and clip; in points scaled to hundredths of an inch, the bounds' unit, all agree.
+            if (!printDocument.PrintController.IsPreview)
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                e.Graphics.ResetTransform();
+                e.Graphics.ScaleTransform(0.72f, 0.72f);
+            }
             int iChars, iLines;
-            e.Graphics.MeasureString(strText, this.Font, e.MarginBounds.Size, StringFormat.GenericDefault, out iChars, out iLines);
+            // Whole lines only: the line that the bottom margin would cut begins the next page.
+            StringFormat format = new StringFormat(StringFormatFlags.LineLimit);
+            e.Graphics.MeasureString(strText, this.Font, e.MarginBounds.Size, format, out iChars, out iLines);
             if (iChars <= 0)
                 return charTo;
-            e.Graphics.DrawString(strText.Substring(0, iChars), this.Font, Brushes.Black, e.MarginBounds, StringFormat.GenericDefault);
+            e.Graphics.DrawString(strText.Substring(0, iChars), this.Font, Brushes.Black, e.MarginBounds, format);
             return charFrom + iChars;
         }
 

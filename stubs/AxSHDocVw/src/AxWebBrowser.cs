@@ -15,6 +15,7 @@ namespace AxSHDocVw
 {
 	public class AxWebBrowser : Control
 	{
+		private static StringFormat formatPage = new StringFormat(StringFormatFlags.LineLimit);
 		private static Regex regexTags = new Regex(@"<(script|style)[^>]*>.*?</\1>|<[^>]+>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 		private mshtml.HTMLDocument document = null;
 		private tagREADYSTATE readyState = tagREADYSTATE.READYSTATE_UNINITIALIZED;
@@ -139,10 +140,19 @@ namespace AxSHDocVw
 
 		private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
 		{
+			// Mono lays a printer page's text out in points whatever the page unit, which scales only
+			// shapes and clip; in points scaled to hundredths of an inch, the bounds' unit, all agree.
+			if (!((PrintDocument)sender).PrintController.IsPreview)
+			{
+				e.Graphics.PageUnit = GraphicsUnit.Point;
+				e.Graphics.ResetTransform();
+				e.Graphics.ScaleTransform(0.72f, 0.72f);
+			}
 			string strText = PageText.Substring(iPrintFrom);
 			int iChars, iLines;
-			e.Graphics.MeasureString(strText, this.Font, e.MarginBounds.Size, StringFormat.GenericDefault, out iChars, out iLines);
-			e.Graphics.DrawString(strText, this.Font, Brushes.Black, e.MarginBounds, StringFormat.GenericDefault);
+			// Whole lines only: the line that the bottom margin would cut begins the next page.
+			e.Graphics.MeasureString(strText, this.Font, e.MarginBounds.Size, formatPage, out iChars, out iLines);
+			e.Graphics.DrawString(strText, this.Font, Brushes.Black, e.MarginBounds, formatPage);
 			iPrintFrom += iChars;
 			e.HasMorePages = iChars > 0 && iPrintFrom < PageText.Length;
 		}

@@ -159,8 +159,9 @@ namespace Evnevia.UI.Controls.MapControls
 			base.OnAfterCollapse (e);
 			// Connection points are tied to node screen positions, so they must be recomputed
 			// whenever expanding, collapsing or scrolling moves rows; nodePointAdapter must be set
-			// before any of these events fire.
-			nodePointAdapter.RePosition();
+			// before any of these events fire. Mono lays out the rows only after this event, so the
+			// points are placed once it has.
+			BeginInvoke(new MethodInvoker(nodePointAdapter.RePosition));
 			Invalidate();
 		}
 		#endregion
@@ -173,7 +174,7 @@ namespace Evnevia.UI.Controls.MapControls
 		protected override void OnAfterExpand(TreeViewEventArgs e)
 		{
 			base.OnAfterExpand (e);
-			nodePointAdapter.RePosition();
+			BeginInvoke(new MethodInvoker(nodePointAdapter.RePosition));
 			Invalidate();
 		}
 		#endregion

@@ -1198,6 +1198,7 @@ namespace Evnevia.WmsMonitor
             this.TransparencyKey = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
             this.Load += new System.EventHandler(this.EvneviaMonitor_Load);
             this.Closed += new System.EventHandler(this.EvneviaMonitor_Closed);
+            this.Closing += new CancelEventHandler(this.EvneviaMonitor_Closing);
             this.tpEvneviaMonitor.ResumeLayout(false);
             this.tpWmsSvcMonitor.ResumeLayout(false);
             this.groupBox10.ResumeLayout(false);
@@ -2212,6 +2213,12 @@ namespace Evnevia.WmsMonitor
                 MessageBox.Show(this, ExceptionProcessTool.PrepareTracingExceptionMessage(ex), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return isPassed;
+        }
+
+        private void EvneviaMonitor_Closing(object sender, CancelEventArgs e)
+        {
+            // Mono validates every field before closing, hidden tab pages included; a close goes through all the same.
+            e.Cancel = false;
         }
 
         private void EvneviaMonitor_Closed(object sender, System.EventArgs e)

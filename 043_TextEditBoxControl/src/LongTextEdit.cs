@@ -451,12 +451,23 @@ namespace TextEditBoxControl
 		}
 
 		/// <summary>
-		/// Focus on the control goes to its text box. Under Mono, focusing the user control itself makes it
-		/// select an active control that Mono's validation left pointing at another field, which throws.
+		/// Focus on the control goes to its text box.
 		/// </summary>
 		public new bool Focus()
 		{
 			return txtEdit.Focus();
+		}
+
+		/// <summary>
+		/// Under Mono, a field whose validation fails as focus moves into this control stays this control's
+		/// active control; when focus comes back (Tab, Focus), selecting it throws. Focus goes to the text box.
+		/// </summary>
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg == 0x0007 && ActiveControl != null && !Contains(ActiveControl)) // WM_SETFOCUS
+				txtEdit.Focus();
+			else
+				base.WndProc(ref m);
 		}
 
 		private void TextEditBox_GotFocus(object sender, EventArgs e)

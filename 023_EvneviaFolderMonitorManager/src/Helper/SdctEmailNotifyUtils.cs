@@ -276,6 +276,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                 PrepareNotifyEmailSubjectInfo(ref neVO, sfVO, true);
                 PrepareNotifyEmailRecipientInfo(ref neVO, sfVO);
                 PrepareNotifyEmailMessageBodyInfo(ref neVO, sfVO);
+                PrepareNotifyEmailAttachmentinfo(ref neVO, sfVO);
             }
             catch (Exception ex)
             {

@@ -69,6 +69,7 @@ namespace Evnevia.Tests.FolderMonitor
 
 				Assert.Equal(4, smtp.Messages.Count);
 				Assert.All(smtp.Messages, mail => Assert.Contains("RCPT TO:<subject.officer@evnevia.test>", mail));
+				Assert.Contains(smtp.Messages, mail => mail.Contains("filename=Order-1.xml"));
 				object count = DataAccessLayerFactory.GetDataAccessLayer("DataAccessLayer11.OleDbDataAccessLayer", "Data Source=" + db)
 					.ExecuteScalar("select count(*) from SDCTLog where LogStatus = 'Nil' and DestFileName like 'Order-_.csv'", CommandType.Text);
 				Assert.Equal(2L, Convert.ToInt64(count));

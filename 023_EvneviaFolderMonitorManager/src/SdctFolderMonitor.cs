@@ -826,9 +826,6 @@ namespace Evnevia.FolderMonitorManager
                     if (!cfObj.SdctConversionFolderVO.HasError())
                     {
                         SdctConversionFolderVO sfVO = cfObj.SdctConversionFolderVO;
-                        // Destination file names are rebuilt here because this step also runs for
-                        // folders that were never converted.
-                        sfVO.ConstructConversionDestinationFileName();
 
                         if (sfVO.ConversionSourceFileList != null)
                         {

@@ -226,11 +226,11 @@ namespace Evnevia.Designer
 
 		/// <summary>
 		/// Compares the mapper with the last saved or loaded state before the base class asks
-		/// whether to save.
+		/// whether to save; a new mapper has no such state until it is saved.
 		/// </summary>
 		public override DialogResult DoCloseCommand()
 		{
-			if (!IsDirty)
+			if (!IsDirty && base.AppInfo.Save != string.Empty)
 				this.mapperPanel.CheckDirty();
 			return base.DoCloseCommand();
 		}

@@ -166,6 +166,7 @@ namespace DataGridComboBoxColumn
 
 		protected override void ConcedeFocus()
 		{
+			_isEditing = false;
 			_combo.Hide();
 			base.ConcedeFocus();
 		}

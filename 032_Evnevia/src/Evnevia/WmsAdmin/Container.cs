@@ -129,6 +129,7 @@ namespace Evnevia.WmsAdmin
                 // than its own.
                 appConfigSetting.ApplicationPath = winSvrConfigSetting.SvrApplPath;
                 appConfigSetting.ApplicationName = winSvrConfigSetting.SvrApplName;
+                appConfigSetting.ApplicationDisplayName = ApplicationProductName;
                 appConfigSetting.ApplicationVersion =
                     AppConfigSettingHelper.ConstructAppVersionNumber(
                     Assembly.GetExecutingAssembly().GetName().Version);

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
@@ -197,12 +196,8 @@ namespace Evnevia.Tests.Composer
 		[Fact]
 		public void DataFileSignedFromItsSignatureNodeChecksValidUntilAValueIsEdited()
 		{
-			string pfx = TestFolder.Data("Integrity", "signer.pfx");
-			X509Certificate2 certificate = new X509Certificate2(pfx, "test");
-			X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-			store.Open(OpenFlags.ReadWrite);
-			store.Add(certificate);
-			Process.Start(new ProcessStartInfo("certmgr", "-importKey -c -p test My \"" + pfx + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+			X509Certificate2 certificate;
+			X509Store store = XmlSignatureTests.AddSignerToUserStore(out certificate);
 			string file = Path.Combine(output, "Order.xml");
 			try
 			{

@@ -36,13 +36,8 @@ namespace Evnevia.Tests.Integrity
 		[Fact]
 		public void CertificateFromUserStoreSignsAndIsVerified()
 		{
-			string pfx = TestFolder.Data("Integrity", "signer.pfx");
-			X509Certificate2 certificate = new X509Certificate2(pfx, "test");
-			X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-			store.Open(OpenFlags.ReadWrite);
-			store.Add(certificate);
-			// Mono's store keeps the private key apart, in its key pair store.
-			Process.Start(new ProcessStartInfo("certmgr", "-importKey -c -p test My \"" + pfx + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+			X509Certificate2 certificate;
+			X509Store store = AddSignerToUserStore(out certificate);
 			X509CertificateContext context = null;
 			try
 			{
@@ -70,6 +65,19 @@ namespace Evnevia.Tests.Integrity
 				store.Remove(certificate);
 				store.Close();
 			}
+		}
+
+		/// <summary>Puts the test signer (signer.pfx) into the user's My store; the caller removes it.</summary>
+		internal static X509Store AddSignerToUserStore(out X509Certificate2 certificate)
+		{
+			string pfx = TestFolder.Data("Integrity", "signer.pfx");
+			certificate = new X509Certificate2(pfx, "test");
+			X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+			store.Open(OpenFlags.ReadWrite);
+			store.Add(certificate);
+			// Mono's store keeps the private key apart, in its key pair store.
+			Process.Start(new ProcessStartInfo("certmgr", "-importKey -c -p test My \"" + pfx + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+			return store;
 		}
 	}
 }

@@ -441,7 +441,9 @@ namespace Evnevia.FolderMonitorManager
                 {
                     // The settings reference is released on both the dispose path and the
                     // finalizer path. The profile, however, is disposed only when disposing is
-                    // true.
+                    // true. The scanning thread reads both, so that thread is stopped first.
+                    if (disposing)
+                        DisposeFolderMonitorThread();
                     appSdctConfig = null;
 
                     if (disposing)

@@ -700,7 +700,9 @@ namespace Evnevia.FolderMonitorManager {
         protected override void Dispose(bool disposing) {
             try {
                 if (!disposedValue) {
-                    // The configuration reference is dropped once, guarded by disposedValue.
+                    // The configuration reference is dropped once, guarded by disposedValue; the scanning
+                    // thread reads it, so that thread is stopped first.
+                    if (disposing) DisposeFolderMonitorThread();
                     webtAppConfig = null;
 
                     //---------------------------------

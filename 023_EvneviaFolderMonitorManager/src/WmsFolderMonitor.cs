@@ -1087,7 +1087,10 @@ namespace Evnevia.FolderMonitorManager
 				if(!this.disposedValue)
 				{
 					// The configuration reference is dropped even when called from a finalizer,
-					// since it is a shared instance and is not disposed here.
+					// since it is a shared instance and is not disposed here. The scanning thread reads it,
+					// so that thread is stopped first.
+					if(disposing)
+						DisposeFolderMonitorThread();
 					this.wmsAppConfig = null;
 					if(disposing)
 					{

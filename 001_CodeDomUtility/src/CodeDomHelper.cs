@@ -273,7 +273,7 @@ namespace CodeDomUtility
 
 				//build code
 				CompilerResults results = compiler.CompileAssemblyFromSource(parameters,programCode);
-				if(results.Errors.Count > 0)
+				if(results.Errors.HasErrors)
 				{
 					StringBuilder error = new StringBuilder(255);
 					error.AppendFormat("{0} {1} \r\n", "Error in ", MethodInfo.GetCurrentMethod().Name);

@@ -365,7 +365,8 @@ namespace DisseminateValidationManager.ValidationProcess.DisseminationProtocolVa
 
                 if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(originalParentDirectory))
                 {
-                    if (originalParentDirectory.ToLower().IndexOf(permittedFolder.ToLower()) >= 0)
+                    string permittedRoot = Path.GetFullPath(permittedFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                    if ((Path.GetFullPath(originalParentDirectory).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar).StartsWith(permittedRoot, StringComparison.OrdinalIgnoreCase))
                     {
                         destinationParentDirectory = originalParentDirectory;
                     }

@@ -157,7 +157,8 @@ namespace DisseminateValidationManager.ValidationProcess.SDCTConversionValidatio
 			try
 			{
 				if( this.sdctConversionFolderVO != null
-					&& string.Compare(this.sdctConversionFolderVO.ConversionProfileSetting.ConvertFromSourceFileExtension, "xml", true) == 0)
+					&& (string.Compare(this.sdctConversionFolderVO.ConversionProfileSetting.ConvertFromSourceFileExtension, "xml", true) == 0
+						|| string.Compare(this.sdctConversionFolderVO.ConversionProfileSetting.ConvertFromSourceFileExtension, ".xml", true) == 0))
 				{						
 					SourceXmlFileChecking();
 				}
@@ -234,7 +235,8 @@ namespace DisseminateValidationManager.ValidationProcess.SDCTConversionValidatio
 			try
 			{
 				if( this.sdctConversionProfileVO != null
-					&& string.Compare(this.sdctConversionProfileVO.ConvertFromSourceFileExtension, "xml", true) == 0
+					&& (string.Compare(this.sdctConversionProfileVO.ConvertFromSourceFileExtension, "xml", true) == 0
+						|| string.Compare(this.sdctConversionProfileVO.ConvertFromSourceFileExtension, ".xml", true) == 0)
 					)
 				{
 					using( TimedLock timedLockForeach2 = TimedLock.Lock( sdctConversionFolderVO.LockObject))
@@ -491,7 +493,9 @@ namespace DisseminateValidationManager.ValidationProcess.SDCTConversionValidatio
 							|| disseminationValidator.HasError)
 						{
 							string	errInfo = FileTool.FilePath(this.schemaFolder, this.sdctConversionFolderVO.DisseminationInfo.DisseminateFileName);																				
-							sdctConversionFolderVO.AddValidationError(ValidationErrorType.ValidationError,
+							this.sdctConversionFolderVO.DisseminationInfo.AddValidationError(ValidationErrorType.ValidationError,
+																		string.Format("Invalid dissemination protocol schema integrity handle {0}", errInfo));
+							sdctConversionFolderVO.AddValidationError(ValidationErrorType.ValidationWarning,
 																		string.Format("Invalid dissemination protocol schema integrity handle {0}", errInfo));
 							
 							foreach(ValidationItem vitem in disseminationValidator.ValidationItems)

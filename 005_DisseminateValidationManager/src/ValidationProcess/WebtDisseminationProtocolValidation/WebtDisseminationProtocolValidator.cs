@@ -164,7 +164,11 @@ namespace DisseminateValidationManager.ValidationProcess.WebtDisseminationProtoc
 
 									//stop validating when error is found
 									if (this.dissemFolderVO.HasError())
+									{
+										//refresh dissemination folder file list
+										this.GetDisseminationFolderFileList();
 										return;
+									}
 
 									//Check the array of domain files ValidationStatus
 									//Integrity validation/xml validation/and check the integrity when this file is xml based
@@ -210,6 +214,14 @@ namespace DisseminateValidationManager.ValidationProcess.WebtDisseminationProtoc
 				retValue = searchContent.IndexOf(searchString) >= 0;
 
 			return retValue;
+		}
+
+		private static bool IsUnderFolder(string folder, string baseFolder)
+		{
+			string sep = Path.DirectorySeparatorChar.ToString();
+			string fullFolder = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + sep;
+			string fullBase = Path.GetFullPath(baseFolder).TrimEnd(Path.DirectorySeparatorChar) + sep;
+			return fullFolder.StartsWith(fullBase, StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -436,7 +448,7 @@ namespace DisseminateValidationManager.ValidationProcess.WebtDisseminationProtoc
 							string realWPISDSImageRelativeFolder = appSetting.AttachmentDigitalSignatureFolder;
 							if (!CheckNullEmptyString.IsNullEmptyString(attFileDir))
 							{
-								if (attFileDir.ToLower().IndexOf(realWPISDSImageRelativeFolder.ToLower()) >= 0)
+								if (IsUnderFolder(attFileDir, realWPISDSImageRelativeFolder))
 									evneviaDigitalSignatureImageRelativeFolder = attFileDir;
 								else
 									evneviaDigitalSignatureImageRelativeFolder = FileTool.FilePath(realWPISDSImageRelativeFolder, FileTool.GetLastLevelSubFolderName(attFileDir));

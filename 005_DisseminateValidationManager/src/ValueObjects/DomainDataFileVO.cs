@@ -279,9 +279,10 @@ namespace DisseminateValidationManager.ValueObjects
 			}
 			set
 			{
-				// The list held until now is emptied in place before the new one is taken, so any
+				// A different list held until now is emptied in place before the new one is taken, so any
 				// other reference to that old list sees it empty afterwards.
-				this.ClearWebtEdmsReferenceMapperList();
+				if (!Object.ReferenceEquals(webtEdmsReferenceMapperList, value))
+					this.ClearWebtEdmsReferenceMapperList();
 				webtEdmsReferenceMapperList = value;
 				this.SetVODirtyStatus();
 			}
@@ -298,7 +299,8 @@ namespace DisseminateValidationManager.ValueObjects
 			{
 				// The previous eml list is emptied in place before replacement, as with the mapper
 				// list above.
-				this.ClearDomainDataFileRelatedEmlFileList();
+				if (!Object.ReferenceEquals(domainDataFileRelatedEmlFileList, value))
+					this.ClearDomainDataFileRelatedEmlFileList();
 				domainDataFileRelatedEmlFileList = value;
 				this.SetVODirtyStatus();
 			}
@@ -587,7 +589,7 @@ namespace DisseminateValidationManager.ValueObjects
                     }// End of if (disposing)
                 }// End of if (!disposedValue)
             }
-            catch
+            finally
             {
                 base.Dispose(disposing);
             }

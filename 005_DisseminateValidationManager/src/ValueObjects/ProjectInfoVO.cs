@@ -178,9 +178,10 @@ namespace DisseminateValidationManager.ValueObjects
             get { return this.webtEdmsReferenceMapperList; }
             set
             {
-                // Clears the old list in place before replacing it, so another holder of that same
-                // list also sees it emptied.
-                ClearWebtEdmsReferenceMapperList();
+                // Clears the old list in place before replacing it with a different list, so another
+                // holder of that same list also sees it emptied.
+                if (!object.ReferenceEquals(value, this.webtEdmsReferenceMapperList))
+                    ClearWebtEdmsReferenceMapperList();
                 this.webtEdmsReferenceMapperList = value;
                 SetVODirtyStatus();
             }
@@ -192,7 +193,8 @@ namespace DisseminateValidationManager.ValueObjects
             set
             {
                 // Same as above: the replaced list is emptied for every holder of it.
-                ClearProjectRelatedEmlFileList();
+                if (!object.ReferenceEquals(value, this.projectRelatedEmlFileList))
+                    ClearProjectRelatedEmlFileList();
                 this.projectRelatedEmlFileList = value;
                 SetVODirtyStatus();
             }

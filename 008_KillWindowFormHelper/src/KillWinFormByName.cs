@@ -262,6 +262,7 @@ namespace KillWindowFormHelper
                 System.Text.StringBuilder strBuilder = new
                     System.Text.StringBuilder(255);
                 iLength = GetWindowTextLength(app_hwnd);
+                strBuilder.EnsureCapacity(iLength + 1);
                 // cch counts the terminating null, hence length + 1; the ANSI calls mean that
                 // characters outside the code page may not match the configured texts.
                 iLength = GetWindowText(app_hwnd, strBuilder, (iLength + 1));

@@ -134,7 +134,6 @@ namespace LargeObjectTransfer
             catch (Exception ex)
             {
                 Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(ex), MethodBase.GetCurrentMethod().Name);
-                throw ex;
             }
             finally
             {
@@ -178,7 +177,7 @@ namespace LargeObjectTransfer
             {
                 if (thread != null)
                 {
-                    if (thread.Join(TimeSpan.FromSeconds(ThreadJoinSecond)))
+                    if (!thread.Join(TimeSpan.FromSeconds(ThreadJoinSecond)))
                         thread.Abort();
                     thread = null;
                 }

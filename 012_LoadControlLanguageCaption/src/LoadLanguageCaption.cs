@@ -941,14 +941,17 @@ namespace LoadControlLanguageCaption
                                             if (ctl is GroupBox || ctl.GetType().BaseType == typeof(GroupBox))
                                                 PerformGroupBoxControlResources(langDT, langCode, sectName, ctl, toolTipCtl);
                                             else
-                                            {
-                                                langText = LanguageCaptionTool.GetLangTextMSG(langDT, langCode, sectName, ctl.Name);
-                                                if (!CheckNullEmptyString.IsNullEmptyString(langText))
-                                                    ctl.Text = langText.Trim();
+                                                if (ctl is ToolBar || ctl.GetType().BaseType == typeof(ToolBar))
+                                                    LoadResourceToolBarControl(langDT, langCode, sectName, ctl, toolTipCtl);
+                                                else
+                                                {
+                                                    langText = LanguageCaptionTool.GetLangTextMSG(langDT, langCode, sectName, ctl.Name);
+                                                    if (!CheckNullEmptyString.IsNullEmptyString(langText))
+                                                        ctl.Text = langText.Trim();
 
-                                                if (toolTipCtl != null)
-                                                    GetControlToolTip(langDT, langCode, sectName, ctl, toolTipCtl);
-                                            }
+                                                    if (toolTipCtl != null)
+                                                        GetControlToolTip(langDT, langCode, sectName, ctl, toolTipCtl);
+                                                }
 
                         if (ctl.Controls.Count > 0)
                             RecursivelyLoadResourceControlText(langDT, langCode, sectName, ctl, toolTipCtl, langCapFile);

@@ -404,6 +404,9 @@ namespace Evnevia.Composer
             // change. They are enabled again when the loop finishes.
             batchConversionPage.Enabled = false;
 
+            try
+            {
+
             foreach (Evnevia.UI.Conversion.UI.BatchConversionPanels.BatchConversionBox box in batchConversionPage.ConversionBoxes)
             {
                 DirectoryInfo di = new DirectoryInfo(box.InputFileFolder);
@@ -501,16 +504,20 @@ namespace Evnevia.Composer
                 }
             }
 
-            messageCollection.Add(null, "Conversion process", "Finish");
-            listViewResult.LoadError(messageCollection, false);
-
-            this.Cursor = Cursors.Default;
-            this.batchConversionPage.Enabled = true;
-            this.Invalidate();
-            if (ParentForm != null)
+            }
+            finally
             {
-                ParentForm.Cursor = Cursors.Default;
-                ParentForm.Invalidate();
+                messageCollection.Add(null, "Conversion process", "Finish");
+                listViewResult.LoadError(messageCollection, false);
+
+                this.Cursor = Cursors.Default;
+                this.batchConversionPage.Enabled = true;
+                this.Invalidate();
+                if (ParentForm != null)
+                {
+                    ParentForm.Cursor = Cursors.Default;
+                    ParentForm.Invalidate();
+                }
             }
         }
 

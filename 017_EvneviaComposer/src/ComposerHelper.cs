@@ -140,7 +140,7 @@ namespace Evnevia.Composer
 			
 			string xsdFilePath = Path.GetDirectoryName(xsdFile);
 			
-			FileStream stream = new FileStream(xsdFile, FileMode.Open);
+			FileStream stream = new FileStream(xsdFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 			XmlSchema schema = XmlSchema.Read(stream, null);
 			stream.Close();
 			stream = null;
@@ -151,7 +151,7 @@ namespace Evnevia.Composer
 				if (schema.Includes[i] is XmlSchemaImport)
 				{
 					XmlSchemaImport import = schema.Includes[i] as XmlSchemaImport;
-					linkFileName = import.SchemaLocation.ToString();
+					linkFileName = import.SchemaLocation ?? string.Empty;
 					// Only relative locations are followed; the file is looked up beside the
 					// referring schema by its bare name, so subfolders in the location are
 					// ignored.
@@ -197,9 +197,14 @@ namespace Evnevia.Composer
 			
 			if (File.Exists(sourceFileName))
 			{
-				FileStream stream = new FileStream(sourceFileName, FileMode.Open);
+				FileStream stream = new FileStream(sourceFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 				XmlSchema schema = XmlSchema.Read(stream, null);
 				stream.Close();
+
+				if (!File.Exists(newFileName))
+				{
+					File.Copy(sourceFileName, newFileName, true);
+				}
 				
 				for (int i = 0; i < schema.Includes.Count; i++)
 				{
@@ -207,7 +212,7 @@ namespace Evnevia.Composer
 					if (schema.Includes[i] is XmlSchemaImport)
 					{
 						XmlSchemaImport import = schema.Includes[i] as XmlSchemaImport;
-						linkFileName = import.SchemaLocation.ToString();
+						linkFileName = import.SchemaLocation ?? string.Empty;
 					}
 					else if (schema.Includes[i] is XmlSchemaInclude)
 					{
@@ -218,17 +223,16 @@ namespace Evnevia.Composer
 					if (!CheckNullEmptyString.IsNullEmptyString(linkFileName))
 					{		
 						linkFileName = FileTool.FilePath(XsdFilePath, GetFileNameFromURI(linkFileName));
-						// Linked schemas are copied before the parent; existing target files are
+						// The parent is copied before its linked schemas; existing target files are
 						// left untouched, which also stops cycles between schemas once they are
 						// copied.
-						SaveIncludedXsd(linkFileName, targetDirectory);
+						if (!File.Exists(Path.Combine(targetDirectory, Path.GetFileName(linkFileName))))
+						{
+							SaveIncludedXsd(linkFileName, targetDirectory);
+						}
 					}					
 				}
 
-				if (!File.Exists(newFileName))
-				{
-					File.Copy(sourceFileName, newFileName, true);
-				}
 			}
 		}
 
@@ -306,9 +310,10 @@ namespace Evnevia.Composer
 				{
 					string xsdFilePath = FileTool.ExtractDirNameFromPathFile(xsdFile);
                     
-					FileStream stream = new FileStream(xsdFile, FileMode.Open);
+					FileStream stream = new FileStream(xsdFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlSchema schema = XmlSchema.Read(stream, null);
 					stream.Close();
+					File.Delete(xsdFile);
 				
 					for (int i = 0; i < schema.Includes.Count; i++)
 					{
@@ -316,7 +321,7 @@ namespace Evnevia.Composer
 						if (schema.Includes[i] is XmlSchemaImport)
 						{
 							XmlSchemaImport import = schema.Includes[i] as XmlSchemaImport;
-							linkFileName = import.SchemaLocation.ToString();
+							linkFileName = import.SchemaLocation ?? string.Empty;
 						}
 						else if (schema.Includes[i] is XmlSchemaInclude)
 						{

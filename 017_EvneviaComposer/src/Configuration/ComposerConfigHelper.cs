@@ -24,9 +24,9 @@ namespace Evnevia.Composer.Configuration
 		{
 			CAppConfiguration config = new CAppConfiguration();
 			
-			// Opened writable under LocalMachine, so reading settings also needs rights to write
+			// Opened read-only under LocalMachine, so reading settings needs no rights to write
 			// that hive.
-			RegistryKey evneviaConfigSubKey = Registry.LocalMachine.OpenSubKey(ComposerUtil.ConfigRegistry, true);
+			RegistryKey evneviaConfigSubKey = Registry.LocalMachine.OpenSubKey(ComposerUtil.ConfigRegistry, false);
 			// First run: the key does not exist yet, so it is created under the root and filled
 			// with defaults before the values are read back.
 			if (evneviaConfigSubKey == null)

@@ -65,20 +65,20 @@ namespace Evnevia.Composer.Designer.CTreeViews.CTreeNode.PlugInControls
 		public override void SetValue()
 		{
 			base.SetValue();
-			if (this.TreeNode is CTreeNodeBase){
+			// With no file chosen the content already held is kept, and so are these attributes.
+			if (this.TreeNode is CTreeNodeBase && !Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(this.ControlInputValue)){
 				AttributeValueCollection attrValues = ((CTreeNodeBase)this.TreeNode).ValueInstance.AttributeValues;
 				// For "C:\x\report.pdf" this gives fileName "report" and format ".pdf".
-				FileInfo info = new FileInfo(this.ControlInputValue);
-				string fileName = info.Name;
-				// Replace removes every match of the extension, not just the last one, so
-				// "a.pdf.pdf" ends up as "a".
-				if (info.Extension.Length > 0)
-					fileName = fileName.Replace(info.Extension, string.Empty);
+				FileInfo info = (this.ControlInputValue == null || this.ControlInputValue.Trim().Length == 0) ? null : new FileInfo(this.ControlInputValue);
+				string fileName = info == null ? String.Empty : info.Name;
+				// Only the last extension is removed, so "a.pdf.pdf" ends up as "a.pdf".
+				if (info != null)
+					fileName = Path.GetFileNameWithoutExtension(fileName);
 				foreach(AttributeValue value in attrValues)
 					if (String.Compare(value.Key.Trim(), FileNameKey, true) == 0)
 						value.Value = fileName;
 					else if (String.Compare(value.Key.Trim(), FormatKey, true) == 0)
-						value.Value = info.Extension;
+						value.Value = info == null ? String.Empty : info.Extension;
 			}
 		}
 		protected override void OnLeave(EventArgs e)

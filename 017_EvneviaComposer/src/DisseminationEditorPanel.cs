@@ -53,8 +53,8 @@ namespace Evnevia.Composer
         FileInfo oFI = new FileInfo(AppInfo.Open);
 
         // The suggested name keeps the opened file's base name but swaps its extension for .dis.
-        // Replace acts on every match, so "a.dat.dat" would become "a.dis.dis".
-        AppInfo.SaveAs = _oCAppConfiguration.CCountryCode + "-" + _oCAppConfiguration.CAgentCode + "-" + "PROJECT_ID-" + oFI.Name.Replace(oFI.Extension, ".dis");
+        // Only the last extension is swapped, so "a.dat.dat" becomes "a.dat.dis".
+        AppInfo.SaveAs = _oCAppConfiguration.CCountryCode + "-" + _oCAppConfiguration.CAgentCode + "-" + "PROJECT_ID-" + Path.GetFileNameWithoutExtension(oFI.Name) + ".dis";
       }
       return _oDialogResult;
 		}

@@ -163,9 +163,10 @@ namespace Evnevia.Composer.Schema.Gui
 			if(e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
 				TreeNode node = m_treeview.GetNodeAt(e.X,e.Y);
+				if(node == null) return;
 
-				// GetNodeAt returns null when no node is under the cursor, so this call needs a
-				// node at the click point.
+				// GetNodeAt returns null when no node is under the cursor, and such a click is
+				// ignored.
 				if(node.Equals(this))
 				{
 					ContextMenu context_menu = new ContextMenu();
@@ -484,6 +485,7 @@ namespace Evnevia.Composer.Schema.Gui
 			if(e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
 				TreeNode node = m_treeview.GetNodeAt(e.X,e.Y);
+				if(node == null) return;
 
 				if(node.Equals(this))
 				{
@@ -732,6 +734,7 @@ namespace Evnevia.Composer.Schema.Gui
 			if(e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
 				TreeNode node = m_treeview.GetNodeAt(e.X,e.Y);
+				if(node == null) return;
 
 				if(node.Equals(this))
 				{
@@ -760,9 +763,21 @@ namespace Evnevia.Composer.Schema.Gui
 			m_treeview = (SchemaTreeView)this.TreeView;
 
 			// The name comes from FileIndex, so repeated adds give SimpleType1, SimpleType2 and so
-			// on. Unlike complex types and elements, existing node texts are not checked here, so
-			// a renamed node can collide with a generated name.
-			SchemaSimpleTypeTreeNode node = new SchemaSimpleTypeTreeNode(this.Schema,"SimpleType" + this.FileIndex);
+			// on. Numbers whose name is already used by an existing node are skipped.
+			System.Collections.Hashtable node_name_hash = new Hashtable();
+			foreach(TreeNode child in m_treeview.SimpleTypeRoot.Nodes)
+			{
+				if(!node_name_hash.Contains(child.Text))
+				{
+					node_name_hash.Add(child.Text , child);
+				}
+			}
+			string valStr = "SimpleType" + this.FileIndex;
+			while(node_name_hash.Contains(valStr))
+			{
+				valStr = "SimpleType" + this.FileIndex;
+			}
+			SchemaSimpleTypeTreeNode node = new SchemaSimpleTypeTreeNode(this.Schema,valStr);
 			node.ImageIndex = 2;
 			m_treeview.SimpleTypeRoot.Nodes.Add(node);
 			m_treeview.SelectedNode = node;

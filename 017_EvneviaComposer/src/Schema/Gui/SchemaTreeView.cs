@@ -58,10 +58,17 @@ namespace Evnevia.Composer.Schema.Gui
 		{
 			AllowDrop = true;
 			// This is the 200 ms scroll interval used by drag_timer_tick while a drag is in
-			// progress. The timer is switched on in item_drag and drag_enter and switched off only
-			// in drag_drop.
+			// progress. The timer is switched on in item_drag and drag_enter and switched off in
+			// drag_drop and when DoDragDrop returns in item_drag.
 			m_drag_timer.Interval = 200;
 			configurate_events();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				m_drag_timer.Dispose();
+			base.Dispose(disposing);
 		}
 
 		private void configurate_events()
@@ -170,7 +177,7 @@ namespace Evnevia.Composer.Schema.Gui
 			FileStream reader					= null;
 			try
 			{
-				reader							= new FileStream(cctXsdFileName, FileMode.Open);
+				reader							= new FileStream(cctXsdFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 				XmlSchema cctSchema				= new XmlSchema();
 				cctSchema						= XmlSchema.Read(reader, null);
 				string cctNamespaceUri			= string.Empty;
@@ -761,6 +768,7 @@ namespace Evnevia.Composer.Schema.Gui
 			// with None, so drag_enter shows no drop cursor and drag_drop finds no matching source
 			// type.
 			DoDragDrop(dragged_node, m_current_effect);
+			m_drag_timer.Enabled			= false;
 		}
 
 		private void drag_over(object sender, DragEventArgs e)

@@ -325,7 +325,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 				try{
 					Hashtable t = new Hashtable();
 					// The caller's collection is rebuilt in tree order from the nodes.
-					m_col_ori.Clear();
+					List<ISchemaAttribute> valid = new List<ISchemaAttribute>();
 					for(int i=0; i < treeView1.Nodes.Count; i++) {
 						TreeNode node = treeView1.Nodes[i];
 						// Each node is selected before it is checked, so when Validate or the
@@ -338,8 +338,11 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 						// raises the error and the close is stopped.
 						if(t.ContainsKey(a.Name)){ throw new Exception(string.Format(ResourceHelper.GetMessage("E-2525"),a.Name));}
 						t.Add(a.Name, "");
-						m_col_ori.Add(a);
+						valid.Add(a);
 					}
+					m_col_ori.Clear();
+					foreach(ISchemaAttribute v in valid)
+						m_col_ori.Add(v);
 					m_col_ori.FinishCollectionUpdate();
 				}catch(Exception ex) {
 					MessageBoxComponent.MsgBox.Show(ExceptionMessageHelper.PrepareTracingExceptionMessage(ex),
@@ -350,6 +353,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 					// Keeps the dialog open so the user can correct the attribute and press OK
 					// again.
 					e.Cancel = true;
+					m_ok = false;
 				}
 			}
 		}

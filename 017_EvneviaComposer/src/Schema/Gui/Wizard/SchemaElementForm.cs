@@ -75,7 +75,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
                         // The matched type's particle must be a group such as a sequence or
                         // choice. Any other particle fails this cast.
                         XmlSchemaGroupBase p = (XmlSchemaGroupBase)s.Particle;
-                        for (int i = 0; i < p.Items.Count; i++)
+                        for (int i = 0; p != null && i < p.Items.Count; i++)
                             if (p.Items[i] is XmlSchemaElement)
                             {
                                 XmlSchemaElement el = (XmlSchemaElement)p.Items[i];
@@ -387,7 +387,6 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
             {
                 try
                 {
-                    m_elements_ori.Clear();
                     for (int i = 0; i < treeView1.Nodes.Count; i ++)
                     {
                         TreeNode node = treeView1.Nodes[i];
@@ -396,14 +395,17 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
                         treeView1.SelectedNode = node;
                         ISchemaElement element = (ISchemaElement)node.Tag;
                         element.Validate();
-                        m_elements_ori.Add(element);
                     }
+                    m_elements_ori.Clear();
+                    for (int i = 0; i < treeView1.Nodes.Count; i ++)
+                        m_elements_ori.Add((ISchemaElement)treeView1.Nodes[i].Tag);
                     m_elements_ori.FinishCollectionUpdate();
                 }
                 catch (Exception x)
                 {
                     MsgBox.Show(ExceptionMessageHelper.PrepareTracingExceptionMessage(x), DialogType.Error, "Error", false, MessageBoxButtons.OK);
                     e.Cancel = true;
+                    m_ok = false;
                 }
             }
         } 

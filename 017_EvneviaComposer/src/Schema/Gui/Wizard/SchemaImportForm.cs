@@ -364,6 +364,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 			// remember to clean all empty entity in ComposerConstant.newImports
 			if (m_ok)
 			{
+				m_ok = false;
 				int i = 0;
 
 				///////////////////////////
@@ -514,7 +515,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 						FileStream fs = null;
 						try
 						{
-							fs = new FileStream(impl.SchemaFullLocation, FileMode.Open);
+							fs = new FileStream(impl.SchemaFullLocation, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 							XmlReaderSettings settings = new XmlReaderSettings();
 							settings.DtdProcessing = DtdProcessing.Parse;
 							// With no resolver, external references in the file are not fetched.
@@ -626,7 +627,8 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 							((XmlSchemaObject)m_schema).Namespaces.ToArray();
 						for (i = 0; i < namespacelist.Length; i++)
 						{
-							ns_hash.Add(namespacelist[i].Namespace, namespacelist[i].Name);
+							if (!ns_hash.Contains(namespacelist[i].Namespace))
+								ns_hash.Add(namespacelist[i].Namespace, namespacelist[i].Name);
 							q_hash.Add(namespacelist[i].Name, namespacelist[i].Namespace);
 						}
 					}

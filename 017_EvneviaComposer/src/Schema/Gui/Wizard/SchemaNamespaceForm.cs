@@ -406,12 +406,12 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 			// node's label follows the new prefix.
 			if (m_hash.Contains(obj))
 			{
-				if (obj.Prefix.Length == 0)
+				if (obj.Prefix.Length == 0 && e.ChangedItem.PropertyDescriptor != null && e.ChangedItem.PropertyDescriptor.Name == "Prefix")
 				{
 					MsgBox.Show (ResourceHelper.GetMessage("E-2519"), DialogType.Warning, "Error");
 					obj.Prefix = (string)e.OldValue;
 				}
-				else
+				else if (obj.Prefix.Length > 0)
 					((TreeNode)m_hash[obj]).Text = obj.Prefix;
 			}
 		}

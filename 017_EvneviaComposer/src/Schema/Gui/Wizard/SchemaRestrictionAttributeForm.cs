@@ -542,8 +542,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 				try
 				{
 					System.Collections.Hashtable h = new System.Collections.Hashtable();
-					// clear all atrributes.
-					m_col_ori.Clear();
+					System.Collections.ArrayList valid = new System.Collections.ArrayList();
 					for(int i = 0; i < treeView1.Nodes.Count; i++)
 					{
 						System.Windows.Forms.TreeNode n;
@@ -561,8 +560,12 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 						if(h.ContainsKey(attr.Name))
 							throw new System.Exception(string.Format(Evnevia.Resources.ResourceHelper.GetMessage("E-2525"),attr.Name));
 						h.Add(attr.Name, string.Empty);
-						m_col_ori.Add(attr);
+						valid.Add(attr);
 					}
+					// clear all atrributes.
+					m_col_ori.Clear();
+					foreach(ISchemaAttribute a in valid)
+						m_col_ori.Add(a);
 					// Runs only after every node has passed validation and the duplicate check.
 					m_col_ori.FinishCollectionUpdate();
 				}
@@ -571,6 +574,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 					System.Windows.Forms.MessageBox.Show(Common.ExceptionHelper.ExceptionMessageHelper.PrepareTracingExceptionMessage(ex),"Error",
                                                          System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 					e.Cancel = true;
+					m_ok = false;
 				}
 			}
 		}

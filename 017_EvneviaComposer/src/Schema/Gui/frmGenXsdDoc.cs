@@ -833,15 +833,15 @@ namespace Evnevia.Composer.Schema.Gui
 			// name. A path that already matches both is kept. Any other name the user typed is
 			// replaced.
 			if (CheckNullEmptyString.IsNullEmptyString(this.txtOutputFile.StringValue) 
-				|| string.Compare(FileTool.ExtractFileNameFromPathFile(this.txtOutputFile.StringValue), 
-				FileTool.ExtractFileNameFromPathFile(this.txtXsdFile.StringValue), true) != 0
+				|| string.Compare(FileTool.ExtractFileNameWithoutExt(this.txtOutputFile.StringValue), 
+				FileTool.ExtractFileNameWithoutExt(this.txtXsdFile.StringValue), true) != 0
 				|| string.Compare(FileTool.ExtractFileExtensionName(this.txtOutputFile.StringValue), 
 				XsdDocOutputFileTypeEnumHelper.FromDescription(this.cboOutput.Text).ToString(), true) != 0)
 			{
 				// The new path is the schema's folder plus its file name, ".", and the enum name
 				// of the selected type. For example, Doc gives "<schema folder>\<schema
 				// name>.Doc".
-				string fileName = string.Concat(FileTool.ExtractFileNameFromPathFile(this.txtXsdFile.StringValue), 
+				string fileName = string.Concat(FileTool.ExtractFileNameWithoutExt(this.txtXsdFile.StringValue), 
 					".", XsdDocOutputFileTypeEnumHelper.FromDescription(this.cboOutput.Text).ToString());
 				this.txtOutputFile.StringValue = FileTool.FilePath(FileTool.ExtractDirNameFromPathFile(this.txtXsdFile.StringValue), 
 					fileName);

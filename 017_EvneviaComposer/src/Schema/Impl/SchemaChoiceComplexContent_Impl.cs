@@ -68,6 +68,20 @@ namespace Evnevia.Composer.Schema.Impl
         {
             Int32 i = 0;
 
+            // check names before the choice is changed
+            Hashtable htbl_check = new Hashtable();
+            for (i = 0; i < m_elements.Count; ++i)
+            {
+                String name = m_elements[i].SchemaElementObject.Name;
+                if (name != null)
+                {
+                    if (htbl_check.ContainsKey(name))
+                        throw new Exception(
+							ResourceHelper.GetFormattedMessage("E-2531", new Object[] { name }) );
+                    htbl_check.Add(name, "");
+                }
+            }
+
             // remove
             ArrayList items = new ArrayList();
             for (i = 0; i < m_choice.Items.Count; ++i)
@@ -80,8 +94,7 @@ namespace Evnevia.Composer.Schema.Impl
             // insert
             Hashtable htbl_prop = new Hashtable();
 
-            // Duplicate names throw partway through, which leaves the choice holding only the
-            // elements added before the duplicate.
+            // Duplicate names were already rejected above, before the choice was changed.
             for (i = 0; i < m_elements.Count; ++i)
             {
                 XmlSchemaElement item = m_elements[i].SchemaElementObject;

@@ -126,7 +126,7 @@ namespace Evnevia.Composer.Schema.Impl
             string currentDirectory = Directory.GetCurrentDirectory();
             
             // The current directory is process-wide. It stays switched to the temp folder until
-            // the reset below, so any exception before that point leaves it changed.
+            // the reset below, which also runs when an exception is thrown before that point.
             if (schema != null)
             {
                 //01 Deep copy if it is on demand.
@@ -142,6 +142,8 @@ namespace Evnevia.Composer.Schema.Impl
 
                 //02.03 set the WORK folder
                 Directory.SetCurrentDirectory(strTempFolder);
+                try
+                {
                 
                 //02.04 Copy all related XSDs by Imports or Includes elements.
                 ArrayList xsdCopyList = new ArrayList();
@@ -237,9 +239,13 @@ namespace Evnevia.Composer.Schema.Impl
                     }
 				}
 
+                }
+                finally
+                {
                 // Restored before the folder is deleted; a process cannot delete a directory that
                 // is its current working directory.
                 Directory.SetCurrentDirectory(currentDirectory);
+                }
 
                 // clean up
                 if (Directory.Exists(strTempFolder))

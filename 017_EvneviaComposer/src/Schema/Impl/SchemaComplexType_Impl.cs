@@ -310,9 +310,10 @@ namespace Evnevia.Composer.Schema.Impl
 
 		public void Validate()
 		{
-			// Throws if no content was found when an existing type was parsed, because m_content
+			// Skipped if no content was found when an existing type was parsed, because m_content
 			// stays null then.
-			this.Content.Validate();
+			if (this.Content != null)
+				this.Content.Validate();
 		}
 
 		#region Event Handlers and Related Implementation		
@@ -434,7 +435,7 @@ namespace Evnevia.Composer.Schema.Impl
 			if (m_complex_type.Attributes != null)
 			{
 				// Only plain attributes are wrapped. Attribute groups and any other items are not
-				// added to m_attributes, and OnFinishRestrictionUpdate then drops them from the
+				// added to m_attributes, and OnFinishRestrictionUpdate leaves them on the
 				// schema type.
 				for (int i = 0; i < m_complex_type.Attributes.Count; i++)
 				{
@@ -452,9 +453,11 @@ namespace Evnevia.Composer.Schema.Impl
 
 		private void OnFinishRestrictionUpdate()
 		{
-			// Clears and rebuilds the schema type's Attributes in collection order, so the wrapper
-			// collection is the one source for them.
-			m_complex_type.Attributes.Clear();
+			// Removes and rebuilds the schema type's plain attributes in collection order, so the
+			// wrapper collection is the one source for them.
+			for (int i = m_complex_type.Attributes.Count - 1; i >= 0; i--)
+				if (m_complex_type.Attributes[i] is XmlSchemaAttribute)
+					m_complex_type.Attributes.RemoveAt(i);
 			for (int i = 0; i < m_attributes.Count; i++)
 				m_complex_type.Attributes.Add(m_attributes[i].SchemaAttributeObject);
 		}
@@ -475,15 +478,16 @@ namespace Evnevia.Composer.Schema.Impl
 			foreach(PropertyDescriptor prop in sourceProps)
 			{								
 				// CCT and read-only types show every property as read-only. Outside the Default
-				// content model the Attributes property is hidden, because the simple-content
-				// wrappers carry their own attributes.
+				// and Choice content models the Attributes property is hidden, because the
+				// simple-content wrappers carry their own attributes.
 				if (IsCct || IsReadOnly)
 				{
 					ReadOnlyProperty rp = 
 						new ReadOnlyProperty(prop, true);
 					props.Add(rp);
 				}
-				else if (ContentType == ComplexContentType.Default)
+				else if (ContentType == ComplexContentType.Default ||
+					ContentType == ComplexContentType.Choice)
 					props.Add(prop);
 				else
 				{

@@ -57,7 +57,7 @@ namespace Evnevia.Composer.Schema.Impl
 				{
 					xsde1 = x as XmlSchemaElement;
 					// Only elements without an inline type get a name to compare. An element with
-					// an inline type keeps ptr1 null, so it may fall through to the type cast
+					// an inline type keeps ptr1 null, so its declared Name is used in the checks
 					// below.
 					if( xsde1.SchemaType == null )
 					{
@@ -99,8 +99,8 @@ namespace Evnevia.Composer.Schema.Impl
 					if( xsde1 != null && xsde2 != null )
 					{
 						// If one side is an element with an inline type, its name is still null
-						// here and this dereference throws.
-						return ptr1.Name.CompareTo(ptr2.Name);
+						// here, so its declared Name is compared instead.
+						return String.Compare((object)ptr1 != null ? ptr1.Name : xsde1.Name, (object)ptr2 != null ? ptr2.Name : xsde2.Name);
 					}
 					else if( xsde1 != null && xsde2 == null )
 						return 1;
@@ -115,6 +115,12 @@ namespace Evnevia.Composer.Schema.Impl
 				}
 				else
 				{
+					if( xsde1 != null && xsde2 != null )
+						return String.Compare(xsde1.Name, xsde2.Name);
+					else if( xsde1 != null )
+						return 1;
+					else if( xsde2 != null )
+						return -1;
 					xsdt1 = (XmlSchemaType)x;
 					xsdt2 = (XmlSchemaType)y;
 					return xsdt1.QualifiedName.Name.CompareTo(xsdt2.QualifiedName.Name);

@@ -89,12 +89,14 @@ namespace Evnevia.Composer.Schema.Impl
 		}
 
 		/// <summary>
-		/// The schema's attribute list is rebuilt from the wrapper collection, so the wrapper is
-		/// the source of truth, and the schema is then recompiled.
+		/// The schema's attribute declarations are rebuilt from the wrapper collection, so the
+		/// wrapper is the source of truth for them, and the schema is then recompiled.
 		/// </summary>
 		private void OnFinishAttributeUpdate()
 		{
-			m_extension.Attributes.Clear();
+			for (int i = m_extension.Attributes.Count - 1; i >= 0; i--)
+				if (m_extension.Attributes[i] is XmlSchemaAttribute)
+					m_extension.Attributes.RemoveAt(i);
 
 			for (int i=0; i < m_attributes.Count; i++)
 				m_extension.Attributes.Add(m_attributes[i].SchemaAttributeObject);

@@ -280,7 +280,8 @@ namespace Evnevia.Composer.Schema.Impl
 				if (facet!=null)
 					facet.Value = restriction.RestrictionValue;
 
-				this.m_restriction_base.Facets.Add(facet);
+				if (facet!=null)
+					this.m_restriction_base.Facets.Add(facet);
 			}
 			// The schema is recompiled after every write-back so that the type tables and other
 			// editors see the change at once.
@@ -289,9 +290,13 @@ namespace Evnevia.Composer.Schema.Impl
 
 		private void OnFinishAttributeUpdate()
 		{
-			// Attributes are rewritten from the wrapper collection alone; entries that are not
-			// plain attributes, which ParseAttributes does not wrap, are not written back.
-			this.m_restriction_base.Attributes.Clear();
+			// Plain attributes are rewritten from the wrapper collection; entries that are not
+			// plain attributes, which ParseAttributes does not wrap, are kept as they are.
+			for (int j=this.m_restriction_base.Attributes.Count-1; j>=0; j--)
+			{
+				if (this.m_restriction_base.Attributes[j] is XmlSchemaAttribute)
+					this.m_restriction_base.Attributes.RemoveAt(j);
+			}
 			for (int i=0; i<this.m_attributes.Count; i++)
 			{
 				this.m_restriction_base.Attributes.Add(m_attributes[i].SchemaAttributeObject);

@@ -194,8 +194,11 @@ namespace Evnevia.Composer.Schema.Impl {
                     Array.Sort (xse_array, new EQComparator());
 
                     for (int i=0; i<xse_array.Length; i++) { 
-                        SelectTypeTreeNode typeName= new SelectTypeTreeNode(xse_array[i].QualifiedName.Name);
-                        typeName.QName = xse_array[i].QualifiedName;
+                        XmlQualifiedName xse_qn = xse_array[i].QualifiedName;
+                        if (xse_qn.IsEmpty)
+                            xse_qn = new XmlQualifiedName(xse_array[i].Name, schema.TargetNamespace);
+                        SelectTypeTreeNode typeName= new SelectTypeTreeNode(xse_qn.Name);
+                        typeName.QName = xse_qn;
                         typeName.ImageIndex = 3;
                         // Skips empty names and the current type. A type with a file name (from an
                         // import or include) goes under a child node for that file. Otherwise it
@@ -247,8 +250,11 @@ namespace Evnevia.Composer.Schema.Impl {
                             xsst_array [i] = (XmlSchemaSimpleType) array[i];
                         Array.Sort (xsst_array, new EQComparator());
                         for(int i=0; i<xsst_array.Length; i++) {     
-                            SelectTypeTreeNode typeName= new SelectTypeTreeNode(xsst_array[i].QualifiedName.Name);
-                            typeName.QName = xsst_array[i].QualifiedName;
+                            XmlQualifiedName xsst_qn = xsst_array[i].QualifiedName;
+                            if (xsst_qn.IsEmpty)
+                                xsst_qn = new XmlQualifiedName(xsst_array[i].Name, schema.TargetNamespace);
+                            SelectTypeTreeNode typeName= new SelectTypeTreeNode(xsst_qn.Name);
+                            typeName.QName = xsst_qn;
                             typeName.ImageIndex = 2;
                             if(! typeName.QName.IsEmpty && typeName.QName != currentType) {
                                 String fileName = GetSchemaFileNameBySchemaType (schema, typeName.QName, SIMPLE_TYPE);
@@ -445,16 +451,14 @@ namespace Evnevia.Composer.Schema.Impl {
                 if ( schema.Includes [i] is XmlSchemaImport) {
                     XmlSchemaImport sh_import = (XmlSchemaImport) schema.Includes[i];
                     if ( sh_import.Namespace == name.Namespace && FindQNameInSchema (sh_import.Schema, name, schema_type)) {
-                        FileInfo file = new FileInfo (sh_import.SchemaLocation);
-                        FileName = file.Name;
+                        FileName = Path.GetFileName (sh_import.SchemaLocation);
                         break;
                     } 
                 } else if ( schema.Includes [i] is XmlSchemaInclude) {
                     XmlSchemaInclude sh_include = (XmlSchemaInclude) schema.Includes[i];
                     if ( name.Namespace == schema.TargetNamespace 
                         &&  FindQNameInSchema (sh_include.Schema, name, schema_type)) {
-                        FileInfo file = new FileInfo (sh_include.SchemaLocation);
-                        FileName = file.Name;
+                        FileName = Path.GetFileName (sh_include.SchemaLocation);
                         break;
                     }
                 }

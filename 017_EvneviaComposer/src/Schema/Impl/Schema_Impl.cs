@@ -381,8 +381,8 @@ namespace Evnevia.Composer.Schema.Impl
             //=== attribute
             for (i = 0; i < elm.Attributes.Count; i++)
             {
-                XmlSchemaAttribute attr = (XmlSchemaAttribute)elm.Attributes[i];
-                if (attr.SchemaTypeName != null)
+                XmlSchemaAttribute attr = elm.Attributes[i] as XmlSchemaAttribute;
+                if (attr != null && attr.SchemaTypeName != null)
                 {
                     // Only type references in the old namespace are moved; other namespaces stay
                     // as they are.
@@ -549,7 +549,7 @@ namespace Evnevia.Composer.Schema.Impl
                 // Fresh import objects are built from the collection, so the schema never holds
                 // the editor's own objects.
                 XmlSchemaImport import = new XmlSchemaImport();
-                import.Schema = m_schema;
+                import.Schema = null;
                 import.Id = m_import_collection[i].Id;
                 import.Namespace = m_import_collection[i].Namespace;
                 import.SchemaLocation = m_import_collection[i].SchemaLocation;
@@ -581,7 +581,7 @@ namespace Evnevia.Composer.Schema.Impl
             {
                 // Includes carry no namespace, so only the id and location are copied.
                 XmlSchemaInclude include = new XmlSchemaInclude();
-                include.Schema = m_schema;
+                include.Schema = null;
                 include.Id = m_include_collection[i].Id;
                 include.SchemaLocation = m_include_collection[i].SchemaLocation;
 

@@ -158,9 +158,9 @@ namespace Evnevia.Composer.Schema
 			{
 
 			}
-			// Returning null hands the grid no new value; only the form's changes to the
-			// collection itself persist.
-			return null ;
+			// Returning the same collection hands the grid no new value; only the form's
+			// changes to the collection itself persist.
+			return value ;
 		}
 
 	}

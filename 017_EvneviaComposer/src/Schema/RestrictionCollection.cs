@@ -35,7 +35,7 @@ namespace Evnevia.Composer.Schema
 		/// The parameterless events and properties members are explicit interface implementations,
 		/// so callers must cast to ICustomTypeDescriptor to reach them.
 		/// </summary>
-		EventDescriptorCollection ICustomTypeDescriptor.GetEvents() { return TypeDescriptor.GetEvents(this); }
+		EventDescriptorCollection ICustomTypeDescriptor.GetEvents() { return TypeDescriptor.GetEvents(this, true); }
 		public string GetComponentName() { return TypeDescriptor.GetComponentName(this, true); }
 		public object GetPropertyOwner(PropertyDescriptor pd) { return this; }
 		public AttributeCollection GetAttributes() { return TypeDescriptor.GetAttributes(this, true); }
@@ -121,7 +121,7 @@ namespace Evnevia.Composer.Schema
 
 		public TypeConverter GetConverter() { return TypeDescriptor.GetConverter(this, true); }
 		public EventDescriptorCollection GetEvents(Attribute[] attributes) { return TypeDescriptor.GetEvents(this, attributes, true); }
-		EventDescriptorCollection ICustomTypeDescriptor.GetEvents() { return TypeDescriptor.GetEvents(this); }
+		EventDescriptorCollection ICustomTypeDescriptor.GetEvents() { return TypeDescriptor.GetEvents(this, true); }
 		public string GetComponentName() { return TypeDescriptor.GetComponentName(this, true); }
 		public object GetPropertyOwner(PropertyDescriptor pd) { return this; }
 		public AttributeCollection GetAttributes() { return TypeDescriptor.GetAttributes(this, true); }

@@ -74,7 +74,7 @@ namespace Evnevia.Composer.Schema
                 }
                 else
                 {
-                    XmlSchemaInclude include = m_schema.Includes[i] as XmlSchemaInclude;
+                    XmlSchemaExternal include = m_schema.Includes[i] as XmlSchemaExternal;
 
 			        writer.WriteLine("		<td width='27%' bgcolor='#EFEFFF'>Include</td>");
                     writer.WriteLine("	<td width='73%'>&nbsp;" + html_encode(include.SchemaLocation) + "</td>");
@@ -397,6 +397,8 @@ namespace Evnevia.Composer.Schema
 				writer.WriteLine("	</tr>");
 				writer.WriteLine("</table>");
 			}
+			else
+				writer.WriteLine("</table>");
 		}
 
 		/// <summary>
@@ -457,22 +459,23 @@ namespace Evnevia.Composer.Schema
 					if (sequence.Items[i] is XmlSchemaElement)
 					{
 						XmlSchemaElement element = sequence.Items[i] as XmlSchemaElement;
+						XmlSchemaElement typed = resolve_ref(element);
 						writer.WriteLine("			<tr bgcolor='#FFFFFF' class='basicfont'>");
-                        writer.WriteLine("			<td width='25%'><div align='left'>" + html_encode(element.Name) + "</div></td>");
+                        writer.WriteLine("			<td width='25%'><div align='left'>" + html_encode(element.RefName.IsEmpty ? element.Name : element.RefName.Name) + "</div></td>");
 						writer.Write("			<td width='25%'><div align='left'>");
 
 						// A type name is a link only when it is in the target namespace, because
 						// anchors exist only for types declared in this schema. A child with no
 						// type has an empty namespace, so with no target namespace it gets a link
 						// to '#'.
-						if (element.SchemaTypeName.Namespace == m_schema.TargetNamespace)
+						if (typed.SchemaTypeName.Namespace == m_schema.TargetNamespace)
 						{
-							writer.Write("<a href='#" + html_encode(element.SchemaTypeName.Name) + "'>");
-							writer.Write(html_encode(element.SchemaTypeName.Name));
+							writer.Write("<a href='#" + html_encode(typed.SchemaTypeName.Name) + "'>");
+							writer.Write(html_encode(typed.SchemaTypeName.Name));
 							writer.Write("</a>");
 						}
 						else
-							writer.Write(html_encode(element.SchemaTypeName.Name));
+							writer.Write(html_encode(typed.SchemaTypeName.Name));
 
 						// An empty or missing occurrence string is shown as "1". Otherwise the
 						// schema text is shown as written, such as "0" or "unbounded".
@@ -542,9 +545,10 @@ namespace Evnevia.Composer.Schema
 				writer.WriteLine("  			</tr>");
 				for (int i = 0; i < st.Attributes.Count; i++)
 				{
-					// The as-cast yields null for attribute group references, and the next line
-					// dereferences it.
+					// The as-cast yields null for attribute group references, which are skipped.
 					XmlSchemaAttribute SchemaAttribute = st.Attributes[i] as XmlSchemaAttribute;
+					if (SchemaAttribute == null)
+						continue;
                     string AttributeUse = SchemaAttribute.Use.ToString();
                     
 					writer.WriteLine("	<tr bgcolor='#FFFFFF' class='basicfont'>");
@@ -552,9 +556,9 @@ namespace Evnevia.Composer.Schema
 					writer.WriteLine("  		<td><div align='center'>" + html_encode(SchemaAttribute.SchemaTypeName) + "</div></td>");
 
 					// A use of None, meaning no use attribute in the schema, is shown as
-					// "Required", the same as an explicit required.
-					if (AttributeUse.Equals("None") || AttributeUse.Equals("Required"))
-                       writer.WriteLine("  		<td><div align='center'>Required</div></td>");
+					// "Optional", the XSD default.
+					if (AttributeUse.Equals("None"))
+                       writer.WriteLine("  		<td><div align='center'>Optional</div></td>");
 					else
                         writer.WriteLine("  		<td><div align='center'>" + AttributeUse + "</div></td>");
 					
@@ -588,6 +592,8 @@ namespace Evnevia.Composer.Schema
 				for (int i = 0; i < xc.Count; i++)
 				{
 					XmlSchemaAttribute SchemaAttribute = xc[i] as XmlSchemaAttribute;
+					if (SchemaAttribute == null)
+						continue;
 
 					writer.WriteLine("	<tr bgcolor='#FFFFFF' class='basicfont'>");
 					writer.WriteLine("  		<td><div align='left'>" + html_encode(SchemaAttribute.Name) + "</div></td>");
@@ -612,9 +618,9 @@ namespace Evnevia.Composer.Schema
 						writer.WriteLine("  		<td><div align='left'>" + string.Empty + "</div></td>");
 
 					// Case-insensitive match on the enum name, so None again displays as
-					// "Required".
+					// "Optional", the XSD default.
 					if (string.Compare(SchemaAttribute.Use.ToString(),"None",true)==0)
-						writer.WriteLine("  		<td><div align='left'>Required</div></td>");
+						writer.WriteLine("  		<td><div align='left'>Optional</div></td>");
 					else
 						writer.WriteLine("  		<td><div align='left'>" + SchemaAttribute.Use.ToString() + "</div></td>");
 
@@ -662,6 +668,24 @@ namespace Evnevia.Composer.Schema
 		private static string html_encode(object value)
 		{
 			return value == null ? string.Empty : System.Web.HttpUtility.HtmlEncode(value.ToString());
+		}
+
+		/// <summary>
+		/// Returns the global element in this schema that a reference names, or the element itself
+		/// when it is not a reference or the target is not found.
+		/// </summary>
+		private XmlSchemaElement resolve_ref(XmlSchemaElement element)
+		{
+			if (element.RefName.IsEmpty)
+				return element;
+			string tns = m_schema.TargetNamespace == null ? string.Empty : m_schema.TargetNamespace;
+			for (int i = 0; i < m_schema.Items.Count; i++)
+			{
+				XmlSchemaElement global = m_schema.Items[i] as XmlSchemaElement;
+				if (global != null && global.Name == element.RefName.Name && element.RefName.Namespace == tns)
+					return global;
+			}
+			return element;
 		}
 
 		/// <summary>

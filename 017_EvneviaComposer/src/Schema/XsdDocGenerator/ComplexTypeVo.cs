@@ -71,8 +71,10 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 			strMinOccur=null;
 			strMaxOccur=null;
 			strRestrictionNames=null;
-			// Throws if no restriction fact was ever added, since ht is created lazily.
-			ht.Clear();
+			intResIndex=0;
+			// ht is created lazily, so it is still null if no restriction fact was ever added.
+			if(ht!=null)
+				ht.Clear();
 			ht=null;		
 		}
 

@@ -80,8 +80,8 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 
 		/// <summary>
 		/// Builds a name path by walking parent types upward. For example, type T named "C" whose
-		/// parent P is named "B" gives "B" + separator + "C". A cycle in the parent links never
-		/// ends.
+		/// parent P is named "B" gives "B" + separator + "C". A cycle in the parent links stops
+		/// at the first repeated name.
 		/// </summary>
 		public string GetPrefixNameByType(string type)
 		{
@@ -100,8 +100,10 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 					return strResult;
 				else
 				{
+					Hashtable htVisited=new Hashtable();
 					while(strName!=null)
 					{
+						htVisited[strName]=strName;
 						if(htParentTypeByName.Contains(strName))
 						{
 							string parentType=(string)htParentTypeByName[strName];
@@ -110,7 +112,9 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 							else if(htNameByType.Contains(parentType))
 							{
 								strName=(string)htNameByType[parentType];
-								if(strName!=null)
+								if(strName!=null && htVisited.Contains(strName))
+									strName=null;
+								else if(strName!=null)
 									strResult=strName+SchemaConstant.CODELIST_DATA_COMPONENT_NAME_VALUE_COMPARTMENTATION+strResult;
 							}
 							else
@@ -444,9 +448,9 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 		{			
 			if(name==null)
 				return;
-			// Stops one short of the array length, so the last slot stays unused, and later names
-			// are silently dropped. InitSeqItemsCount must run first.
-			if(index<strSeqKeys.GetUpperBound(0))
+			// Stops at the array length, and later names are silently dropped.
+			// InitSeqItemsCount must run first.
+			if(index<strSeqKeys.Length)
 			{	
 				if(ht==null)
 					ht=new Hashtable();

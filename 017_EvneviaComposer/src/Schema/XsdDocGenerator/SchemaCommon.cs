@@ -78,7 +78,8 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 					acroAVDoc = null;
 					acroPDDoc = null;
 					acroAVDoc = (AcroAVDoc)acroApp.GetActiveDoc();
-					acroPDDoc = (AcroPDDoc)acroAVDoc.GetPDDoc();
+					if (acroAVDoc != null)
+						acroPDDoc = (AcroPDDoc)acroAVDoc.GetPDDoc();
 				}
 				acroPDDoc.Save((short)PDDocSaveFlags.PDSaveFull,PDFFile);
 				try
@@ -220,16 +221,16 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 
 			while(l<desc.Length)
 			{
-				int i = desc.LastIndexOf(SchemaConstant.HTML_BREAK_LINE_SPACE,0,1);
+				int i = desc.LastIndexOf(SchemaConstant.HTML_BREAK_LINE_SPACE,l-1,l);
 				if(i>0 && l>i)
 				{
 					if(l>i)
 					{
 						if(_str == null)
-							_str = desc.Substring(0,i-1);
+							_str = desc.Substring(0,i);
 						else
-							_str = _str + SchemaConstant.HTML_BREAK_LINE_TAG+desc.Substring(0,i-1);
-						desc = desc.Substring(i-1,desc.Length-i+1);
+							_str = _str + SchemaConstant.HTML_BREAK_LINE_TAG+desc.Substring(0,i);
+						desc = desc.Substring(i,desc.Length-i);
 					}
 				}
 				else

@@ -19,6 +19,7 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 		private SchemaImportVo m_importvo = null;
 		private SchemaImportVo m_includevo = null;
 		private Hashtable htTypeName = null;
+		private Hashtable htOpening = new Hashtable();
 		private string strSectionNo= null;
 		private string strSchemaDescription = null;
 		private string XsdFileName = null;
@@ -364,7 +365,7 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 					if(schema.Includes[i] is XmlSchemaImport) 
 					{
 						XmlSchemaImport import=(XmlSchemaImport)schema.Includes[i];
-						if(IsIgnoreSchemaFile(import.SchemaLocation))
+						if(import.SchemaLocation == null || IsIgnoreSchemaFile(import.SchemaLocation))
 						{
 							continue;
 						}
@@ -378,7 +379,13 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 							impvo.XsdFileName = import.SchemaLocation;
 							impvo.SchemaLocationNameSpace = import.Namespace;
 						}
+						// A schema still being opened further up, as with two schemas that import
+						// each other, is not opened again inside itself.
+						if(htOpening.Contains(import.SchemaLocation))
+							continue;
+						htOpening.Add(import.SchemaLocation,impvo);
 						OpenSchema(import.SchemaLocation,impvo);
+						htOpening.Remove(import.SchemaLocation);
 						m_importvo.AddItem(import.SchemaLocation,impvo);
 					}
 					else 
@@ -394,7 +401,11 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 							impvo = new SchemaBaseInfoVo(3);
 							impvo.XsdFileName= include.SchemaLocation;
 						}
+						if(htOpening.Contains(include.SchemaLocation))
+							continue;
+						htOpening.Add(include.SchemaLocation,impvo);
 						OpenSchema(include.SchemaLocation,impvo);
+						htOpening.Remove(include.SchemaLocation);
 						m_includevo.AddItem(include.SchemaLocation,impvo);
 					}
 			}
@@ -1367,7 +1378,7 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 					string phtype=null;
 					if(ph.SchemaTypeName.Name != null && ph.SchemaTypeName.Name != string.Empty)
 						phtype = ph.SchemaTypeName.Name;
-					else if(ph.SchemaType.Content != null && ph.SchemaType.Content is XmlSchemaSimpleTypeRestriction) 
+					else if(ph.SchemaType != null && ph.SchemaType.Content != null && ph.SchemaType.Content is XmlSchemaSimpleTypeRestriction) 
 					{
 						XmlSchemaSimpleTypeRestriction phrestrict=(XmlSchemaSimpleTypeRestriction)ph.SchemaType.Content;
 						phtype = phrestrict.BaseTypeName.Name;
@@ -1769,7 +1780,7 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 								string phtype=string.Empty;
 								if(ph.SchemaTypeName.Name != null &&ph.SchemaTypeName.Name != string.Empty)
 									phtype = ph.SchemaTypeName.Name;
-								else	if(ph.SchemaType.Content != null && ph.SchemaType.Content is XmlSchemaSimpleTypeRestriction) 
+								else	if(ph.SchemaType != null && ph.SchemaType.Content != null && ph.SchemaType.Content is XmlSchemaSimpleTypeRestriction) 
 								{
 									XmlSchemaSimpleTypeRestriction phrestrict=(XmlSchemaSimpleTypeRestriction)ph.SchemaType.Content;
 									phtype = phrestrict.BaseTypeName.Name;

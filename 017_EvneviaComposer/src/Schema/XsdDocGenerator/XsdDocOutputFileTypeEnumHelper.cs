@@ -88,13 +88,13 @@ namespace Evnevia.Composer.Schema.XsdDocGenerator
 				// The first check runs unlocked for speed; it is repeated under the lock so two
 				// threads cannot both reflect and write the same entry.
 				if (FieldDescriptions.ContainsKey(value))
-					str = FieldDescriptions[value].ToString();
+					str = FieldDescriptions[value] as string;
 				else 
 				{
 					lock (FieldDescriptions) 
 					{
 						if (FieldDescriptions.ContainsKey(value))
-							str = FieldDescriptions[value].ToString();
+							str = FieldDescriptions[value] as string;
 						else 
 						{
 							FieldInfo fi = EnumType.GetField(value.ToString());

@@ -493,7 +493,7 @@ namespace Evnevia.Composer
 			if(node.Checked && node is DataTreeNodeBase && !(node is DataAttributeTreeNode))
 			{
 				DataTreeNodeBase curElementNode = (DataTreeNodeBase)node;
-				XmlElement xeTemp = doc.CreateElement(curElementNode.SchemaInstance.Name);
+				XmlElement xeTemp = doc.CreateElement(curElementNode.SchemaInstance.Name, CheckNullEmptyString.IsNullEmptyString (EvneviaInfo.Namespace) ? string.Empty : EvneviaInfo.Namespace);
 				nodeParent.AppendChild(xeTemp);
 
 				if (strAppendKeys != null)

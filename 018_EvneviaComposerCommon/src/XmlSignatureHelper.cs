@@ -373,10 +373,11 @@ namespace Evnevia.ComposerCommon
                     if (nl != null && nl.Count > 0)
                     {
                         int j = 0;
-                        // The loop runs until only one Signature element is left. Signatures are
+                        // The loop runs until only one Signature element is left or every remaining
+                        // one has been visited. Signatures are
                         // told apart only by their parent's local name, so two signatures under
                         // parents with the same name are never renamed.
-                        while (nl != null && nl.Count > 1)
+                        while (nl != null && nl.Count > 1 && j < nl.Count)
                         {
                             XmlNode currentNode = nl[j];
 

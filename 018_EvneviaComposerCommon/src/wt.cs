@@ -63,7 +63,7 @@ namespace Evnevia.ComposerCommon
 		/// </summary>
 		public string subtractDateByDate(string strDate, string strDateToSub)
 		{
-			return subtractDateByDate(strDate, strDateToSub, XmlDateFormatPattern);
+			return subtractDateByDate(strDate, strDateToSub, null);
 		}
 
 		public string addDate(string strDate, string strDuration, string outputFormat)
@@ -126,7 +126,7 @@ namespace Evnevia.ComposerCommon
 		}
 		public string subtractDateTimeByDate(string strDate, string strDateToSub)
 		{
-			return subtractDateByDate(strDate, strDateToSub, SortableDateTimePattern);
+			return subtractDateByDate(strDate, strDateToSub, null);
 		}
 	}
 }

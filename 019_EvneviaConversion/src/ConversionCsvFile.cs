@@ -148,9 +148,9 @@ namespace Evnevia.Conversion
 			{
 				e = new XmlSchemaElement();
 				// Spaces become underscores so the names are valid element names; "First Name"
-				// becomes "First_Name". Other characters illegal in XML names are left as they
-				// are.
-				e.Name = ((string) Fields[i]).Replace(" ", "_");
+				// becomes "First_Name". Other characters illegal in XML names are encoded as
+				// ToXml encodes them.
+				e.Name = XmlConvert.EncodeLocalName(((string) Fields[i]).Replace(" ", "_"));
 				e.SchemaTypeName = new XmlQualifiedName("string", "http://www.w3.org/2001/XMLSchema");
 				e.MinOccurs = 1;
 				e.MaxOccurs = 1;
@@ -203,10 +203,12 @@ namespace Evnevia.Conversion
 
 			while((line = reader.ReadLine()) != null)
 			{
+				if(line.Trim().Length == 0) // if the line is blank, skip it
+					continue;
 				if(current_row == 0) // first row is the headers
 				{
 					// With no header line the column count comes from the first line, so later
-					// lines with fewer tokens throw IndexOutOfRangeException at tokens[j].
+					// lines with fewer tokens leave their remaining cells empty.
 					tokens = split(line);
 					if(FirstLineField)
 					{
@@ -243,7 +245,7 @@ namespace Evnevia.Conversion
 				{
 					tokens = split(line);
 					DataRow dataRow = data_table.NewRow();
-					for(int j = 0; j < Fields.Count; j++)
+					for(int j = 0; j < Fields.Count && j < tokens.Length; j++)
 					{
 						dataRow[j] = tokens[j];
 					}
@@ -406,9 +408,9 @@ namespace Evnevia.Conversion
 						XmlElement row_element = xml_doc.CreateElement("row");
 						for(int i = 0 ; i < Fields.Count ; i++)
 						{
-							// Field names become element names directly; a name that is not a
-							// valid XML name makes CreateElement throw.
-							XmlElement field_element = xml_doc.CreateElement((string) Fields[i]);
+							// Field names become element names; a name that is not a valid XML
+							// name is encoded first.
+							XmlElement field_element = xml_doc.CreateElement(XmlConvert.EncodeLocalName((string) Fields[i]));
 							field_element.InnerText = tokens[i];
 							if(HasQuotes)
 								field_element.InnerText = field_element.InnerText.Trim(m_quotes);

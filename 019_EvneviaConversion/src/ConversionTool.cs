@@ -241,6 +241,10 @@ namespace Evnevia.Conversion
 							Log4NetHelper.WriteExceptionLog(iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(ex), MethodBase.GetCurrentMethod().Name);
 						}
 					}
+					else
+					{
+						throw new System.ArgumentException("Input file is not a well-formed Xml file.");
+					}
 
 					return !mHasError;
 				}
@@ -298,6 +302,7 @@ namespace Evnevia.Conversion
 						}
 						catch
 						{
+							throw;
 						}
 							
 						pdfi = null;

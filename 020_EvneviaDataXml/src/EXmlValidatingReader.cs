@@ -16,7 +16,8 @@ namespace Evnevia.Data.Xml
 		private ArrayList schemaValidateErrors = null;
 		public EXmlValidatingReader(XmlReader reader)
 		{			
-			SetReader (reader.ReadString ());
+			reader.MoveToContent ();
+			SetReader (reader.ReadOuterXml ());
 		}
 
 		public EXmlValidatingReader(Stream stream)

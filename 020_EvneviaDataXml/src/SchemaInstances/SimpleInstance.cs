@@ -79,7 +79,7 @@ namespace Evnevia.Data.Xml.SchemaInstances
 					DataTable dataTable = (DataTable)codes[GetFullPath().Replace("/", "\\")];
 					// Each row needs string columns CodeType and CodeDescription. A null cell
 					// becomes an empty string in the concatenation.
-					foreach (System.Data.DataRow row in dataTable.Rows) list.Add(str + (string)row["CodeType"] + " means " + (string)row["CodeDescription"] + ". ");
+					foreach (System.Data.DataRow row in dataTable.Rows) list.Add(str + (row["CodeType"] as string) + " means " + (row["CodeDescription"] as string) + ". ");
 				}
 				else
 				{

@@ -44,10 +44,14 @@ namespace Evnevia.Data.Xml
 
 				System.String pathSchema = System.IO.Directory.GetCurrentDirectory();
 				System.IO.Directory.SetCurrentDirectory(new FileInfo(strSchemaFile).DirectoryName);
-
-				complexSchema.Compile(new ValidationEventHandler(EvneviaXmlValidationHandler));
-
-				System.IO.Directory.SetCurrentDirectory(pathSchema);
+				try
+				{
+					complexSchema.Compile(new ValidationEventHandler(EvneviaXmlValidationHandler));
+				}
+				finally
+				{
+					System.IO.Directory.SetCurrentDirectory(pathSchema);
+				}
 
 				fs.Close ();
 
@@ -169,6 +173,8 @@ namespace Evnevia.Data.Xml
 					{
 						if (complexType.ContentModel is XmlSchemaSimpleContent)
 							instanceNow = new SimpleContentInstance();
+						else
+							instanceNow = new ComplexInstance();
 					}
 
 				}

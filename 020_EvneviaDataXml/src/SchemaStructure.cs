@@ -251,24 +251,32 @@ namespace Evnevia.Data.Xml
 		}
 
 		/// <summary>
-		/// The working directory is switched to the schema folder so relative includes and imports
-		/// resolve, then restored. If validation throws, the directory is not restored.
+		/// When the schema came from a file, the working directory is switched to the schema folder
+		/// so relative includes and imports resolve, then restored, also when validation throws.
 		/// </summary>
 		public bool ValidateData(string strXml)
 		{
 			string strOldWorkPath = Directory.GetCurrentDirectory();
 			
-			FileInfo fileInfoSchema = new FileInfo(strSchemaPath);
-			Directory.SetCurrentDirectory(fileInfoSchema.DirectoryName);
+			try
+			{
+				if (strSchemaPath.Length > 0)
+				{
+					FileInfo fileInfoSchema = new FileInfo(strSchemaPath);
+					Directory.SetCurrentDirectory(fileInfoSchema.DirectoryName);
+				}
 
-			EXmlValidatingReader validateReader = new EXmlValidatingReader(strXml);
-			bool bResult = validateReader.Validate(this.schema);
-			// Replaced on every call, so it only holds errors from the latest validation.
-			this.schemaValidateErrors = validateReader.SchemaValidateErrors;
+				EXmlValidatingReader validateReader = new EXmlValidatingReader(strXml);
+				bool bResult = validateReader.Validate(this.schema);
+				// Replaced on every call, so it only holds errors from the latest validation.
+				this.schemaValidateErrors = validateReader.SchemaValidateErrors;
 
-			Directory.SetCurrentDirectory(strOldWorkPath);
-
-			return bResult;
+				return bResult;
+			}
+			finally
+			{
+				Directory.SetCurrentDirectory(strOldWorkPath);
+			}
 		}
 
 		#region Instance Properties

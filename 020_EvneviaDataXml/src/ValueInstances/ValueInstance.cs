@@ -101,7 +101,7 @@ namespace Evnevia.Data.Xml.ValueInstances
 			}
 			set
 			{
-				if (!strValue.Equals(value))
+				if (!string.Equals(strValue, value))
 					this.FindTopLevelValueInstance().IsDirty = true;
 				strValue = value;
 			}

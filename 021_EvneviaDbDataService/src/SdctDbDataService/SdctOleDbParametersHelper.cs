@@ -325,10 +325,10 @@ namespace Evnevia.DbDataService.SdctDbDataService
         {
             try
             {
-                // With both bounds unset, the range is opened to DateTime.MaxValue. Otherwise the
+                // With the to-bound unset, the range is opened to DateTime.MaxValue. Otherwise the
                 // to-bound is moved to 23:59:59 of its own day, so a to-date at any hour includes
                 // that whole day.
-                if (fromDate.Equals(DateTime.MinValue) && toDate.Equals(DateTime.MinValue))
+                if (toDate.Equals(DateTime.MinValue))
                     toDate = DateTime.MaxValue;
                 else
                     toDate = DateTime.Parse(string.Format("{0} {1}", toDate.ToString("yyyy/MM/dd"), "23:59:59"));

@@ -39,10 +39,9 @@ namespace Evnevia.DbDataService.WebtDbDataService
         {
             try
             {
-                // When neither bound is given the range is left open at the top with
-                // DateTime.MaxValue; a lone MinValue for toDate with a real fromDate falls to the
-                // else branch and becomes the end of 0001/01/01.
-                if (fromDate.Equals(DateTime.MinValue) && toDate.Equals(DateTime.MinValue))
+                // When no end bound is given the range is left open at the top with
+                // DateTime.MaxValue, whether or not a start bound is given.
+                if (toDate.Equals(DateTime.MinValue))
                 {
                     toDate = DateTime.MaxValue;
                 }

@@ -204,14 +204,15 @@ namespace Evnevia.DbDataService.WmsDbDataService
                             }
                             catch (Exception ex)
                             {
-                                // A failed batch is rolled back and only logged, not rethrown. The
-                                // caller in InsertFolderMonitorRecord therefore never reaches its
-                                // fallback through this path.
+                                // A failed batch is rolled back, logged and rethrown, so the
+                                // caller in InsertFolderMonitorRecord reaches its fallback.
                                 dbAccess.RollbackTransaction();
 
                                 string exceptionMsg = ExceptionMessageHelper.PrepareTracingExceptionMessage(ex);
 
                                 Log4NetHelper.WriteExceptionLog(iLog, exceptionMsg, MethodInfo.GetCurrentMethod().Name);
+
+                                throw;
                             }
                         }
                     }

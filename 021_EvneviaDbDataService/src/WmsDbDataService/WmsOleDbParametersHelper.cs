@@ -30,11 +30,11 @@ namespace Evnevia.DbDataService.WmsDbDataService
         {
             try
             {
-                // When both bounds are DateTime.MinValue, the range is treated as unbounded and
+                // When toDate is DateTime.MinValue, the end of the range is treated as unbounded and
                 // toDate becomes DateTime.MaxValue. Otherwise toDate is moved to 23:59:59 on its
                 // own day, so records received during that last day still match. For example,
                 // 2010/03/05 10:15 becomes 2010/03/05 23:59:59.
-                if (fromDate.Equals(DateTime.MinValue) && toDate.Equals(DateTime.MinValue))
+                if (toDate.Equals(DateTime.MinValue))
                     toDate = DateTime.MaxValue;
                 else
                     toDate = DateTime.Parse(string.Format("{0} {1}", toDate.ToString("yyyy/MM/dd"), "23:59:59"));

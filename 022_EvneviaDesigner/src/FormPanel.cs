@@ -144,7 +144,7 @@ namespace Evnevia.Designer
 			this.appInfo.Name = this.openFileInfo.Name;
 			this.appInfo.FullName = this.openFileInfo.FullName;
 			// "data.xml" with Extension ".xml" gives "data".
-			this.appInfo.SingleName = this.openFileInfo.Name.Replace(this.openFileInfo.Extension, string.Empty);
+			this.appInfo.SingleName = System.IO.Path.GetFileNameWithoutExtension(this.openFileInfo.Name);
 			if (CheckNullEmptyString.IsNullEmptyString(this.appInfo.SaveAs))
 				this.appInfo.SaveAs = this.openFileInfo.FullName;		
 		}		
@@ -175,7 +175,7 @@ namespace Evnevia.Designer
 			this.appInfo.Open = this.openFileInfo.FullName;
 			this.appInfo.Name = this.openFileInfo.Name;
 			this.appInfo.FullName = this.openFileInfo.FullName;
-			this.appInfo.SingleName = this.openFileInfo.Name.Replace(this.openFileInfo.Extension, "");
+			this.appInfo.SingleName = System.IO.Path.GetFileNameWithoutExtension(this.openFileInfo.Name);
 			if (CheckNullEmptyString.IsNullEmptyString(this.appInfo.Save))				
 				this.appInfo.Save = this.openFileInfo.FullName;			
 			if (CheckNullEmptyString.IsNullEmptyString(this.appInfo.SaveAs))			

@@ -105,6 +105,11 @@ namespace Evnevia.Designer
         }
         private void Parent_SizeChanged(object sender, System.EventArgs e)
         {
+            if (this.Parent != sender)
+            {
+                ((Control)sender).SizeChanged -= new EventHandler(this.Parent_SizeChanged);
+                return;
+            }
             this.Location = new System.Drawing.Point(this.Parent.Width - this.Width - 8, 1);
         }        
         #endregion

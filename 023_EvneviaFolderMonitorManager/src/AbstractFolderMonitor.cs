@@ -724,8 +724,8 @@ namespace Evnevia.FolderMonitorManager
         /// </summary>
         public virtual void Activate()
         {
-            // Watcher events and the loop flag are turned back on. The scan thread is not
-            // restarted; if it has already left its loop, scanning does not resume.
+            // Watcher events and the loop flag are turned back on. If the scan thread has
+            // already exited, a new one is started.
             enableFolderMonitor = true;
             if (monitorWatcher != null)
             {
@@ -735,6 +735,10 @@ namespace Evnevia.FolderMonitorManager
             }
 
             folderMonitoring = true;
+            if (folderMonitorThread == null || !folderMonitorThread.IsAlive)
+            {
+                ConstructFolderMonitorThread();
+            }
 
             Log4NetHelper.WriteInfoLog(this.iLog, string.Format("Folder {0} is activated to perform folder monitoring......", monitorFolder));
         }
@@ -756,8 +760,8 @@ namespace Evnevia.FolderMonitorManager
                 monitorWatcher.EnableRaisingEvents = this.enableFolderMonitor;
             }
 
-            // The scan thread leaves its loop at the next flag check and then exits. Activate does
-            // not start it again.
+            // The scan thread leaves its loop at the next flag check and then exits. Activate
+            // starts a new one if needed.
             folderMonitoring = false;
             Log4NetHelper.WriteInfoLog(this.iLog, string.Format("Folder {0} is deactivated to perform folder monitoring......", monitorFolder));
         }

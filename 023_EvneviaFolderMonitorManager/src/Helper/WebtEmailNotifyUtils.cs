@@ -138,9 +138,8 @@ namespace Evnevia.FolderMonitorManager.Helper
                     //Prepare email notification message file name with path 
                     _mesgFileName = this.PrepareEmailNotificationEmlFileName(prjVO);
 
-                    // An empty name means PrepareEmailNotificationEmlFileName caught an exception
-                    // and logged it. In that case nothing is sent or copied, and no error is
-                    // raised.
+                    // An empty name means no file name was built. In that case nothing is sent
+                    // or copied, and no error is raised.
                     if (!CheckNullEmptyString.IsNullEmptyString(_mesgFileName))
                     {
                         this.SendSmtpEmail(neVO, _mesgFileName);
@@ -267,10 +266,11 @@ namespace Evnevia.FolderMonitorManager.Helper
             }
             catch (Exception ex)
             {
-                // An exception is turned into an empty string, which the caller treats as "do not
-                // send".
+                // An exception is logged and rethrown, so the caller counts the email as not
+                // sent.
                 _result = string.Empty;
                 Log4NetHelper.WriteExceptionLog(this.iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(ex), MethodBase.GetCurrentMethod().Name);
+                throw;
             }
             return _result;
         }

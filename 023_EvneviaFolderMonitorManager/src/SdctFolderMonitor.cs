@@ -369,7 +369,7 @@ namespace Evnevia.FolderMonitorManager
                     {
                         // Validation runs on every pass unless the folder was already marked
                         // Deleted by the end of an earlier pass.
-                        if (!(cfObj.FolderState == FolderState.Deleted && cfObj.FolderState == FolderState.UnDefined))
+                        if (cfObj.FolderState != FolderState.Deleted)
                         {
                             SdctConversionValidator convValidator = new SdctConversionValidator(SdctConversionProfileInfo, cfObj.FolderMonitorName, GetConversionProfileSchemaLocation());
                             convValidator.StartValidation();

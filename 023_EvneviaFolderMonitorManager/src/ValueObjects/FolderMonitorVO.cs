@@ -203,6 +203,7 @@ namespace Evnevia.FolderMonitorManager.ValueObjects
     {
         private static ConversionSyncLockObject mObj = null;
         private static bool mCheckFlag = false;
+        private static readonly object mInitLock = new object();
 
         private ConversionSyncLockObject() : base()
         {
@@ -210,19 +211,22 @@ namespace Evnevia.FolderMonitorManager.ValueObjects
          
         /// <summary>
         /// Creates the instance on the first call and returns the same instance after that. The
-        /// check-then-create has no locking, so two first calls on different threads can each
-        /// create their own instance and so their own lock object.
+        /// check-then-create runs under a lock, so first calls on different threads share one
+        /// instance and so one lock object.
         /// </summary>
         public static ConversionSyncLockObject GetInstance()
         {
-            if (mCheckFlag == false)
+            lock (mInitLock)
             {
-                mObj = new ConversionSyncLockObject();
-                mCheckFlag = true;
-                return mObj;
+                if (mCheckFlag == false)
+                {
+                    mObj = new ConversionSyncLockObject();
+                    mCheckFlag = true;
+                    return mObj;
+                }
+                else
+                    return mObj;
             }
-            else
-                return mObj;
         }
     }
 }

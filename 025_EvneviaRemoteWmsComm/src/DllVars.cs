@@ -144,7 +144,7 @@ namespace Evnevia.Remote.WmsComm
 							
 								AppConfigSetting appConfigSetting = AppConfigSetting.GetInstance();
 
-								isRequested =  GetWmsCommConfigurationContent(appConfigSetting.ApplicationConfigurationFile);
+								result = GetWmsCommConfigurationContent(appConfigSetting.ApplicationConfigurationFile) && result;
 							}
 						}
 						catch (LockTimeoutException)

@@ -63,12 +63,12 @@ namespace Evnevia.Resources
         {          
             // A placeholder index at or beyond the list length, for example {1} with one argument,
             // makes String.Format throw.
-            return String.Format(GetMessage(msgid), list);
+            return String.Format(GetMessage(msgid) ?? string.Empty, list);
         }
 
         public static string GetFormattedString(string resource_name, string msgid, params object[] list)
         {
-           return String.Format(GetString(resource_name,msgid), list);
+           return String.Format(GetString(resource_name,msgid) ?? string.Empty, list);
         }
 
         #endregion

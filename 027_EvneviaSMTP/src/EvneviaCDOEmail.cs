@@ -148,9 +148,13 @@ namespace Evnevia.SMTP
 					mCMessage.To = to;
 					if (!cc.IsNullEmptyString())
 						mCMessage.CC = cc;
+					else
+						mCMessage.CC = string.Empty;
 
 					if (!bcc.IsNullEmptyString())
 						mCMessage.BCC = bcc;
+					else
+						mCMessage.BCC = string.Empty;
 
 					mCMessage.Subject = subject;
 					if (isHTMLBody)
@@ -158,6 +162,7 @@ namespace Evnevia.SMTP
 					else
 						mCMessage.TextBody = msgBody;
 
+					mCMessage.Attachments.DeleteAll();
 					if (attachments != null && attachments.Count > 0)
 					{
 						// Every element must be a string file path; any other type throws

@@ -15,6 +15,12 @@ namespace CDO
 		ADODB.Fields Fields { get; }
 	}
 
+	/// <summary>The attachments of a message.</summary>
+	public interface IBodyParts
+	{
+		void DeleteAll();
+	}
+
 	/// <summary>One mail message.</summary>
 	public interface Message
 	{
@@ -26,13 +32,14 @@ namespace CDO
 		string TextBody { get; set; }
 		string HTMLBody { get; set; }
 		IConfiguration Configuration { get; }
+		IBodyParts Attachments { get; }
 		void AddAttachment(string URL, string UserName, string Password);
 		void Send();
 		ADODB.Stream GetStream();
 	}
 
 	/// <summary>The creatable message class.</summary>
-	public class MessageClass : Message, IConfiguration
+	public class MessageClass : Message, IConfiguration, IBodyParts
 	{
 		private const string FieldPrefix = "http://schemas.microsoft.com/cdo/configuration/";
 
@@ -67,6 +74,16 @@ namespace CDO
 		ADODB.Fields IConfiguration.Fields
 		{
 			get { return this.fields; }
+		}
+
+		public IBodyParts Attachments
+		{
+			get { return this; }
+		}
+
+		void IBodyParts.DeleteAll()
+		{
+			this.attachments.Clear();
 		}
 
 		/// <summary>Adds the file at <paramref name="URL"/> (a local path) as an attachment.</summary>

@@ -62,7 +62,7 @@ namespace Evnevia.UI.Controls.DragDropControl
                 // ControlNav. Any other control is left out of it.
                 if ((control as IDragDropControl).FunctionController.CanDelete)
                 {
-                    if ((control as IDragDropControl).IsFocus)
+                    if ((control as IDragDropControl).IsFocus && !(control as IDragDropControl).Adapter.FindFirstParent(control as IDragDropControl).Adapter.ControlNav.Contains(control))
                         (control as IDragDropControl).Adapter.FindFirstParent(control as IDragDropControl).Adapter.ControlNav.Add(control);
                 }
             }

@@ -200,7 +200,10 @@ namespace Evnevia.UI.Controls.DragDropControl
 		{
 			((Control)ctlNext).Focus();
 			if(!ctlNext.IsFocus)
-				return DoTopFocus(ctlNext);
+			{
+				IDragDropControl ctlTop = ((Control)ctlNext).Parent as IDragDropControl;
+				return ctlTop == null ? null : DoTopFocus(ctlTop);
+			}
 			else
 				return ctlNext;
 		}

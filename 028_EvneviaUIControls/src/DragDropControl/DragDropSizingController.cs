@@ -378,21 +378,21 @@ namespace Evnevia.UI.Controls.DragDropControl
 					case 0 :
 						iL = iStartL + e.X < (iStartL + iStartW) - MinWidth?(iStartL + e.X):(iStartL + iStartW- MinWidth);
 						iT = iStartT + e.Y < (iStartT + iStartH) - MinHeight?(iStartT + e.Y):((iStartT + iStartH- MinHeight));
-						// Width is worked out from the control's current Left, not from the new
-						// iL.
-						iW = iStartL + iStartW - ctl.Left;
-						iH = iStartT + iStartH - ctl.Top;
+						// Width is worked out from the new iL, not from the control's current
+						// Left.
+						iW = iStartL + iStartW - iL;
+						iH = iStartT + iStartH - iT;
 						break;
 						//上中
 					case 1 :
 						iT = iStartT + e.Y < (iStartT + iStartH) - MinHeight?(iStartT + e.Y):((iStartT + iStartH- MinHeight));
-						iH = iStartT + iStartH - ctl.Top;
+						iH = iStartT + iStartH - iT;
 						break;
 						//右上
 					case 2 :
 						iW = iStartW + e.X > MinWidth?(iStartW + e.X):MinWidth;
 						iT = iStartT + e.Y < (iStartT + iStartH) - MinHeight?(iStartT + e.Y):((iStartT + iStartH- MinHeight));
-						iH = iStartT + iStartH - ctl.Top;
+						iH = iStartT + iStartH - iT;
 						break;
 						//右中
 					case 3:
@@ -410,13 +410,13 @@ namespace Evnevia.UI.Controls.DragDropControl
 						//左下
 					case 6 :
 						iL = iStartL + e.X < (iStartL + iStartW) - MinWidth?(iStartL + e.X):(iStartL + iStartW- MinWidth);
-						iW = iStartL + iStartW - ctl.Left;
+						iW = iStartL + iStartW - iL;
 						iH = iStartH + e.Y > MinHeight?(iStartH + e.Y):MinHeight;
 						break;
 						//左中
 					case 7:
 						iL = iStartL + e.X < (iStartL + iStartW) - MinWidth?(iStartL + e.X):(iStartL + iStartW- MinWidth);
-						iW = iStartL + iStartW - ctl.Left;
+						iW = iStartL + iStartW - iL;
 						break;
 				}
 
@@ -454,9 +454,12 @@ namespace Evnevia.UI.Controls.DragDropControl
 		{
 			if(!bDrag)
 			{
-				System.Drawing.Pen pen = new System.Drawing.Pen(new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent70 ,this.BackColor )
-					,BOX_SIZE*2);
-				this.CreateGraphics().DrawRectangle(pen ,0,0, this.Width , this.Height);
+				using(System.Drawing.Drawing2D.HatchBrush brush = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent70 ,this.BackColor ))
+				using(System.Drawing.Pen pen = new System.Drawing.Pen(brush ,BOX_SIZE*2))
+				using(System.Drawing.Graphics graphics = this.CreateGraphics())
+				{
+					graphics.DrawRectangle(pen ,0,0, this.Width , this.Height);
+				}
 			}
 			base.OnPaint(e);
 		}

@@ -15,6 +15,9 @@ namespace Evnevia.UI.Controls.EControls
     public class ERichTextBox : System.Windows.Forms.RichTextBox
     {
         private int checkPrint;
+        private int printEnd;
+        private int printPage;
+        private bool measureOnly;
         private PrintDialog printDialog;
         private PrintPreviewDialog printPreviewDialog;
         private PrintDocument printDocument;
@@ -157,7 +160,7 @@ namespace Evnevia.UI.Controls.EControls
             IntPtr res = IntPtr.Zero;
             IntPtr wparam = IntPtr.Zero;
             // A nonzero wParam makes the control render the range; zero would only measure it.
-            wparam = new IntPtr(1);
+            wparam = new IntPtr(measureOnly ? 0 : 1);
 
             IntPtr lparam = IntPtr.Zero;
             lparam = Marshal.AllocCoTaskMem(Marshal.SizeOf(fmtRng));
@@ -200,23 +203,44 @@ namespace Evnevia.UI.Controls.EControls
             e.Graphics.MeasureString(strText, this.Font, e.MarginBounds.Size, format, out iChars, out iLines);
             if (iChars <= 0)
                 return charTo;
-            e.Graphics.DrawString(strText.Substring(0, iChars), this.Font, Brushes.Black, e.MarginBounds, format);
+            // A page skipped before the first requested page is only measured.
+            if (!measureOnly)
+                e.Graphics.DrawString(strText.Substring(0, iChars), this.Font, Brushes.Black, e.MarginBounds, format);
             return charFrom + iChars;
         }
 
         private void printDocument_BeginPrint(object sender, PrintEventArgs e)
         {
-            // Each print or preview run restarts at the first character. Without this, a print
-            // after a preview would start where the preview stopped.
+            // Each print or preview run restarts at the first character of the chosen range. Without
+            // this, a print after a preview would start where the preview stopped.
             checkPrint = 0;
+            printEnd = TextLength;
+            printPage = 1;
+            if (printDocument.PrinterSettings.PrintRange == PrintRange.Selection)
+            {
+                checkPrint = SelectionStart;
+                printEnd = SelectionStart + SelectionLength;
+            }
         }
 
         private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             // checkPrint carries the first unprinted character from page to page. Pages continue
-            // until it reaches TextLength.
-            checkPrint = Print(checkPrint, TextLength, e);
-            if (checkPrint < TextLength)
+            // until it reaches printEnd or the last requested page.
+            if (printDocument.PrinterSettings.PrintRange == PrintRange.SomePages)
+            {
+                measureOnly = true;
+                while (printPage < printDocument.PrinterSettings.FromPage && checkPrint < printEnd)
+                {
+                    checkPrint = Print(checkPrint, printEnd, e);
+                    printPage++;
+                }
+                measureOnly = false;
+            }
+            checkPrint = Print(checkPrint, printEnd, e);
+            printPage++;
+            if (checkPrint < printEnd && (printDocument.PrinterSettings.PrintRange != PrintRange.SomePages
+                || printPage <= printDocument.PrinterSettings.ToPage))
                 e.HasMorePages = true;
             else
                 e.HasMorePages = false;

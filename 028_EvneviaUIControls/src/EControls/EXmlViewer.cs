@@ -183,9 +183,9 @@ namespace Evnevia.UI.Controls.EControls
                             // its indentation is dropped.
                             if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(item) &&
                                 !Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(itemNext) &&
-                                !item.Substring(item.Length - 2).Equals("/>") &&            // item!="<sample />"
+                                !item.EndsWith("/>") &&                                     // item!="<sample />"
                                 item.Substring(item.Length - 1, 1).Equals(">") &&           // item!="<sample>"
-                                !item.Trim().Substring(0, 2).Equals("</") &&                // item!="</sample>"
+                                !item.Trim().StartsWith("</") &&                            // item!="</sample>"
                                 itemNext.IndexOf("</") == 0)
                             {
                                 // Counts the '>' characters in the line. Two or more mean the line

@@ -199,13 +199,13 @@ namespace Evnevia.UI.Controls.ETabControls {
       base.OnPaint(e);
       // Repaints the parent tab control after the page paints, so the custom strip is not painted
       // over.
-      AssemblyHelper.RaiseProtectedMethod(this.Parent, "OnPaint", new object[] { e });
+      this.Parent.Invalidate();
     }
 
     protected override void OnPaintBackground(PaintEventArgs pevent) {
       base.OnPaintBackground(pevent);
-      // Passes the background paint args to the parent's OnPaint as well.
-      AssemblyHelper.RaiseProtectedMethod(this.Parent, "OnPaint", new object[] { pevent });
+      // Repaints the parent tab control after the background paints as well.
+      this.Parent.Invalidate();
     }
   }
 }

@@ -177,7 +177,7 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
                     xCurrentScroll = Math.Min(xCurrentScroll, xMaxScroll);
 
                     si.cbSize = Marshal.SizeOf(si);
-                    si.nMax = xMaxScroll;
+                    si.nMax = xMaxScroll + xNewSize - 1;
                     si.nMin = xMinScroll;
                     si.nPos = xCurrentScroll;
                     si.nPage = xNewSize;
@@ -192,11 +192,11 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
                     int xPage;
                     if (xNewSize > pixelWidth)
                     {
-                        xPage = xNewSize % pixelWidth;
+                        xPage = xNewSize;
                     }
                     else
                     {
-                        xPage = pixelWidth % xNewSize;
+                        xPage = xNewSize;
                     }
                     // The low word of wParam is the scroll request. Line and page codes share
                     // values with their left/right names, so the up/down cases also serve
@@ -294,7 +294,14 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
         public void SetFocus()
         {
             Focus();
+            IntPtr oldList = cbi.hwndList;
             this.DropDownStyle = ComboBoxStyle.DropDownList;
+            gotCBI = InitComboBoxInfo(this);
+            if (gotCBI && cbi.hwndList != oldList)
+            {
+                scList = new SubClass(cbi.hwndList, false);
+                scList.SubClassedWndProc += new SubClass.SubClassWndProcEventHandler(scList_SubClassedWndProc);
+            }
             CalculateControlWidth();
         }
 

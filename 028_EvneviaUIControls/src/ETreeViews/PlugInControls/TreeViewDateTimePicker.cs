@@ -250,8 +250,11 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
                     }
                 }
                 else
+                {
                     // Condition: That value is empty string or null date
-                    this.CustomFormat = CustFormat;
+                    this.CustomFormat = " ";
+                    bDel = true;
+                }
             }
         }
 

@@ -44,10 +44,11 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
             {
                 return this.strValue;
             }
-            // Setting Value updates only the cache. The text shown in the box is not changed.
+            // Setting Value updates the cache and the text shown in the box.
             set
             {
                 this.strValue = value;
+                this.StringValue = value;
             }
         }
 

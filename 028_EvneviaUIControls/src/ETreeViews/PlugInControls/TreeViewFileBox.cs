@@ -205,6 +205,9 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
                     this.strValue = txtFileName.StringValue;
                 else
                 {
+                    // With no path typed, the content already held in Value is kept.
+                    if (Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(txtFileName.StringValue))
+                        return;
                     strValue = string.Empty;
                     // If the read yields null, Value stays empty. Otherwise it is Base64 text, for
                     // example 4 characters for a 3-byte file.
@@ -388,7 +391,7 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
             {
                 strValue = value;
                 if (this.txtFileName != null)
-                    this.txtFileName.StringValue = value;
+                    this.txtFileName.StringValue = bFileName ? value : string.Empty;
             }
         }
 

@@ -82,8 +82,8 @@ namespace Evnevia.UI.Conversion.UI.Gui
 			m_textbox.SelectAll();
 			m_textbox.Refresh();
 			m_textbox.BringToFront();
-			m_textbox.Focus();
 			m_textbox.Show();
+			m_textbox.Focus();
 
 			m_textbox.Show();
 		}

@@ -12,7 +12,7 @@ namespace Evnevia.UI.Conversion.UI.Gui
     public struct SHFILEINFO
     {
         public IntPtr hIcon;                    // out: icon
-        public IntPtr iIcon;                    // out: icon index
+        public int iIcon;                       // out: icon index
         public uint dwAttributes;               // out: SFGAO_ flags
         /// <summary>
         /// Fixed lengths of 260 and 80 characters. Changing either changes the marshaled size.

@@ -12,7 +12,7 @@ namespace Evnevia.UI.Controls.FileControls
     public struct SHFILEINFO
     {
         public IntPtr hIcon;                    // out: icon
-        public IntPtr iIcon;                    // out: icon index
+        public int iIcon;                       // out: icon index
         public uint dwAttributes;               // out: SFGAO_ flags
         /// <summary>
         /// 260 and 80 are fixed character counts. Longer names are cut off when marshaled.

@@ -63,7 +63,10 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxButtons
 			object objPOIBox=Assembly.GetExecutingAssembly().CreateInstance ("Evnevia.UI.Controls.MapControls.FunctionBoxes." + strFunctionName);
 
 			if (objPOIBox == null)
+			{
 				MsgBox.Show ("Wrong function box name.");
+				return null;
+			}
 
 			((FunctionBox)objPOIBox).FunctionName = strFunctionName;
 

@@ -61,12 +61,22 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 						attributeTrue = doc.CreateElement(schemaNode.Node.Text);
 					}
 				}
-				when.AppendChild(attributeTrue);
+				if (attributeTrue != null)
+				{
+					when.AppendChild(attributeTrue);
+				}
 				XmlElement valueofThen = doc.CreateElement(setting.XslTagPrefix, "value-of", setting.W3CXslNamespaceUri);
 				attribute = doc.CreateAttribute("select");
 				attribute.Value = string.Format("${0}", paramList[1]);
 				valueofThen.Attributes.Append(attribute);
-				attributeTrue.AppendChild(valueofThen);
+				if (attributeTrue != null)
+				{
+					attributeTrue.AppendChild(valueofThen);
+				}
+				else
+				{
+					when.AppendChild(valueofThen);
+				}
 
 				//otherwise
 				XmlElement otherwise = doc.CreateElement(setting.XslTagPrefix, "otherwise", setting.W3CXslNamespaceUri);
@@ -77,9 +87,12 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 				//if false
 				if (paramList.Count == 3)
 				{
-					// This branch reads schemaNode without a null check, so the three-parameter
-					// form needs a target tree node.
-					if (schemaNode.IsAttribute)
+					// Like the when branch, with no target tree node the value is written bare.
+					if (schemaNode == null)
+					{
+						attributeTrue = null;
+					}
+					else if (schemaNode.IsAttribute)
 					{
 						attributeTrue = doc.CreateElement(setting.XslTagPrefix, "attribute", setting.W3CXslNamespaceUri);
 						XmlAttribute attributeName = doc.CreateAttribute("name");
@@ -90,13 +103,23 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 					{
 						attributeTrue = doc.CreateElement(schemaNode.Node.Text);
 					}
-					otherwise.AppendChild(attributeTrue);
+					if (attributeTrue != null)
+					{
+						otherwise.AppendChild(attributeTrue);
+					}
 				
 					XmlElement valueofElse = doc.CreateElement(setting.XslTagPrefix, "value-of", setting.W3CXslNamespaceUri);
 					attribute = doc.CreateAttribute("select");
 					attribute.Value = string.Format("${0}", paramList[2]);
 					valueofElse.Attributes.Append(attribute);
-					attributeTrue.AppendChild(valueofElse);
+					if (attributeTrue != null)
+					{
+						attributeTrue.AppendChild(valueofElse);
+					}
+					else
+					{
+						otherwise.AppendChild(valueofElse);
+					}
 				}
 				
 				//Add choose to working xml node

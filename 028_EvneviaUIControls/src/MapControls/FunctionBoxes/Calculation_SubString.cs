@@ -13,7 +13,8 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 		#region Implementation of CalculationCallBack
 
 		/// <summary>
-		/// Appends a single variable named substring_1 and returns "$substring_1". Two parameters
+		/// Appends a single variable named substring_N, using the first N not yet taken by a
+		/// variable in scope at the current node, and returns "$substring_N". Two parameters
 		/// give substring($s, $start), and three add a length argument. Each parameter is prefixed
 		/// with "$", so each must name a variable.
 		/// </summary>
@@ -30,9 +31,13 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 			//This function must have 2 or 3 parameters
 			if (paramList.Count == 2 || paramList.Count == 3)
 			{
-				// The name is fixed, so a second SubString box that appends to the same node
-				// reuses substring_1.
-				strTempVariableName = "substring_" + 1;
+				// Pick the first substring_N name not already used by a variable in scope here.
+				int variableIndex = 1;
+				while (IsVariableNameUsed(node, "substring_" + variableIndex, setting.W3CXslNamespaceUri))
+				{
+					variableIndex++;
+				}
+				strTempVariableName = "substring_" + variableIndex;
 				XmlElement xsltVariableSubString = doc.CreateElement(setting.XslTagPrefix, "variable", setting.W3CXslNamespaceUri);
 				XmlAttribute xsltVariableSubStringAttributeName = doc.CreateAttribute("name");
 				xsltVariableSubStringAttributeName.Value = strTempVariableName;
@@ -60,6 +65,26 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 			}
 
 			return strReturnParam;
+		}
+
+		/// <summary>
+		/// True when a variable of that name is declared under the node or under one of its
+		/// ancestors, whose variables are in scope too; redeclaring one of them is an error.
+		/// </summary>
+		internal static bool IsVariableNameUsed(XmlNode node, string name, string namespaceUri)
+		{
+			for (XmlNode scope = node; scope != null; scope = scope.ParentNode)
+			{
+				foreach (XmlNode child in scope.ChildNodes)
+				{
+					XmlElement element = child as XmlElement;
+					if (element != null && element.LocalName == "variable" && element.NamespaceURI == namespaceUri && element.GetAttribute("name") == name)
+					{
+						return true;
+					}
+				}
+			}
+			return false;
 		}
 		#endregion
 

@@ -100,8 +100,7 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 
         /// <summary>
         /// This is null whenever the parent is not a MapperPanel, including before the box is
-        /// added. OnDelete, OnLocationChanged and the AddLinePoints overrides dereference it
-        /// without a check.
+        /// added. OnDelete and the AddLinePoints overrides dereference it without a check.
         /// </summary>
         public MapperPanel MapperPanel
         {
@@ -538,9 +537,12 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
         {
             // Moving the box re-lays its line points and lines; point is null before the box is
             // registered.
-            FunctionPoint point = (FunctionPoint)this.MapperPanel.FunctionPointAdapter.MapPoints.GetMapPoint(this);
-            if (point != null)
-                this.MapperPanel.FunctionPointAdapter.RePosition(point);
+            if (this.MapperPanel != null)
+            {
+                FunctionPoint point = (FunctionPoint)this.MapperPanel.FunctionPointAdapter.MapPoints.GetMapPoint(this);
+                if (point != null)
+                    this.MapperPanel.FunctionPointAdapter.RePosition(point);
+            }
 
             base.OnLocationChanged(e);
         }

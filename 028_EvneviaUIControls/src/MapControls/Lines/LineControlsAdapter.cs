@@ -72,6 +72,7 @@ namespace Evnevia.UI.Controls.MapControls.Lines
 				ctlParent.Refresh();
 				graphics.DrawLine(new Pen(Color.Black), pointTarget.JoinPoint, new Point(e.X,e.Y));
 			}
+			graphics.Dispose();
 		}
 		/// <summary>
 		/// Keeps one line selected: the old one is cleared when another is clicked.

@@ -29,11 +29,15 @@ namespace Evnevia.UI.Controls.MapControls
 					SetupPopMenu();
 					if( base.ContextMenu != null )
 						if(m.LParam.ToInt32() == -1)
+						{
 							ContextMenu.Show(this, selectedNodePoint);
+							return;
+						}
 					break;
 				}
 			}
-			// The base handler still runs after the menu is rebuilt, so the default context menu
+			// Unless the menu was already shown from the keyboard, the base handler still runs
+			// after the menu is rebuilt, so the default context menu
 			// handling also sees the new menu.
 			base.WndProc( ref m );
 		}
@@ -46,6 +50,7 @@ namespace Evnevia.UI.Controls.MapControls
 			if( e.Button == MouseButtons.Right )
 			{
 				SetupPopMenu();
+				selectedNodePoint = new Point( e.X, e.Y );
 				// Right-click rebuilds the menu and shows it here directly, so the menu text
 				// always reflects the current ShowAtt value.
 				ContextMenu.Show(this, selectedNodePoint);

@@ -45,12 +45,12 @@ namespace Evnevia.UI.Controls.MapControls
 		{
 			bool found = false;
 			XmlNode ownerDocument = node.OwnerDocument;
-			// Only runs for a node whose document has no parent; the document's first child is
+			// Only runs for a node whose document has no parent; the document element is
 			// taken as the stylesheet root, and its direct children are searched for a template
 			// whose name attribute equals name.
 			if( ownerDocument.ParentNode == null )
 			{
-				ownerDocument = ownerDocument.FirstChild;
+				ownerDocument = node.OwnerDocument.DocumentElement;
 				for( XmlNode n1 = ownerDocument.FirstChild; n1  != null; n1 = n1.NextSibling )
 				{
 					if( n1.LocalName.Equals("template") )

@@ -36,9 +36,9 @@ using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
 			string strXsl=string.Empty;
 			string strBorColor=string.Empty;
 			// When BorderColor is anything but Transparent, the emitted colour text is the
-			// ToString of Color.Transparent, not the chosen colour.
+			// HTML form of the chosen colour.
 			if(this.BorderColor!=Color.Transparent)
-				strBorColor=Color.Transparent.ToString();
+				strBorColor=System.Drawing.ColorTranslator.ToHtml(this.BorderColor);
 
 			if(iBorder>0)
 			{
@@ -59,7 +59,7 @@ using Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes;
 				string strXsl=string.Empty;
 				string strBorColor=string.Empty;
 				if(this.BorderColor!=Color.Transparent)
-					strBorColor=Color.Transparent.ToString();
+					strBorColor=System.Drawing.ColorTranslator.ToHtml(this.BorderColor);
 				
 				if(iBorder>0)
 				{

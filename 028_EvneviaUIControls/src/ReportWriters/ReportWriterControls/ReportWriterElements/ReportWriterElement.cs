@@ -177,7 +177,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterEle
 		}
 
 		/// <summary>
-		/// This re-raises the mouse-up as OnMouseDown, not OnMouseUp. The end tag handler below
+		/// This re-raises the mouse-up as OnMouseUp. The end tag handler below
 		/// does the same.
 		/// </summary>
 		private void startTag_MouseUp(object sender, MouseEventArgs e)
@@ -185,7 +185,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterEle
 			if( e.Button==MouseButtons.Left && e.Clicks ==1 ) 
 			{
 				MouseEventArgs mouseArg = new MouseEventArgs(e.Button, e.Clicks, e.X+this.startTag.Left, e.Y+this.startTag.Top, e.Delta);  
-				this.OnMouseDown(mouseArg);  		
+				this.OnMouseUp(mouseArg);  		
 			}
 		}
 
@@ -203,7 +203,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterEle
 			if( e.Button==MouseButtons.Left && e.Clicks ==1 ) 
 			{
 				MouseEventArgs mouseArg = new MouseEventArgs(e.Button, e.Clicks, e.X+this.endTag.Left, e.Y+this.endTag.Top, e.Delta);  
-				this.OnMouseDown(mouseArg);  		
+				this.OnMouseUp(mouseArg);  		
 			}
 		}
 		

@@ -147,7 +147,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterEle
 		/// <summary>
 		/// Builds the XPath from SchemaPath. Inside a repeat, the part up to and including
 		/// strRepeat plus one separator is cut off. For example, "a/rows/row/name" with strRepeat
-		/// "a/rows/row" becomes "name".
+		/// "a/rows/row" becomes "name". A path equal to strRepeat becomes ".".
 		/// </summary>
 		public override string RenderXsl(bool bRepeat, string strRepeat, string strN1)
 		{
@@ -158,7 +158,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterEle
 				int i = strPath.IndexOf(strRepeat);
 				if (i>-1)
 				{
-					strPath = strPath.Substring(i+strRepeat.Length+1);
+					strPath = strPath.Length > i+strRepeat.Length ? strPath.Substring(i+strRepeat.Length+1) : ".";
 				}
 			}
 
@@ -166,9 +166,9 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterEle
 			string strPath1 = "" ;
 			
 			int j = 0 ;
-			// Each path step gets the strN1 prefix, and the steps are concatenated without a "/"
-			// between them. Inside a repeat, a single "." is put before the first step.
-			if (strN1!=string.Empty)
+			// Each path step gets the strN1 prefix ("/n1:", which brings the "/"), and the steps
+			// are concatenated. Inside a repeat, a single "." is put before the first step.
+			if (strN1!=string.Empty && strPath!=".")
 			{
 				foreach (string strName in strPath.Split('/'))
 				{				

@@ -136,7 +136,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFre
 			if(e.Button == MouseButtons.Left&&e.Clicks==1)
 			{
 				// Tag coordinates are shifted into this control's space so clicking a tag behaves
-				// like clicking the element. The mouse-up handlers also raise OnMouseDown.
+				// like clicking the element. The mouse-up handlers raise OnMouseUp the same way.
 				MouseEventArgs arg = new MouseEventArgs(e.Button, e.Clicks, e.X + startTag.Left, e.Y + startTag.Top, e.Delta);
 				this.OnMouseDown(arg);
 			}
@@ -147,7 +147,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFre
 			if(e.Button == MouseButtons.Left&&e.Clicks==1)
 			{
 				MouseEventArgs arg = new MouseEventArgs(e.Button, e.Clicks, e.X + startTag.Left, e.Y + startTag.Top, e.Delta);
-				this.OnMouseDown(arg);
+				this.OnMouseUp(arg);
 			}
 		}
 
@@ -165,7 +165,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFre
 			if(e.Button == MouseButtons.Left&&e.Clicks==1)
 			{
 				MouseEventArgs arg = new MouseEventArgs(e.Button, e.Clicks, e.X + endTag.Left, e.Y + endTag.Top, e.Delta);
-				this.OnMouseDown(arg);
+				this.OnMouseUp(arg);
 			}
 		}
 		#endregion

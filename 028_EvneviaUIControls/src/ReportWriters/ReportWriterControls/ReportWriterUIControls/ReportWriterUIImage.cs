@@ -130,10 +130,13 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterUIC
 				if(parent != this)
 				{
 					(this.reportWriterPropertyObject as ReportWriterUIImagePropertyObject).FirstChanged = false;
-					// This relies on Image being set, which the ImageFile setter always does,
-					// either with the placeholder icon or with the loaded file.
-					this.Width = this.Image.Width;
-					this.Height = this.Image.Height;			
+					// Image is only set once the ImageFile setter has run, either with the
+					// placeholder icon or with the loaded file; until then the size is kept.
+					if(this.Image != null)
+					{
+						this.Width = this.Image.Width;
+						this.Height = this.Image.Height;
+					}
 				}								
 			}
 			base.OnPaint (pe);

@@ -41,10 +41,11 @@ namespace Evnevia.UI.Controls.ReportWriters
 			{
                  // Draws straight onto the screen as drop feedback. DragLeave and DragDrop call
                  // Refresh to erase it.
-                 Graphics grap=this.Control.CreateGraphics();
-
-				Pen p=new Pen(Color.Red,2);
-				grap.DrawRectangle(p,0,0,this.Control.Width,this.Control.Height);
+                 using(Graphics grap=this.Control.CreateGraphics())
+				using(Pen p=new Pen(Color.Red,2))
+				{
+					grap.DrawRectangle(p,0,0,this.Control.Width,this.Control.Height);
+				}
 			}
 		}
 		private void ReportWriterFunctionControllerBase_DragLeave(object sender, EventArgs e)

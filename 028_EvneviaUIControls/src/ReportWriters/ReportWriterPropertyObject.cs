@@ -74,7 +74,7 @@ namespace Evnevia.UI.Controls.ReportWriters
 		{
 			string sTmp = string.Empty;
 			sTmp = " FONT-FAMILY: " + this.FontName + ";";
-			sTmp = sTmp + " FONT-SIZE: " + this.FontSize.ToString() + "pt;";
+			sTmp = sTmp + " FONT-SIZE: " + this.FontSize.ToString(System.Globalization.CultureInfo.InvariantCulture) + "pt;";
 			if (this.FontColor != Color.Transparent)
 				sTmp = sTmp + " COLOR: " + ConvertColor(this.FontColor) + ";";
 			if (this.Bold) sTmp += " FONT-WEIGHT: bold;";

@@ -142,19 +142,20 @@ namespace Evnevia.UI.Controls.ReportWriters
         }
 
         /// <summary>
-        /// Climbs from control's parent and returns the first ReportWriterRow found; if none,
+        /// Climbs from control's parent and returns the outermost ReportWriterRow found; if none,
         /// returns the top-level control reached.
         /// </summary>
         private Control FindFirstRowParent(Control control)
         {
             Control findControl = control.Parent;
+            Control outerRow = null;
             while (findControl.Parent != null)
             {
                 if (findControl.GetType().Equals(typeof(ReportWriterRow)))
-                    return findControl;
+                    outerRow = findControl;
                 findControl = findControl.Parent;   
             }
-            return findControl;
+            return outerRow != null ? outerRow : findControl;
         }
 
         void addUpRow_Click(object sender, EventArgs e)

@@ -232,18 +232,23 @@ namespace Evnevia.UI.Controls.ToolPanels
 		{
 			while (bUpOver)
 			{
-				if (MoveDelta <= 0)
-				{
-					MoveDelta++; ;
-					MoveControls(1);
-				}
-				else
-					bUpOver = false;
-
-				SetButtons();
+				this.Invoke(new MethodInvoker(StepUp));
 
 				Thread.Sleep(10);
 			}
+		}
+
+		private void StepUp()
+		{
+			if (MoveDelta <= 0)
+			{
+				MoveDelta++; ;
+				MoveControls(1);
+			}
+			else
+				bUpOver = false;
+
+			SetButtons();
 		}
 
 		private void btnUp_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -267,22 +272,27 @@ namespace Evnevia.UI.Controls.ToolPanels
 		{
 			while (bDownOver)
 			{
-				iBottom = GetBottom();
-
-				// Scrolling down continues only until the content bottom, with its margin, fits
-				// inside Height.
-				if ((iBottom) > this.Height)
-				{
-					MoveDelta--;
-					MoveControls(-1);
-				}
-				else
-					bDownOver = false;
-
-				SetButtons();
+				this.Invoke(new MethodInvoker(StepDown));
 
 				Thread.Sleep(10);
 			}
+		}
+
+		private void StepDown()
+		{
+			iBottom = GetBottom();
+
+			// Scrolling down continues only until the content bottom, with its margin, fits
+			// inside Height.
+			if ((iBottom) > this.Height)
+			{
+				MoveDelta--;
+				MoveControls(-1);
+			}
+			else
+				bDownOver = false;
+
+			SetButtons();
 		}
 
 		private void btnDown_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)

@@ -118,7 +118,7 @@ namespace Evnevia.UI.Controls.ToolPanels
 			
 			for (int iIndex=0;iIndex<Controls.Count;iIndex++)
 			{
-				if (!Controls[iIndex].Equals(inner))
+				if (!Controls[iIndex].Equals(inner) && Controls[iIndex] is ToolInnerPanel)
 				{
 					if (((ToolInnerPanel)Controls[iIndex]).IsOpen)
 						tipEnlarge = (ToolInnerPanel)Controls[iIndex];
@@ -160,6 +160,8 @@ namespace Evnevia.UI.Controls.ToolPanels
 			int iLabelHeight=0;
 			foreach (Control ctlInner in Controls)
 			{
+				if (!(ctlInner is ToolInnerPanel))
+					continue;
 				iReduceToTitleHeight += ((ToolInnerPanel)ctlInner).TitleLabel.Height;
 				iLabelHeight = ((ToolInnerPanel)ctlInner).TitleLabel.Height;
 			}
@@ -173,7 +175,7 @@ namespace Evnevia.UI.Controls.ToolPanels
 
 			for (int iIndex=0;iIndex<Controls.Count;iIndex++)
 			{
-				if (((ToolInnerPanel)(Controls[iIndex])).IsOpen)
+				if (Controls[iIndex] is ToolInnerPanel && ((ToolInnerPanel)(Controls[iIndex])).IsOpen)
 				{
 					// The open panel fills the free height, unless that height would be smaller
 					// than its title.

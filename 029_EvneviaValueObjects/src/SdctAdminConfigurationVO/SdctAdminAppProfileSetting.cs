@@ -34,9 +34,9 @@ namespace Evnevia.ValueObjects.SdctAdminConfigurationVO
             set
             {
                 // The old list is emptied and dropped before the new one is stored, so a caller
-                // still holding the old list sees it empty; assigning the same list back stores an
-                // emptied list.
-                ClearLoginProfileList();
+                // still holding the old list sees it empty; assigning the same list back keeps it.
+                if (!object.ReferenceEquals(sdctLoginProfileList, value))
+                    ClearLoginProfileList();
                 sdctLoginProfileList = value;
                 // Raises ValueObjectContentChanged with the accessor name, which is
                 // "set_LoginProfileList".

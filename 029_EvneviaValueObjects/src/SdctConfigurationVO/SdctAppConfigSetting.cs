@@ -56,9 +56,9 @@ namespace Evnevia.ValueObjects.SdctConfigurationVO
 			get{ return sdctConversionProfileList;}
 			set{ 
 				// The old list is cleared before the new one is taken, so a caller that still
-				// holds the old list sees it empty. Assigning the same list back therefore empties
-				// it and then sets the field to that empty list.
-				ClearSdctConversionProfileList();
+				// holds the old list sees it empty. Assigning the same list back keeps its contents.
+				if ( !object.ReferenceEquals(value, sdctConversionProfileList) )
+					ClearSdctConversionProfileList();
 				sdctConversionProfileList = value;
 				RenewalModifiedDate();
 			}
@@ -68,7 +68,8 @@ namespace Evnevia.ValueObjects.SdctConfigurationVO
 		{
 			get{ return sdctSchemaNSToLocalFolderList;}
 			set{ 
-				ClearSdctSchemaNSToLocalFolderList();
+				if ( !object.ReferenceEquals(value, sdctSchemaNSToLocalFolderList) )
+					ClearSdctSchemaNSToLocalFolderList();
 				sdctSchemaNSToLocalFolderList = value;
 				RenewalModifiedDate();
 			}
@@ -78,7 +79,8 @@ namespace Evnevia.ValueObjects.SdctConfigurationVO
 		{
 			get{ return sdctOrganizationEmailList;}
 			set{ 
-				ClearOrganizationEmailList();
+				if ( !object.ReferenceEquals(value, sdctOrganizationEmailList) )
+					ClearOrganizationEmailList();
 				sdctOrganizationEmailList = value;
 				RenewalModifiedDate();
 			}
@@ -88,7 +90,8 @@ namespace Evnevia.ValueObjects.SdctConfigurationVO
 		{
 			get{ return sdctPredefinedSubjectOfficerList;}
 			set{ 
-				ClearPredefinedSubjectOfficerEmailList();
+				if ( !object.ReferenceEquals(value, sdctPredefinedSubjectOfficerList) )
+					ClearPredefinedSubjectOfficerEmailList();
 				sdctPredefinedSubjectOfficerList = value;
 				RenewalModifiedDate();
 			}

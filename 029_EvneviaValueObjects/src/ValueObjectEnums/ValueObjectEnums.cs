@@ -142,13 +142,13 @@ namespace Evnevia.ValueObjects.ValueObjectEnums
 				// This first check runs without a lock. The lookup is repeated inside the lock so
 				// that two threads do not both add the entry.
 				if (FieldDescriptions.ContainsKey(value))
-					description = FieldDescriptions[value].ToString();
+					description = (string)FieldDescriptions[value];
 				else
 				{
 					lock (FieldDescriptions)
 					{
 						if (FieldDescriptions.ContainsKey(value))
-							description = FieldDescriptions[value].ToString();
+							description = (string)FieldDescriptions[value];
 						else
 						{
 							System.Reflection.FieldInfo fi = EnumType.GetField(value.ToString());

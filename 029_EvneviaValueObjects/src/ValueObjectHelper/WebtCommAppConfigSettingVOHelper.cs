@@ -124,7 +124,7 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
                         }
 
                         DataSetDisposalHelper.DataSetDisposal(ref ds);
-                        rtnVal = true;
+                        rtnVal = (dr != null);
                     }
                 }
             }

@@ -231,8 +231,8 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
 
                         if (dt.Rows != null && dt.Rows.Count > 0)
                         {
-                            while (dt.Rows.Count > 0)
-                                dt.Rows[0].Delete();
+                            for (int i = dt.Rows.Count - 1; i >= 0; i--)
+                                dt.Rows[i].Delete();
 
                             dt.AcceptChanges();
                         }

@@ -381,7 +381,8 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
 					&& (obj.WmsEnableBackup == true) )
 				{ throw new ArgumentNullException("Wms backup folder is null reference."); }
 
-				if (Directory.Exists(obj.ProcessBackupFolder) == false)
+				if ( (Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(obj.ProcessBackupFolder) == false)
+					&& (Directory.Exists(obj.ProcessBackupFolder) == false) )
 				{
 					DirectoryTool.CreateDirectory(obj.ProcessBackupFolder);
 				}

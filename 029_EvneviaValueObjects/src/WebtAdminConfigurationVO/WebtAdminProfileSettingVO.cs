@@ -56,9 +56,10 @@ namespace Evnevia.ValueObjects.WebtAdminConfigurationVO
 			}	//end get
 			set
 			{
-				// The old list is emptied before the swap, so anyone holding a reference to it
+				// A different old list is emptied before the swap, so anyone holding a reference to it
 				// sees it empty.
-				ClearLoginProfileList();
+				if (!Object.ReferenceEquals(webtLoginProfileList, value))
+					ClearLoginProfileList();
 				webtLoginProfileList = value;
 				RenewalModifiedDate(MethodInfo.GetCurrentMethod().Name);
 			}	//end set

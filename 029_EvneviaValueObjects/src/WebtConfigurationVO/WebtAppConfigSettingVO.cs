@@ -62,16 +62,16 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 		}
 
 		/// <summary>
-		/// The old list is cleared before the new reference is stored, so a caller that passes the
-		/// same instance back gets an emptied list and a null field. The other list setters below
-		/// work the same way.
+		/// The old list is cleared before a different reference is stored; passing the same
+		/// instance back keeps its entries. The other list setters below work the same way.
 		/// </summary>
 		public ArrayList		WebtOrganizationEmailList
 		{
 			get { return webtOrganizationEmailList; }
 			set
 			{
-				ClearOrganizationEmailList();
+				if (!object.ReferenceEquals(webtOrganizationEmailList, value))
+					ClearOrganizationEmailList();
 				webtOrganizationEmailList = value;
 				RenewalModifiedDate();
 			}
@@ -82,7 +82,8 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 			get { return webtPredefinedSubjectOfficerList; }
 			set
 			{
-				ClearPredefinedSubjectOfficerEmailList();
+				if (!object.ReferenceEquals(webtPredefinedSubjectOfficerList, value))
+					ClearPredefinedSubjectOfficerEmailList();
 				webtPredefinedSubjectOfficerList = value;
 				RenewalModifiedDate();
 			}
@@ -93,7 +94,8 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 			get { return webtEmdsReferenceList; }
 			set
 			{
-				ClearEmdsReferenceList();
+				if (!object.ReferenceEquals(webtEmdsReferenceList, value))
+					ClearEmdsReferenceList();
 				webtEmdsReferenceList = value;
 				RenewalModifiedDate();
 			}
@@ -104,7 +106,8 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 			get { return webtMonitorFolderList; }
 			set
 			{
-				ClearMonitorFolderList();
+				if (!object.ReferenceEquals(webtMonitorFolderList, value))
+					ClearMonitorFolderList();
 				webtMonitorFolderList = value;
 				RenewalModifiedDate();
 			}
@@ -115,7 +118,8 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 			get { return webtEdmsDocumentStatusList; }
 			set
 			{
-				ClearWebtEdmsDocumentStatusList();
+				if (!object.ReferenceEquals(webtEdmsDocumentStatusList, value))
+					ClearWebtEdmsDocumentStatusList();
 				webtEdmsDocumentStatusList	= value;
 				RenewalModifiedDate();
 			}
@@ -126,7 +130,8 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 			get { return webtEdmsIOTypeList; }
 			set
 			{
-				ClearWebtEdmsIOTypeList();
+				if (!object.ReferenceEquals(webtEdmsIOTypeList, value))
+					ClearWebtEdmsIOTypeList();
 				webtEdmsIOTypeList	= value;
 				RenewalModifiedDate();
 			}
@@ -137,7 +142,8 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 			get { return webtEdmsCategoryList; }
 			set
 			{
-				ClearWebtEdmsCategoryList();
+				if (!object.ReferenceEquals(webtEdmsCategoryList, value))
+					ClearWebtEdmsCategoryList();
 				webtEdmsCategoryList	= value;
 				RenewalModifiedDate();
 			}
@@ -148,7 +154,8 @@ namespace Evnevia.ValueObjects.WebtConfigurationVO
 			get { return webtEdmsSourceList; }
 			set
 			{
-				ClearWebtEdmsSourceList();
+				if (!object.ReferenceEquals(webtEdmsSourceList, value))
+					ClearWebtEdmsSourceList();
 				webtEdmsSourceList	= value;
 				RenewalModifiedDate();
 			}

@@ -204,9 +204,10 @@ namespace Evnevia.ValueObjects.WmsAdminConfigurationVO
             }
             set
             {
-                // Clears the old list in place before replacing it, so any caller still holding
-                // the old list sees it empty.
-                this.ClearLoginProfileList();
+                // Clears the old list in place before replacing it with a different list, so any
+                // caller still holding the old list sees it empty.
+                if (!object.ReferenceEquals(value, this.wmsLoginProfileList))
+                    this.ClearLoginProfileList();
                 wmsLoginProfileList = value;
                 this.RenewalModifiedDate(System.Reflection.MethodBase.GetCurrentMethod().Name);
             }

@@ -66,9 +66,10 @@ namespace Evnevia.ValueObjects.WmsConfigurationVO
             }
             set
             {
-                // The old list is emptied in place before being replaced, so anyone still holding
-                // a reference to it sees it empty.
-                this.ClearDestinationFolderList();
+                // A different old list is emptied in place before being replaced, so anyone still
+                // holding a reference to it sees it empty.
+                if (!object.ReferenceEquals(this.wmsDestFolderList, value))
+                    this.ClearDestinationFolderList();
                 this.wmsDestFolderList = value;
                 this.RenewalModifiedDate();
             }
@@ -81,7 +82,8 @@ namespace Evnevia.ValueObjects.WmsConfigurationVO
             }
             set
             {
-                this.ClearMonitorFolderList();
+                if (!object.ReferenceEquals(this.wmsMonitorFolderList, value))
+                    this.ClearMonitorFolderList();
                 this.wmsMonitorFolderList = value;
                 this.RenewalModifiedDate();
             }
@@ -94,7 +96,8 @@ namespace Evnevia.ValueObjects.WmsConfigurationVO
             }
             set
             {
-                this.ClearOrganizationEmailList();
+                if (!object.ReferenceEquals(this.wmsOrganizationEmailList, value))
+                    this.ClearOrganizationEmailList();
                 this.wmsOrganizationEmailList = value;
                 this.RenewalModifiedDate();
             }
@@ -107,7 +110,8 @@ namespace Evnevia.ValueObjects.WmsConfigurationVO
             }
             set
             {
-                this.ClearPop3MonitorList();
+                if (!object.ReferenceEquals(this.wmsPop3MonitorList, value))
+                    this.ClearPop3MonitorList();
                 this.wmsPop3MonitorList = value;
                 this.RenewalModifiedDate();
             }
@@ -120,7 +124,8 @@ namespace Evnevia.ValueObjects.WmsConfigurationVO
             }
             set
             {
-                this.ClearPredefinedSubjectOfficerEmailList();
+                if (!object.ReferenceEquals(this.wmsPredefinedSubjectOfficerList, value))
+                    this.ClearPredefinedSubjectOfficerEmailList();
                 this.wmsPredefinedSubjectOfficerList = value;
                 this.RenewalModifiedDate();
             }

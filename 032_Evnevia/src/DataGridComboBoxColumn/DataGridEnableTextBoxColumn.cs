@@ -131,6 +131,7 @@ namespace DataGridComboBoxColumn
             }
             catch
             {
+                _isEditing = false;
             }
             finally
             {

@@ -163,7 +163,7 @@ namespace Evnevia.WmsAdmin
      // a success.
      if (CheckNullEmptyString.IsNullEmptyString(jsonFilePath) == false)
       {
-      this.Save_WmsConfig();
+      errSaveFlag = this.Save_WmsConfig();
       this.Save_WmsGrids();
       }
      } // eof else
@@ -493,21 +493,21 @@ namespace Evnevia.WmsAdmin
      this.tbEvneviaSchemaFolder.Focus();
      }
     // Directory.Exists returns false for an empty string. These three backup folders must
-    // therefore exist even when backup is switched off. The block below can add the same control a
+    // therefore exist when backup is switched on. The block below can add the same control a
     // second time when backup is on.
-    if (Directory.Exists(this.tbProcessBackupFolder.StringValue) == false)
+    if (rbWmsEnableBackup1.Checked == true && Directory.Exists(this.tbProcessBackupFolder.StringValue) == false)
      {
      wmsConfigControlErrAry.Add(tbProcessBackupFolder);
      this.tbProcessBackupFolder.ShowErrorMessage = true;
      this.tbProcessBackupFolder.Focus();
      }
-    if (Directory.Exists(this.tbInEmailBackupFolder.StringValue) == false)
+    if (rbWmsEnableBackup1.Checked == true && Directory.Exists(this.tbInEmailBackupFolder.StringValue) == false)
      {
      wmsConfigControlErrAry.Add(tbInEmailBackupFolder);
      this.tbInEmailBackupFolder.ShowErrorMessage = true;
      this.tbInEmailBackupFolder.Focus();
      }
-    if (Directory.Exists(this.tbRawEvneviaMsgBackupFolder.StringValue) == false)
+    if (rbWmsEnableBackup1.Checked == true && Directory.Exists(this.tbRawEvneviaMsgBackupFolder.StringValue) == false)
      {
      wmsConfigControlErrAry.Add(tbRawEvneviaMsgBackupFolder);
      this.tbRawEvneviaMsgBackupFolder.ShowErrorMessage = true;
@@ -543,7 +543,7 @@ namespace Evnevia.WmsAdmin
      this.tbProcessErrorFolder.Focus();
      }
     // This repeats the existence check above, so a missing raw message folder is listed twice.
-    if (Directory.Exists(this.tbRawEvneviaMsgBackupFolder.StringValue) == false)
+    if (rbWmsEnableBackup1.Checked == true && Directory.Exists(this.tbRawEvneviaMsgBackupFolder.StringValue) == false)
      {
      wmsConfigControlErrAry.Add(tbRawEvneviaMsgBackupFolder);
      this.tbRawEvneviaMsgBackupFolder.ShowErrorMessage = true;

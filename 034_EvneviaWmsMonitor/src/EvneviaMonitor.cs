@@ -1685,6 +1685,7 @@ namespace Evnevia.WmsMonitor
                 LogManager.WriteExceptionLog(iLog,
                     ExceptionProcessTool.PrepareTracingExceptionMessage(ex),
                     MethodInfo.GetCurrentMethod().Name);
+                MessageBox.Show(this, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally 
             {

@@ -205,12 +205,16 @@ namespace Evnevia.WmsMonitor
                         query = new ManagementObjectSearcher(oquery);
                         queryCollection = query.Get();
 
-                        // Each adapter overwrites ip, so only the first address of the last
-                        // adapter returned is compared. A name that resolves to this machine but
-                        // is not written as that address returns false.
+                        // The first address of each adapter returned is compared. A name that
+                        // resolves to this machine but is not written as such an address returns
+                        // false.
                         foreach (ManagementObject mo in queryCollection)
                         {
                             ip = ((string[])mo["IPAddress"]).GetValue(0).ToString();
+                            if (serverName.Trim().Equals(ip))
+                            {
+                                result = true;
+                            }
                         }
 
                         if (serverName.Trim().Equals(ip))

@@ -118,6 +118,7 @@ namespace Evnevia.WMSSVC
                     }
                     catch
                     {
+                        threadList.RemoveAt(0);
                     }
                 }                
             }
@@ -146,6 +147,7 @@ namespace Evnevia.WMSSVC
                     }
                     catch
                     {
+                        threadPop3List.RemoveAt(0);
                     }
                 }                
             }

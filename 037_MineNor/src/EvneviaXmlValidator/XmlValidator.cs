@@ -37,7 +37,8 @@ namespace MineNor.EvneviaXmlValidator
 		public XmlValidator(System.Xml.XmlReader reader)
 			: this()
 		{
-			SetReader(reader.ReadString());
+			reader.MoveToContent();
+			SetReader(reader.ReadOuterXml());
 		}
 		public XmlValidator(System.IO.Stream stream)
 			: this()

@@ -35,7 +35,7 @@ namespace MineNor
             MD5CryptoServiceProvider MD5 = new MD5CryptoServiceProvider();
             // FileMode.Open requires an existing file, otherwise the constructor throws before any
             // hash is computed.
-            FileStream fs = new FileStream(file.FullName, FileMode.Open);
+            FileStream fs = new FileStream(file.FullName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             byte[] checksum = MD5.ComputeHash(fs);
             fs.Close();
 

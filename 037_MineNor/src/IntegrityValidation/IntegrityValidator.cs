@@ -135,7 +135,7 @@ namespace MineNor.IntegrityValidation
 				if ( !Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(schemaFile) )
 				{
 					//default schema validation folder
-					fstream = System.IO.File.Open(schemaFile, FileMode.Open);
+					fstream = System.IO.File.Open(schemaFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 					// The work folder is replaced by the schema folder only when it is empty or
 					// the schema path lies outside it (compared case-insensitively).
 					if ( ( Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(mWorkFolder) ) || 
@@ -383,8 +383,8 @@ namespace MineNor.IntegrityValidation
 		#region Private Methods
 
 		/// <summary>
-		/// Clears messages and flags and drops the schema, document and EvneviaInfo. HasError and
-		/// WorkFolder are kept across calls.
+		/// Clears messages and flags and drops the schema, document and EvneviaInfo. WorkFolder is
+		/// kept across calls.
 		/// </summary>
 		protected virtual void Initialize()
 		{
@@ -393,6 +393,9 @@ namespace MineNor.IntegrityValidation
 				mValidationList.Clear();
 			else
 				mValidationList = new ValidationItemCollection();
+
+			//error flag
+			mHasError = false;
 
 			//xml validation
 			mIsXmlValid = true;

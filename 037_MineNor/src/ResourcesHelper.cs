@@ -66,12 +66,12 @@ namespace MineNor
         public static string GetFormattedMessage(string msgid, params object[] list)
         {
             // The message's {0}, {1}... placeholders are filled from list in order.
-            return String.Format(GetMessage(msgid), list);
+            return String.Format(GetMessage(msgid) ?? string.Empty, list);
         }
 
         public static string GetFormattedString(string resource_name, string msgid, params object[] list)
         {
-            return String.Format(GetString(resource_name, msgid), list);
+            return String.Format(GetString(resource_name, msgid) ?? string.Empty, list);
         }
 	}
 }

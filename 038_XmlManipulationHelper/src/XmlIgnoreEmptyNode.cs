@@ -243,7 +243,7 @@ namespace XmlManipulationHelper
                                             for (int i = 0; i < xr.AttributeCount; i++)
                                             {
                                                 xr.MoveToAttribute(i);
-                                                elm.AppendFormat(" {0}=\"{1}\"", xr.Name, xr.Value);
+                                                elm.AppendFormat(" {0}=\"{1}\"", xr.Name, ConvertXmlSpecialSymbol(xr.Value).Replace("\"", "&quot;"));
                                             }
                                             xr.MoveToElement();
                                         }
@@ -251,7 +251,7 @@ namespace XmlManipulationHelper
 
                                         IgnoreWhitespaceRead(xr);
                                         
-                                        if (xr.NodeType == XmlNodeType.Text)
+                                        if (xr.NodeType == XmlNodeType.Text || xr.NodeType == XmlNodeType.CDATA)
                                         {
                                             if (xr.HasValue)
                                                 elm.Append(ConvertXmlSpecialSymbol(xr.Value.ToString().Trim()));
@@ -314,6 +314,12 @@ namespace XmlManipulationHelper
                                                                                   StringPadHelper.StringPadDirection.
                                                                                       PadLeft);
                                     sb.AppendFormat("{0}</{1}>\r\n", indStr, xr.Name);
+                                    IgnoreWhitespaceRead(xr);
+                                    break;
+
+                                case XmlNodeType.Text:
+                                case XmlNodeType.CDATA:
+                                    sb.Append(ConvertXmlSpecialSymbol(xr.Value.Trim()));
                                     IgnoreWhitespaceRead(xr);
                                     break;
 

@@ -103,8 +103,15 @@ namespace SearchCriteriaClass
 			// nothing, yet Commit still reports success.
 			if (_isEditing)
 			{
+				try
+				{
+					SetColumnValueAtRow(dataSource, rowNum, TextBox.Text);
+				}
+				catch
+				{
+					return false;
+				}
 				_isEditing = false;
-				SetColumnValueAtRow(dataSource, rowNum, TextBox.Text);
 			}       
 			return true;
 		}
@@ -130,9 +137,12 @@ namespace SearchCriteriaClass
 			{
 				try
 				{
-					// Runs even if saving fails, so the text box never keeps stale text.
-					TextBox.Hide();
-					TextBox.Text = string.Empty;
+					// Runs once the value is saved or there was nothing to save, so the text box never keeps stale text.
+					if (!_isEditing)
+					{
+						TextBox.Hide();
+						TextBox.Text = string.Empty;
+					}
 				}
 				catch { }
 			}

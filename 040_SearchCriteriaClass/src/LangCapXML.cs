@@ -686,6 +686,7 @@ namespace SearchCriteriaClass
                             strSect, strKey, m_strTableName);
                         if (!StringHelper.CheckNullEmptyString.IsNullEmptyString(strText))
                             tp.Text = strText;
+                        PerformPanelControlResources(strSect, tp);
                     }
 
                     // Called even when no ToolTip control is set; GetControlToolTip returns early

@@ -928,7 +928,8 @@ namespace SearchCriteriaClass
 		private void frmQueryCriteria_Load(object sender, System.EventArgs e)
 		{
 			// Load failures are swallowed so the dialog still opens. The cursor is restored in
-			// finally either way. The embedded captions are reloaded on every Load.
+			// finally either way. The embedded captions are reloaded on every Load, and the external
+			// ones are applied again over them when UseClassCaptionFile is off.
 			try
 			{
 				this.Cursor = Cursors.AppStarting;
@@ -936,6 +937,8 @@ namespace SearchCriteriaClass
 				this.CancelButton = this.btnCancel;
 
 				GetControlsResourceText();
+				if(!this.m_blnUseClassCaptionFile)
+					this.PerformGetLangCapFile();
 				// Only the display-name column is sized to its content at load time.
 				this.AutoSizeCol(0);
 			}
@@ -1090,7 +1093,7 @@ namespace SearchCriteriaClass
 
 				this.errProvider.SetError(this.dgCriteria, string.Empty);
 
-				strValue = (string)this.dgCriteria[intCheckRow,2];
+				strValue = NullVal.IfNullStringVal(this.dgCriteria[intCheckRow,2], string.Empty);
 
 				if(!StringHelper.CheckNullEmptyString.IsNullEmptyString(strValue))
 				{
@@ -1104,12 +1107,15 @@ namespace SearchCriteriaClass
 							
 								try
 								{
-									// An out-of-range integer throws OverflowException, which is
-									// not caught here and passes out of the CurrentCellChanged
-									// handler.
+									// An out-of-range integer throws OverflowException, which
+									// marks the value invalid.
 									intValue = int.Parse((string)this.dgCriteria[intCheckRow,2]);
 								}
 								catch(System.FormatException)
+								{
+									blnInvalidValue = true;
+								}
+								catch(System.OverflowException)
 								{
 									blnInvalidValue = true;
 								}
@@ -1182,10 +1188,10 @@ namespace SearchCriteriaClass
 
 				this.errProvider.SetError(this.dgCriteria, string.Empty);
 
-				strvalue = (string)dgCriteria[intCheckRow,1];
+				strvalue = NullVal.IfNullStringVal(dgCriteria[intCheckRow,1], string.Empty);
 				if(StringHelper.CheckNullEmptyString.IsNullEmptyString(strvalue))
 				{
-					strvalue = (string)dgCriteria[intCheckRow,2];
+					strvalue = NullVal.IfNullStringVal(dgCriteria[intCheckRow,2], string.Empty);
 					if(!StringHelper.CheckNullEmptyString.IsNullEmptyString(strvalue))
 					{
 						this.dgCriteria[intCheckRow,1] = string.Empty;

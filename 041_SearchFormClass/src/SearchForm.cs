@@ -794,7 +794,7 @@ namespace SearchFormClass
             Keys k = (Keys)(((int)m.WParam.ToInt32()) & 0xff);
             try
             {
-                if (((m.Msg == WM_KEYDOWN) | (m.Msg == WM_KEYUP)) & (k == Keys.Enter) || (k == Keys.Down))
+                if (((m.Msg == WM_KEYDOWN) | (m.Msg == WM_KEYUP)) & ((k == Keys.Enter) || (k == Keys.Down)))
                 {
                     // The message goes on to the base class with Tab as its key, so focus moves to
                     // the next control.

@@ -201,7 +201,9 @@ namespace Common.CommandLineHelper
 				{
 					// The limit of 3 keeps later separators inside the value. "/path:C:\x" gives
 					// "", "path", "C:\x".
-					Splitter = SplitterPattern.Split(Txt,3);
+					// While a switch waits for its value, an unprefixed token is taken whole as that value.
+					Splitter = (!CheckNullEmptyString.IsNullEmptyString(Param) && !Regex.IsMatch(Txt, "^(-|/)"))
+						? new string[] { Txt } : SplitterPattern.Split(Txt,3);
 					switch(Splitter.Length)
 					{
 						// A bare token is the value of the pending switch. With no switch pending,
@@ -233,6 +235,13 @@ namespace Common.CommandLineHelper
                        
 							Param = Splitter[1];                        
                        
+							// An unprefixed name=value token gives the name and its value together.
+							if(!CheckNullEmptyString.IsNullEmptyString(Splitter[0]))
+							{
+								if(!Parameters.ContainsKey(Splitter[0]))
+									Parameters.Add(Splitter[0], RemoverPattern.Replace(Splitter[1], "$1"));
+								Param = String.Empty;
+							}
 						break;
 						// Name and value arrived in one token. Any pending switch without a value
 						// is stored as "true" first.

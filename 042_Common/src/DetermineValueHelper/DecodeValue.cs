@@ -63,7 +63,7 @@ namespace Common.DetermineValueHelper
 
 						for (int i=1; i <= args.Length-1; i=i+2)
 						{
-							if( args[i] != null && args[i].GetType().Equals(args[0].GetType()) &&
+							if( args[i] != null && args[0] != null && args[i].GetType().Equals(args[0].GetType()) &&
 								(System.Object.Equals(args[0],args[i]) == true) )
 							{
 								// When a match is the last argument it has no paired result, so

@@ -243,6 +243,8 @@ namespace Common.DetermineValueHelper
 						{
 							try
 							{
+								if (arg is DateTime)
+									return (DateTime)arg;
 								IFormatProvider myFormat = new CultureInfo("en-US", false);
 								return System.DateTime.Parse (arg.ToString(), myFormat, DateTimeStyles.None);
 							}

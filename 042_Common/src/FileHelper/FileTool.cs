@@ -1127,8 +1127,8 @@ namespace Common.FileHelper
                     }
 
                     // The rename is done as copy-then-delete, and the copy overwrites an existing
-                    // target. Failures here are logged and swallowed, so a failed rename does not
-                    // reach the caller. If the copy succeeds but the delete fails, both files
+                    // target. Failures here are logged and passed on, so a failed rename reaches
+                    // the caller. If the copy succeeds but the delete fails, both files
                     // remain.
                     try
                     {
@@ -1138,6 +1138,7 @@ namespace Common.FileHelper
                     catch (Exception exc)
                     {
                         Log4NetHelper.WriteExceptionLog(FileTool.iLog, exc.Message, MethodInfo.GetCurrentMethod().Name);
+                        throw;
                     }
                 }
             }

@@ -78,6 +78,8 @@ namespace Common.FileHelper
 					// FileShare.None keeps other processes from opening the file while it is being
 					// overwritten.
 					FileStream inputStream = new FileStream(filename, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+					try
+					{
 				
 					//Overwrite the file
 					int pass = 0;
@@ -105,7 +107,11 @@ namespace Common.FileHelper
 					// Truncating to zero length before deletion leaves no data in the directory
 					// entry's allocated size.
 					inputStream.SetLength(0);
-					inputStream.Close();
+					}
+					finally
+					{
+						inputStream.Close();
+					}
 
 					//Set file date to DateTime.MaxValue
 					DateTime dt = DateTime.MaxValue;

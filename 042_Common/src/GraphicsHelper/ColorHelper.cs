@@ -136,19 +136,18 @@ namespace Common.GraphicsHelper
 				if (ColorNameExist(strColor4))
 					strNewColor4 = strColor4.Trim();
 
-				// Each named colour is turned into its packed ARGB int and passed as one of the
-				// alpha, red, green and blue components; this overload of FromArgb accepts only
-				// values 0 to 255 for each.
+				// The named colours supply, in order, the alpha, red, green and blue components
+				// (each 0 to 255) passed to this overload of FromArgb.
 				Color c = Color.FromArgb
 				(
 					((Color)TypeDescriptor.GetConverter(typeof(Color))
-					.ConvertFromString(strNewColor1)).ToArgb(),
+					.ConvertFromString(strNewColor1)).A,
 					((Color)TypeDescriptor.GetConverter(typeof(Color))
-					.ConvertFromString(strNewColor2)).ToArgb(),
+					.ConvertFromString(strNewColor2)).R,
 					((Color)TypeDescriptor.GetConverter(typeof(Color))
-					.ConvertFromString(strNewColor3)).ToArgb(), 
+					.ConvertFromString(strNewColor3)).G, 
 					((Color)TypeDescriptor.GetConverter(typeof(Color))
-					.ConvertFromString(strNewColor4)).ToArgb()
+					.ConvertFromString(strNewColor4)).B
 				);
 
 				return c;

@@ -27,9 +27,11 @@ namespace Common.GraphicsHelper
 				if (bytArray != null && bytArray.Length > 0)
 				{
 					ms = new MemoryStream(bytArray);
-					// GDI+ needs the source stream for the image's lifetime; this stream is closed
-					// in finally right after decoding.
-					return Image.FromStream(ms);
+					// GDI+ needs the source stream for the image's lifetime; this stream is only
+					// closed in finally when decoding fails.
+					Image img = Image.FromStream(ms);
+					ms = null;
+					return img;
 				}
 				else
 					return null;

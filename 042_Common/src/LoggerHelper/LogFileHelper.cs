@@ -154,6 +154,7 @@ namespace Common.LoggerHelper
 
 					//true: append and false overwrite 
 					sw = new StreamWriter(m_strLogFileName, blnFileAppendState, m_FileEncoding);
+					m_blnCreateFile = false;
 					sw.AutoFlush = true;
 
 					if (m_blnShowDateTime)

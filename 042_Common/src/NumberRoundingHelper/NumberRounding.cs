@@ -689,6 +689,7 @@ namespace Common.NumberRoundingHelper
 			{
 				//Initialize
 				bool blnSignFlag = true;
+				Exception prevException = this.m_LastException;
 				double dblTemp = 0.0;
 				this.m_RoundedValue = 0.0;	
 				dblTemp = 0;
@@ -743,16 +744,16 @@ namespace Common.NumberRoundingHelper
 				{
                     //Preset the decimal place, round policy and round value
                     dblTemp=this.RoundValue(dblTemp,intTemp,intDecimalRoundUpValue,RoundPolicy);					
-					// Stop as soon as any exception has been recorded on this instance. In that
+					// Stop as soon as a new exception has been recorded on this instance. In that
 					// case the unrounded input is returned below.
-					if(this.m_LastException != null)
+					if(this.m_LastException != prevException)
 					{
 						break;
 					}
 					intTemp = intTemp - 1;
 				}//End while
 				//Final Check
-				if(this.m_LastException == null)
+				if(this.m_LastException == prevException)
 				{
 					//Sign Flag for Negative Value 
 					if(blnSignFlag == false) 

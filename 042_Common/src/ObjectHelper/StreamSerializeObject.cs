@@ -152,7 +152,7 @@ namespace Common.ObjectHelper
 
 					if (ss != null)
 					{
-						byte[] binarray = new byte[Convert.ToInt32(ss.Length) + 1];
+						byte[] binarray = new byte[Convert.ToInt32(ss.Length)];
 						ss.Read(binarray, 0, Convert.ToInt32(ss.Length));
 
 						strRet = Convert.ToBase64String(binarray, 0, binarray.Length);
@@ -243,7 +243,7 @@ namespace Common.ObjectHelper
 
 					if (ss != null)
 					{
-						byte[] binarray = new byte[Convert.ToInt32(ss.Length) + 1];
+						byte[] binarray = new byte[Convert.ToInt32(ss.Length)];
 						ss.Read(binarray, 0, Convert.ToInt32(ss.Length));
 
 						strRet = Convert.ToBase64String(binarray, 0, binarray.Length);
@@ -356,7 +356,7 @@ namespace Common.ObjectHelper
 
 					if (ss != null)
 					{
-						byte[] binarray = new byte[Convert.ToInt32(ss.Length) + 1];
+						byte[] binarray = new byte[Convert.ToInt32(ss.Length)];
 						ss.Read(binarray, 0, Convert.ToInt32(ss.Length));
 
 						strRet = Convert.ToBase64String(binarray, 0, binarray.Length);
@@ -488,7 +488,7 @@ namespace Common.ObjectHelper
 
 					if (ss != null)
 					{
-						byte[] binarray = new byte[Convert.ToInt32(ss.Length) + 1];
+						byte[] binarray = new byte[Convert.ToInt32(ss.Length)];
 						ss.Read(binarray, 0, Convert.ToInt32(ss.Length));
 
 						strRet = Convert.ToBase64String(binarray, 0, binarray.Length);

@@ -15,21 +15,21 @@ namespace Common
 		{
 			#region structure definition
 			/// <summary>
-			/// This layout uses 32-bit ints for pointer fields, giving a fixed size of 24 bytes. It
-			/// matches the native structure only in a 32-bit process.
+			/// This layout uses pointer-sized fields, so its size matches the native structure
+			/// in both 32-bit and 64-bit processes.
 			/// </summary>
 			private struct PROCESS_BASIC_INFORMATION
 			{
-				public int ExitStatus;
-				public int PebBaseAddress;
-				public int AffinityMask;
-				public int BasePriority;
-				public int UniqueProcessId;
-				public int InheritedFromUniqueProcessId;
+				public IntPtr ExitStatus;
+				public IntPtr PebBaseAddress;
+				public IntPtr AffinityMask;
+				public IntPtr BasePriority;
+				public IntPtr UniqueProcessId;
+				public IntPtr InheritedFromUniqueProcessId;
 				
 				public int Size
 				{
-					get{ return (6 * 4);}
+					get{ return (6 * IntPtr.Size);}
 				}
 			}
 			#endregion
@@ -143,10 +143,17 @@ namespace Common
 					{
 						Process proc;
 						// The child list is built first, so a process that exits before
-						// GetProcessById makes it throw ArgumentException, and that ends the loop.
+						// GetProcessById makes it throw ArgumentException, and that process is skipped.
 						foreach(int pid in GetChildProcessIds(parentProcessID))
 						{
-							proc = Process.GetProcessById(pid);
+							try
+							{
+								proc = Process.GetProcessById(pid);
+							}
+							catch(ArgumentException)
+							{
+								continue;
+							}
 							try
 							{
 								if(string.Compare(proc.ProcessName.Trim(),childProcessName.Trim(),true)==0)
@@ -182,7 +189,14 @@ namespace Common
 						// killed before their own children.
 						foreach(int pid in GetChildProcessIds(processToKillId))
 						{
-							proc = Process.GetProcessById(pid);
+							try
+							{
+								proc = Process.GetProcessById(pid);
+							}
+							catch(ArgumentException)
+							{
+								continue;
+							}
 							try
 							{
 								proc.Kill();
@@ -383,7 +397,7 @@ namespace Common
 						// statuses still read the zeroed structure, giving a parent ID of 0.
 						if(-1 != NtQueryInformationProcess(hWnd,PROCESSINFOCLASS.ProcessBasicInformation,ref pbi,pbi.Size,ref pSize))
 						{
-							intParentProcId = pbi.InheritedFromUniqueProcessId;
+							intParentProcId = pbi.InheritedFromUniqueProcessId.ToInt32();
 						}
 					}
 					finally

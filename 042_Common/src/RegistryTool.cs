@@ -66,9 +66,9 @@ namespace Common
 					intRtn = 0;
 					if(!CheckNullEmptyString.IsNullEmptyString(SubKey) && !CheckNullEmptyString.IsNullEmptyString(ValueName))
 					{
-						// Even a read opens with write access, so keys the caller may only read
-						// come back as a failure (-1).
-						RegistryKey accessKey = ParentKey.OpenSubKey(SubKey,true);
+						// A read opens the key read-only, so keys the caller may only read
+						// can still be read.
+						RegistryKey accessKey = ParentKey.OpenSubKey(SubKey,false);
 						if (accessKey==null)
 							throw new NullReferenceException("The registry key doesn't exist");
 						Value = accessKey.GetValue(ValueName);

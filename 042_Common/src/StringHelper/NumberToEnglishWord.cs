@@ -375,6 +375,8 @@ namespace Common.StringHelper
 					// 1354.51 before the cents are taken; num2 may also round up a whole unit,
 					// e.g. 0.999 becomes 1.00.
 					double num2 = double.Parse(num.ToString("0.00"));
+					intNum = (long)num2;
+					numText = SpellNumberValue(intNum, undMasc, oneThousand, comBetTh);
 					// The cents difference is passed as a double such as 50.0 for 1354.5;
 					// SpellNumberValue formats it to whole digits, so floating error below half a
 					// cent is rounded away by that format.
@@ -444,23 +446,30 @@ namespace Common.StringHelper
 					{
 						// Up to fifteen fraction digits are kept; only the digits after the point
 						// are kept, so 12.05 leaves "05".
-						decimalText = num.ToString("0.###############");
+						decimalText = num.ToString("0.###############", System.Globalization.CultureInfo.InvariantCulture);
 						decimalPosition = decimalText.IndexOf(".");
 						if (decimalPosition>=0)
 						{
 							decimalText = "0" + decimalText.Substring(decimalPosition);
 							decimalText = decimalText.Substring(2,decimalText.Length-2);
 						}
-						else decimalText = string.Empty;
+						else
+						{
+							numText = SpellNumberValue(System.Convert.ToDouble(decimalText, System.Globalization.CultureInfo.InvariantCulture), undMasc, oneThousand, comBetTh);
+							decimalText = string.Empty;
+						}
 						sb.Append(Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(numText) ? "zero" : numText);
-						sb.Append(" point");
-						// Each leading zero of the fraction is spoken on its own, because spelling
-						// "05" as a number would drop it: 12.05 reads "twelve point zero five".
-						for (int k = 0; String.Equals(decimalText.Substring(k,1), "0"); k++)
-							sb.Append(" zero");
-						sb.Append(" ");
-						sb.Append(SpellNumberValue(System.Convert.ToDouble(decimalText),
-							undMasc, oneThousand, comBetTh));
+						if (decimalText.Length > 0)
+						{
+							sb.Append(" point");
+							// Each leading zero of the fraction is spoken on its own, because spelling
+							// "05" as a number would drop it: 12.05 reads "twelve point zero five".
+							for (int k = 0; String.Equals(decimalText.Substring(k,1), "0"); k++)
+								sb.Append(" zero");
+							sb.Append(" ");
+							sb.Append(SpellNumberValue(System.Convert.ToDouble(decimalText),
+								undMasc, oneThousand, comBetTh));
+						}
 					}
 					if (sb.Length <= 0) 
 						sb.Append("zero");
@@ -481,7 +490,7 @@ namespace Common.StringHelper
 						decimalText = string.Empty;
 					else
 					{
-						decimalText = num.ToString("0.###############");
+						decimalText = num.ToString("0.###############", System.Globalization.CultureInfo.InvariantCulture);
 						decimalPosition = decimalText.IndexOf(".");
 						if (decimalPosition>=0)
 							decimalText = "0" + decimalText.Substring(decimalPosition);
@@ -500,7 +509,7 @@ namespace Common.StringHelper
 							// Padding to fifteen places supplies the trailing zeros that the
 							// rounding at 466 needs: 0.0001 has four digits, becomes six, and
 							// reads "one hundred millionths".
-							decimalText = System.Convert.ToDouble(decimalText).ToString("0.000000000000000");
+							decimalText = System.Convert.ToDouble(decimalText, System.Globalization.CultureInfo.InvariantCulture).ToString("0.000000000000000");
 							decimalText = SpellNumberValue(System.Convert.ToDouble(decimalText.Substring(2,decimalCount)),
 								true, oneThousand, comBetTh);
 							denomiNameText = Common.DetermineValueHelper.DecodeValue.DecodeString(decimalCount,
@@ -541,7 +550,7 @@ namespace Common.StringHelper
 					}
 					else
 					{
-						if (num < 1d)
+						if (num == 0 || num >= 1d)
 						{
 							if (num==0)
 								sb.AppendFormat(" {0}", undNamePlur);
@@ -549,15 +558,15 @@ namespace Common.StringHelper
 								!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(numText) &&
 								!String.Equals(numText.Substring(numText.Length-1,1), " "))
 								sb.Append(" ");
-							sb.Append((long)num == 1 ? undNameSing : undNamePlur);
+							if (num!=0) sb.Append(intNum == 1 ? undNameSing : undNamePlur);
 							if (num!=(long)num) sb.Append(" and ");
 						}
-						// With a unit name, a fractional amount drops the denominator word, and a
-						// whole amount appends the singular name after the number words.
-						if (num!=(long)num) 
-							denomiNameText = string.Empty;
-						else 
-							denomiNameText += undNameSing;
+						denominatorText = sb.ToString();
+						sb.Length = 0;
+						// With a unit name, a whole part is followed by its unit name and "and"
+						// before the fraction, and an amount below one ends with the plural name.
+						if (num < 1d && num != 0) 
+							denomiNameText += " " + undNamePlur;
 
 						sb.AppendFormat("{0}{1}{2}{3}", 
 							numText, 
@@ -873,7 +882,7 @@ namespace Common.StringHelper
 						return sing.Substring(0, sing.Length - 1) + "ies";
 				}
 				test = sing.Substring(sing.Length-2, 2).ToLower();
-				word = sing.Substring(sing.Length-3, 3).ToLower();
+				word = (sing.Length >= 3 ? sing.Substring(sing.Length-3, 3) : sing).ToLower();
 				if (String.Equals(sing.Substring(sing.Length-1, 1), "f"))
 					if (!String.Equals(word, "oof") && !String.Equals(word, "ief")
 						&& !String.Equals(test, "rf") && !String.Equals(test, "ff"))

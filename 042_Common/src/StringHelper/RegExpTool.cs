@@ -33,10 +33,9 @@ namespace Common.StringHelper
 				if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(val))
 				{
 					options = System.Text.RegularExpressions.RegexOptions.None;
-					// The pattern is not anchored, so any text containing such an address
-					// somewhere inside it matches, and only http, https and ftp schemes are
-					// accepted.
-					regex = new System.Text.RegularExpressions.Regex(@"(http|ftp|https):\/\/[\w\-_]+(\.[\w\-_]+)+([\w\-\.,@?^=%&amp;:/~\+#]*[\w\-\@?^=%&amp;/~\+#])?",options);
+					// The pattern is anchored, so the whole text must be such an address,
+					// and only http, https and ftp schemes are accepted.
+					regex = new System.Text.RegularExpressions.Regex(@"\A(http|ftp|https):\/\/[\w\-_]+(\.[\w\-_]+)+([\w\-\.,@?^=%&amp;:/~\+#]*[\w\-\@?^=%&amp;/~\+#])?\z",options);
 					return regex.IsMatch(val);
 				}
 				else return false;
@@ -73,9 +72,9 @@ namespace Common.StringHelper
 				if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(val))
 				{
 						options = System.Text.RegularExpressions.RegexOptions.None;
-						// The pattern finds an e-mail anywhere inside the text between word
-						// boundaries, and only accepts top-level names of two to four letters.
-						regex = new System.Text.RegularExpressions.Regex("\\b[a-zA-Z0-9._%+-]+@[a-zA-Z0-9.-]+\\.[a-zA-Z]{2,4}\\b",options);
+						// The pattern requires the whole text to be an e-mail, and accepts
+						// top-level names of two or more letters.
+						regex = new System.Text.RegularExpressions.Regex("\\A[a-zA-Z0-9._%+-]+@[a-zA-Z0-9.-]+\\.[a-zA-Z]{2,}\\z",options);
 						return regex.IsMatch(val);
 				}//EndOfIf
 				else 

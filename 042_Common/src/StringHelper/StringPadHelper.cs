@@ -88,9 +88,9 @@ namespace Common.StringHelper
 					// rounded to even: a gap of 5 pads 2 on the left and 3 on the right, and a gap
 					// of 3 pads 2 left and 1 right.
 					j = System.Convert.ToInt32((len - inString.Length)/2d);
-					// A gap of 1 rounds to zero here, so the string is returned one character
-					// short of len.
-					if (j > 0)
+					// A gap of 1 rounds to zero here, so its single pad character goes on
+					// the right.
+					if (j >= 0)
 					{
 						resultStr = inString.PadLeft(inString.Length + j, padChar);
 						j = len - resultStr.Length;

@@ -231,7 +231,10 @@ namespace Common
 											}
 											else
 											{
-												blnContinue = false;
+												if(blnOps)
+													blnContinue = false;
+												else
+													sbText.Insert(0,"0");
 											}
 											if(blnOps)
 											{

@@ -50,11 +50,17 @@ namespace TextEditBoxControl
                         this.ChangeCultureInfo(true);
                         // ChangeCultureInfo(true) must come before the parse and
                         // ChangeCultureInfo(false) after it, so text is read with the control's
-                        // culture and the previous one is put back. If Parse throws, the false
-                        // call is skipped and the switched culture stays in effect after the
-                        // getter returns.
-                        TimeSpan objTimespan = TimeSpan.Parse(txtEdit.Text);
-                        this.ChangeCultureInfo(false);
+                        // culture and the previous one is put back. The false call sits in a
+                        // finally block, so it also runs when Parse throws.
+                        TimeSpan objTimespan;
+                        try
+                        {
+                            objTimespan = TimeSpan.Parse(txtEdit.Text);
+                        }
+                        finally
+                        {
+                            this.ChangeCultureInfo(false);
+                        }
                         
                         return objTimespan;
                     }
@@ -102,20 +108,26 @@ namespace TextEditBoxControl
                 {
                     if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(txtEdit.Text))
                     {
-                        // The IsDate pre-check runs before the culture switch, so text is screened
-                        // under the current culture and then parsed under the control's culture.
-                        // Text that fails either step yields DateTime.MinValue.
-                        if (Common.DateTimeHelper.CheckDateTime.IsDate(txtEdit.Text))
+                        // The IsDate pre-check and the parse both run under the control's culture,
+                        // which is put back afterwards. Text that fails either step yields
+                        // DateTime.MinValue.
+                        //CHANGING THE CULTURE INFORMATION FORMAT AND SET TO DEFAULT
+                        this.ChangeCultureInfo(true);
+                        try
                         {
-                            //CHANGING THE CULTURE INFORMATION FORMAT AND SET TO DEFAULT
-                            this.ChangeCultureInfo(true);
-                            DateTime datvaldate = DateTime.Parse(txtEdit.Text);
-                            this.ChangeCultureInfo(false);
+                            if (Common.DateTimeHelper.CheckDateTime.IsDate(txtEdit.Text))
+                            {
+                                DateTime datvaldate = DateTime.Parse(txtEdit.Text);
                             
-                            return datvaldate;
+                                return datvaldate;
+                            }
+                            else
+                                return DateTime.MinValue;
                         }
-                        else
-                            return DateTime.MinValue;
+                        finally
+                        {
+                            this.ChangeCultureInfo(false);
+                        }
                     }
                     else
                         return DateTime.MinValue;
@@ -135,10 +147,20 @@ namespace TextEditBoxControl
                     if (value.Equals(DateTime.MinValue))
                         txtEdit.Text = string.Empty;
                     else
-                        if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(this.OutputFormatPattern))
-                            txtEdit.Text = value.ToString(this.OutputFormatPattern);
-                        else
-                            txtEdit.Text = value.ToString();
+                    {
+                        this.ChangeCultureInfo(true);
+                        try
+                        {
+                            if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(this.OutputFormatPattern))
+                                txtEdit.Text = value.ToString(this.OutputFormatPattern);
+                            else
+                                txtEdit.Text = value.ToString();
+                        }
+                        finally
+                        {
+                            this.ChangeCultureInfo(false);
+                        }
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -250,10 +272,17 @@ namespace TextEditBoxControl
                             this.ChangeCultureInfo(true);
                             // NumberStyles.Any lets currency symbols, thousands separators,
                             // parentheses and exponents through. "$1,234.50" parses as 1234.5
-                            // under en-US. The decimal, long and int getters use default styles
+                            // under en-US. The decimal, long and int getters use narrower styles
                             // and do not accept all of these.
-                            double dblValue = double.Parse(txtEdit.Text, NumberStyles.Any);
-                            this.ChangeCultureInfo(false);
+                            double dblValue;
+                            try
+                            {
+                                dblValue = double.Parse(txtEdit.Text, NumberStyles.Any);
+                            }
+                            finally
+                            {
+                                this.ChangeCultureInfo(false);
+                            }
                             return dblValue;
                         }
                         else
@@ -325,8 +354,15 @@ namespace TextEditBoxControl
                             // decimal.Parse uses NumberStyles.Number, so a currency-symbol string
                             // that IsNumeric accepts can still throw here. That exception is
                             // caught and the getter returns 0.
-                            decimal decValue = decimal.Parse(txtEdit.Text);
-                            this.ChangeCultureInfo(false);
+                            decimal decValue;
+                            try
+                            {
+                                decValue = decimal.Parse(txtEdit.Text);
+                            }
+                            finally
+                            {
+                                this.ChangeCultureInfo(false);
+                            }
                             return decValue;
                         }
                         else
@@ -393,8 +429,15 @@ namespace TextEditBoxControl
                             // Text such as "12.5" may pass IsNumeric but fails long.Parse, and
                             // values beyond the long range overflow. Both cases are caught and
                             // return 0 rather than a truncated number.
-                            long lngValue = long.Parse(txtEdit.Text);
-                            this.ChangeCultureInfo(false);
+                            long lngValue;
+                            try
+                            {
+                                lngValue = long.Parse(txtEdit.Text, NumberStyles.Integer | NumberStyles.AllowThousands);
+                            }
+                            finally
+                            {
+                                this.ChangeCultureInfo(false);
+                            }
                             return lngValue;
                         }
                         else
@@ -448,8 +491,15 @@ namespace TextEditBoxControl
                             this.ChangeCultureInfo(true);
                             // Values above int.MaxValue, for example "3000000000", overflow and
                             // are caught, returning 0.
-                            int lngValue = int.Parse(txtEdit.Text);
-                            this.ChangeCultureInfo(false);
+                            int lngValue;
+                            try
+                            {
+                                lngValue = int.Parse(txtEdit.Text, NumberStyles.Integer | NumberStyles.AllowThousands);
+                            }
+                            finally
+                            {
+                                this.ChangeCultureInfo(false);
+                            }
                             return lngValue;
                         }
                         else

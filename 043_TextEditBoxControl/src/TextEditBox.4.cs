@@ -197,16 +197,16 @@ namespace TextEditBoxControl
 			get 
 			{
 				// True only when the text box is read-only, the control has a search or dialog
-				// mode, and the search button is enabled; a read-only box with no search mode
+				// mode, and the search button is disabled; a read-only box with no search mode
 				// reports false.
-				return ((this.txtEdit.ReadOnly)&&((this.m_SearchField != enumSearchableField.NotSearchable)&&(this.btnSearch.Enabled)));
+				return ((this.txtEdit.ReadOnly)&&((this.m_SearchField != enumSearchableField.NotSearchable)&&(!this.btnSearch.Enabled)));
 			}
 			set
 			{
 				// The value kept for rollback is the combined rule above, not the bare
 				// txtEdit.ReadOnly, so a failed set restores txtEdit.ReadOnly to that combined
 				// result.
-				bool SaveTextBoxReadOnly = ((this.txtEdit.ReadOnly)&&((this.m_SearchField != enumSearchableField.NotSearchable)&&(this.btnSearch.Enabled)));
+				bool SaveTextBoxReadOnly = ((this.txtEdit.ReadOnly)&&((this.m_SearchField != enumSearchableField.NotSearchable)&&(!this.btnSearch.Enabled)));
 				try 
 				{
 					this.txtEdit.ReadOnly = value;	

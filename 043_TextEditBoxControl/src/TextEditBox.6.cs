@@ -619,10 +619,13 @@ namespace TextEditBoxControl
                             // plain value "1234.5" for editing.
                             this.ChangeCultureInfo(true);
                             txtEdit.Text = double.Parse(txtEdit.Text, NumberStyles.Any).ToString();
-                            this.ChangeCultureInfo(false);
                         }
                         catch
                         {
+                        }
+                        finally
+                        {
+                            this.ChangeCultureInfo(false);
                         }
 
                     }
@@ -965,11 +968,17 @@ namespace TextEditBoxControl
                 }
                 if (blnReturn)
                 {
-                    // If Parse throws here, the restore below is skipped and the thread keeps the
-                    // changed culture.
+                    // The restore sits in a finally block, so the thread gets its culture back
+                    // even when Parse throws.
                     this.ChangeCultureInfo(true);
-                    dblBuff = double.Parse(txtEdit.Text, NumberStyles.Any);
-                    this.ChangeCultureInfo(false);
+                    try
+                    {
+                        dblBuff = double.Parse(txtEdit.Text, NumberStyles.Any);
+                    }
+                    finally
+                    {
+                        this.ChangeCultureInfo(false);
+                    }
                     // Rounding is applied only when a rounding object exists and the flag allows
                     // it, and it runs before formatting.
                     if (m_clsNumRound != null & m_blnUseDefineRoundClass)

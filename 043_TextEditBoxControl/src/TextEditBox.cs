@@ -106,10 +106,10 @@ namespace TextEditBoxControl
 		/// </summary>
 		private const string m_cstrDefaultDateFormat = "yyyy/MM/dd";											// default date format
 		/// <summary>
-		/// "hh" is the 12-hour hour with no AM/PM designator. As with the date format, the '/' and
+		/// "HH" is the 24-hour hour, so no AM/PM designator is needed. As with the date format, the '/' and
 		/// ':' characters are replaced by the culture's date and time separators.
 		/// </summary>
-		private const string m_cstrDefaultDateTimeFormat = "yyyy/MM/dd hh:mm:ss";							    // default datetime format
+		private const string m_cstrDefaultDateTimeFormat = "yyyy/MM/dd HH:mm:ss";							    // default datetime format
 		/// <summary>
 		/// This culture name is used where a fixed western number and date format is needed
 		/// regardless of the local culture.

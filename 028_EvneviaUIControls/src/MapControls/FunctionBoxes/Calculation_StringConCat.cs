@@ -16,7 +16,8 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 		/// Emits a chain of xsl:variable elements under the current node and returns a reference to
 		/// the last one. Every parameter is written with a leading "$", so each entry must be a
 		/// variable name. With three parameters a, b, c it appends concat_1 = concat($a, $b), then
-		/// concat_2 = concat($concat_1, $c), and returns "$concat_2".
+		/// concat_2 = concat($concat_1, $c), and returns "$concat_2"; names already in scope are
+		/// skipped.
 		/// </summary>
 		public string OnCalculation(CalculationCallBackParameter param)
 		{
@@ -31,10 +32,12 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 			//This function must have more than 1 parameter
 			if (paramList.Count >= 2)
 			{
-				// The first variable is always concat_1, and loop step n names its variable
-				// concat_n. Two boxes that append to the same node therefore produce duplicate
-				// variable names.
-				strTempVariableName = "concat_" + 1;
+				// Each step takes the next concat_N name that no variable in scope holds yet, so
+				// two boxes that append to the same node get different names.
+				int nName = 1;
+				while (Calculation_SubString.IsVariableNameUsed(node, "concat_" + nName, setting.W3CXslNamespaceUri))
+					nName++;
+				strTempVariableName = "concat_" + nName;
 				XmlElement xsltVariableConCat = doc.CreateElement(setting.XslTagPrefix, "variable", setting.W3CXslNamespaceUri);
 				XmlAttribute xsltVariableConCatAttributeName = doc.CreateAttribute("name");
 				xsltVariableConCatAttributeName.Value = strTempVariableName;
@@ -51,7 +54,9 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 					// This select has to be built before the name changes, because it refers to
 					// the variable made by the previous step.
 					string strNextSelect = string.Format("concat(${0}, ${1})", strTempVariableName, paramList[nIndex]);
-					strTempVariableName = "concat_" + nIndex;
+					while (Calculation_SubString.IsVariableNameUsed(node, "concat_" + nName, setting.W3CXslNamespaceUri))
+						nName++;
+					strTempVariableName = "concat_" + nName;
 
 					xsltVariableConCat = doc.CreateElement(setting.XslTagPrefix, "variable", setting.W3CXslNamespaceUri);
 					xsltVariableConCatAttributeName = doc.CreateAttribute("name");

@@ -5,8 +5,10 @@ using System.Windows.Forms;
 using Evnevia.Data.Xml;
 using Evnevia.UI.Controls.DataTreeViews;
 using Evnevia.UI.Controls.DataTreeViews.DataTreeNodes;
+using Evnevia.UI.Controls.EControls;
 using Evnevia.UI.Controls.EmailControls;
 using Evnevia.UI.Controls.ETreeViews;
+using Evnevia.UI.Controls.ETreeViews.PlugInControls;
 using Evnevia.UI.Conversion.UI.BatchConversionPanels;
 using Evnevia.UI.Conversion.UI.Gui;
 using FlatButtonControl;
@@ -221,6 +223,37 @@ namespace Evnevia.Tests.UIControls
 			Assert.Equal("Officers", group.GroupName);
 			Assert.Equal(new[] { "Ann ann@example.org", "Bob bob@example.org" },
 				group.AccountList.Cast<EmailAccount>().Select(a => a.Name + " " + a.Email).ToArray());
+		}
+
+		[Fact]
+		public void EmailEditorOpenedOnAStoredAddressKeepsItWhenLeftUnchanged()
+		{
+			using (Form form = new Form())
+			{
+				TextBox other = new TextBox();
+				TreeViewEmailTextBox box = new TreeViewEmailTextBox();
+				form.Controls.Add(other);
+				form.Controls.Add(box);
+				form.Show();
+				// The node hands its stored address to the editor, the user tabs on without typing.
+				box.Value = "ann@example.org";
+				box.Focus();
+				Application.DoEvents();
+				other.Focus();
+				Application.DoEvents();
+				Assert.Equal("ann@example.org", box.Value);
+			}
+		}
+
+		[Fact]
+		public void XmlViewerShowsADocumentWhoseTextEndsInAOneCharacterLine()
+		{
+			using (EXmlViewer viewer = new EXmlViewer())
+			{
+				viewer.Load("<Order><Note>Deliver to gate\nB\n</Note></Order>");
+				Assert.DoesNotContain("Error:", viewer.Text);
+				Assert.Contains("Deliver to gate", viewer.Text);
+			}
 		}
 	}
 }

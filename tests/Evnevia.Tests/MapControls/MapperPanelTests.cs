@@ -252,6 +252,44 @@ namespace Evnevia.Tests.MapControls
 		}
 
 		[Fact]
+		public void GeneratedXsltOfAConcatBoxFeedingAnotherTransformsTheDataFile()
+		{
+			AppConfigSetting setting = AppConfigSetting.GetInstance();
+			setting.XslTagPrefix = "xsl";
+			setting.W3CXslNamespaceUri = "http://www.w3.org/1999/XSL/Transform";
+			string template = Path.Combine(TestFolder.Create(), "m.cnv");
+			File.WriteAllText(template, Template);
+			using (Form form = new Form())
+			{
+				MapperPanel panel = LoadPanel(form, SchemaRoot(), template);
+				// concat(concat(Number, Customer/Name), Number) into Receiver: both boxes write their
+				// helper variables into the same loop.
+				FunctionBox inner = Drop(panel, "CalculationStringConCatFunctionBox", 380, 200);
+				Click(SourcePoint(panel, "Number"));
+				Click(inner.SourcePoint);
+				Click(SourcePoint(panel, "Customer/Name"));
+				Click(inner.SourcePoint);
+				FunctionBox outer = Drop(panel, "CalculationStringConCatFunctionBox", 380, 300);
+				Click(inner.TargetPoint);
+				Click(outer.SourcePoint);
+				Click(SourcePoint(panel, "Number"));
+				Click(outer.SourcePoint);
+				Click(outer.TargetPoint);
+				Click(TargetPoint(panel, "Receiver"));
+
+				string xsl = Path.Combine(TestFolder.Create(), "map.xsl");
+				panel.GenXslt(xsl);
+				XslCompiledTransform transform = new XslCompiledTransform();
+				transform.Load(xsl);
+				StringWriter output = new StringWriter();
+				transform.Transform(Sample.Path("data", "Order-valid.xml"), null, output);
+				XmlDocument result = new XmlDocument();
+				result.LoadXml(output.ToString());
+				Assert.Equal("A-1001Sample CustomerA-1001", result.DocumentElement["Receiver", "http://schemas.example.org/evnevia/shp/1.0"].InnerText);
+			}
+		}
+
+		[Fact]
 		public void SelectedLineIsHitAndDeletedWithTheDeleteKey()
 		{
 			string template = Path.Combine(TestFolder.Create(), "m.cnv");

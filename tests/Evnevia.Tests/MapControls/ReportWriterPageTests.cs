@@ -46,5 +46,22 @@ namespace Evnevia.Tests.MapControls
 				Assert.Matches(@"<tr>\s*<td valign=""top"">\s*<div[^>]*>Label</div>\s*</td>\s*</tr>\s*<tr>\s*<td valign=""top"">\s*<table", text);
 			}
 		}
+
+		[Fact]
+		public void DummyFromThePaletteIsRenderedWithItsBorderColour()
+		{
+			using (Form form = new Form())
+			{
+				ReportWriterPage page = new ReportWriterPage();
+				page.Size = new System.Drawing.Size(800, 700);
+				form.Controls.Add(page);
+				form.Show();
+				Drop(page, new ReportWriterDummySelectButton(), 10);
+
+				string xsl = page.RenderXsl("Order", "http://schemas.example.org/evnevia/wdd/1.0", "", "");
+				// A dummy keeps its default black border.
+				Assert.Contains("BORDER-TOP: Black 1px solid;", xsl);
+			}
+		}
 	}
 }

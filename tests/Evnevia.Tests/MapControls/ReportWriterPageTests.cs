@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Xsl;
@@ -61,6 +63,33 @@ namespace Evnevia.Tests.MapControls
 				string xsl = page.RenderXsl("Order", "http://schemas.example.org/evnevia/wdd/1.0", "", "");
 				// A dummy keeps its default black border.
 				Assert.Contains("BORDER-TOP: Black 1px solid;", xsl);
+			}
+		}
+
+		[Fact]
+		public void LabelFontSizeIsRenderedWithADecimalPointWhereTheLocaleWritesAComma()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				using (Form form = new Form())
+				{
+					ReportWriterPage page = new ReportWriterPage();
+					page.Size = new System.Drawing.Size(800, 700);
+					form.Controls.Add(page);
+					form.Show();
+					Drop(page, new ReportWriterLabelSelectButton(), 10);
+					ReportWriterRow row = (ReportWriterRow)page.FirstPage.Adapter.DragDropControls.Controls[0];
+					((IReportWriter)row.Adapter.DragDropControls.Controls[0]).ReportWriterPropertyObject.FontSize = 10.5f;
+
+					string xsl = page.RenderXsl("Order", "http://schemas.example.org/evnevia/wdd/1.0", "", "");
+					Assert.Contains("FONT-SIZE: 10.5pt;", xsl);
+				}
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
 			}
 		}
 	}

@@ -307,6 +307,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 		{
 			if (!m_ok)
 				return;
+			m_ok = false;
 
 			Hashtable h_filename = new Hashtable();
 			string duplicates = string.Empty;

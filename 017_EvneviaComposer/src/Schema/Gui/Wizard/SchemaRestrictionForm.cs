@@ -471,6 +471,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 
 				// A true value keeps the dialog open so the user can correct the entry.
 				e.Cancel = isCheck;
+				m_ok = !isCheck;
 			}
 		}
 

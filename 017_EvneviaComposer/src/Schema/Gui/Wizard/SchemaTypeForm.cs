@@ -336,6 +336,7 @@ namespace Evnevia.Composer.Schema.Gui.Wizard
 				{
 					MessageBoxComponent.MsgBox.Show(ResourceHelper.GetMessage("E-2527"), MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
 					e.Cancel = true;
+					m_selected = false;
 				}
 			}
 		}

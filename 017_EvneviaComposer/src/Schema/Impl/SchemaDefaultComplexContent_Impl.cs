@@ -64,19 +64,6 @@ namespace Evnevia.Composer.Schema.Impl
             ArrayList al = new ArrayList();
 
 
-            // Elements are gathered first and removed afterwards because removing while walking
-            // Items would shift indexes and skip items.
-            i = 0;
-            while (i < m_seq.Items.Count)
-            {
-                if (m_seq.Items[i] is XmlSchemaElement)
-                    al.Add(m_seq.Items[i]);
-                i++;
-            }
-            for (i = 0; i < al.Count; i++)
-                m_seq.Items.Remove((XmlSchemaElement)al[i]);
-
-
             // Tracks names already added, so two elements with the same name raise E-2531; unnamed
             // (reference) elements are never checked.
             Hashtable ht = new Hashtable();
@@ -90,15 +77,29 @@ namespace Evnevia.Composer.Schema.Impl
                 {
                     if (ht.ContainsKey(o))
                     {
-                        // Throwing here leaves the sequence only partly rebuilt: elements before
-                        // the duplicate are back in, the rest are missing.
+                        // Throwing here, before the sequence is touched, leaves it as it was.
                         throw new Exception(ResourceHelper.GetFormattedMessage("E-2531", new object[] { elm.Name }));
                     }
                     ht.Add(o, "");
                 }
-                m_seq.Items.Add(elm);
                 i++;
             }
+
+            // Elements are gathered first and removed afterwards because removing while walking
+            // Items would shift indexes and skip items.
+            i = 0;
+            while (i < m_seq.Items.Count)
+            {
+                if (m_seq.Items[i] is XmlSchemaElement)
+                    al.Add(m_seq.Items[i]);
+                i++;
+            }
+            for (i = 0; i < al.Count; i++)
+                m_seq.Items.Remove((XmlSchemaElement)al[i]);
+
+
+            for (i = 0; i < m_elements.Count; i++)
+                m_seq.Items.Add(m_elements[i].SchemaElementObject);
             // Recompiles the schema so lookups see the new sequence contents.
             SchemaCommon.SchemaCompileAndCollection(m_schema);
         }

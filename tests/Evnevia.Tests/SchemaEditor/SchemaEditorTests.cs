@@ -259,6 +259,31 @@ namespace Evnevia.Tests.SchemaEditor
 			Assert.Equal(Evnevia.Resources.ResourceHelper.GetMessage("E-2515"), refused.Message);
 		}
 
+		[Fact]
+		public void SchemaWhoseImportsImportEachOtherOpensAndSavesWithThem()
+		{
+			string source = TestFolder.Create();
+			File.WriteAllText(Path.Combine(source, "Order.xsd"),
+				"<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns:p='urn:party' targetNamespace='urn:order'>" +
+				"<xs:import namespace='urn:party' schemaLocation='Party.xsd'/><xs:element name='Order' type='p:PartyType'/></xs:schema>");
+			File.WriteAllText(Path.Combine(source, "Party.xsd"),
+				"<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns:c='urn:code' targetNamespace='urn:party'>" +
+				"<xs:import namespace='urn:code' schemaLocation='Code.xsd'/><xs:simpleType name='NameType'><xs:restriction base='xs:string'/></xs:simpleType>" +
+				"<xs:complexType name='PartyType'><xs:attribute name='code' type='c:CodeType'/></xs:complexType></xs:schema>");
+			File.WriteAllText(Path.Combine(source, "Code.xsd"),
+				"<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns:p='urn:party' targetNamespace='urn:code'>" +
+				"<xs:import namespace='urn:party' schemaLocation='Party.xsd'/><xs:simpleType name='CodeType'><xs:restriction base='p:NameType'/></xs:simpleType></xs:schema>");
+
+			Editor editor = NewEditor();
+			editor.OpenSchema(Path.Combine(source, "Order.xsd"));
+			string file = Path.Combine(TestFolder.Create(), "Order.xsd");
+			editor.SaveSchema(file, true);
+
+			Assert.Equal(new[] { "Infomation" }, messages.Select(m => m.Split(' ')[0]));
+			Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(file), "Party.xsd")));
+			Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(file), "Code.xsd")));
+		}
+
 		/// <summary>Generate Document: the schema's HTML document, as frmGenXsdDoc writes it.</summary>
 		private string GenerateHtml(string xsd)
 		{

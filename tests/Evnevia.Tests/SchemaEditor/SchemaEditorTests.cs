@@ -284,6 +284,25 @@ namespace Evnevia.Tests.SchemaEditor
 			Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(file), "Code.xsd")));
 		}
 
+		[Fact]
+		public void ElementRenamedToASiblingsNameInAChoiceIsRefusedAndCancelKeepsTheChoice()
+		{
+			XmlSchema schema = XmlSchema.Read(new StringReader(
+				"<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:complexType name='PaymentType'><xs:choice>" +
+				"<xs:element name='Card' type='xs:string'/><xs:element name='Cash' type='xs:string'/></xs:choice></xs:complexType></xs:schema>"), null);
+			XmlSchemaComplexType type = (XmlSchemaComplexType)schema.Items[0];
+			SchemaChoiceComplexContent_Impl content = new SchemaChoiceComplexContent_Impl(schema, type, (XmlSchemaChoice)type.Particle);
+			SchemaElementForm form = new SchemaElementForm(schema, content.Parent, content.Elements, content.ComplexTypeName);
+			form.Show();
+			((SchemaElement_Impl)((TreeView)form.Controls["treeView1"]).Nodes[0].Tag).Name = "Cash";
+
+			((FlatButton)form.Controls["button_OK"]).PerformClick();
+			Assert.False(form.IsDisposed, "the duplicate name was taken");
+			((FlatButton)form.Controls["button_Cancel"]).PerformClick();
+
+			Assert.Equal(new[] { "Card", "Cash" }, ((XmlSchemaChoice)type.Particle).Items.Cast<XmlSchemaElement>().Select(e => e.Name));
+		}
+
 		/// <summary>Generate Document: the schema's HTML document, as frmGenXsdDoc writes it.</summary>
 		private string GenerateHtml(string xsd)
 		{

@@ -620,7 +620,7 @@ namespace Evnevia.Composer
                     // A missing input file is reported before the protocol file is checked. Only
                     // the first problem per box is listed.
                     if (StringHelper.CheckNullEmptyString.IsNullEmptyString(box.FullFile) || !File.Exists(box.FullFile.Trim()))
-                        resultMessageCollection.Add(box.InputFile, box.InputFile.Text.Trim(), "Error: '" + box.FullFile.Trim() + "' does not exist!");
+                        resultMessageCollection.Add(box.InputFile, box.InputFile.Text.Trim(), "Error: '" + (box.FullFile == null ? string.Empty : box.FullFile.Trim()) + "' does not exist!");
                     else if (StringHelper.CheckNullEmptyString.IsNullEmptyString(box.ConversionFile.Text.Trim()) || !File.Exists(box.ConversionFile.Text.Trim()))
                         resultMessageCollection.Add(box.ConversionFile, box.InputFile.Text.Trim(), "Error: Conversion Protocol File '" + box.ConversionFile.Text.Trim() + "' does not exist!");
                     else
@@ -628,9 +628,9 @@ namespace Evnevia.Composer
                         // The output path is chosen before the input is validated. For a protocol
                         // that is not a stylesheet, this reads the protocol file as a mapping, so
                         // its exceptions are caught and listed against this box below.
-                        string strRealTimeFilePath = this.GetFileName(this.tbOutput.StringValue.Trim(), box.SingleFileName, box.ConversionFile.Text.Trim());
                         try
                         {
+                            string strRealTimeFilePath = this.GetFileName(this.tbOutput.StringValue.Trim(), box.SingleFileName, box.ConversionFile.Text.Trim());
                             // Integrity validation 
                             FileInfo fileInfoInput = new FileInfo(box.FullFile.Trim());
                             if (fileInfoInput != null)

@@ -240,8 +240,10 @@ namespace Evnevia.Composer.Schema.Impl
                     case "whiteSpace": facet = new XmlSchemaWhiteSpaceFacet(); break;
                 }
                 if (facet != null)
+                {
                     facet.Value = restriction.RestrictionValue;
-                m_restriction_base.Facets.Add(facet);
+                    m_restriction_base.Facets.Add(facet);
+                }
             }
             // Recompiles once all facets have been rebuilt, so the compiled schema reflects the
             // whole edit rather than a partial one.

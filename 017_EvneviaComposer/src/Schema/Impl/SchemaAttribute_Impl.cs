@@ -267,14 +267,15 @@ namespace Evnevia.Composer.Schema.Impl
                     case "pattern": xml_obj =  new XmlSchemaPatternFacet(); break;
                     case "enumeration": xml_obj =  new XmlSchemaEnumerationFacet(); break;
                     case "whiteSpace": xml_obj =  new XmlSchemaWhiteSpaceFacet(); break;
-                    // Unknown restriction names give null, and the add below still runs, so the
-                    // facet list keeps that position as a null entry.
+                    // Unknown restriction names give null, and no facet is added for them.
                     default: xml_obj = null; break;
                 }
 
                 if (xml_obj != null)
+                {
                     xml_obj.Value = item.RestrictionValue;
-                this.m_restriction_base.Facets.Add(xml_obj);
+                    this.m_restriction_base.Facets.Add(xml_obj);
+                }
             }
 
             SchemaCommon.SchemaCompileAndCollection(m_schema);

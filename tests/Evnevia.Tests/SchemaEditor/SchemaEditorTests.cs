@@ -249,6 +249,30 @@ namespace Evnevia.Tests.SchemaEditor
 		}
 
 		[Fact]
+		public void AttributeAddedToATypeWithAnAttributeGroupKeepsTheGroup()
+		{
+			string file = Path.Combine(TestFolder.Create(), "Party.xsd");
+			File.WriteAllText(file, "<xs:schema targetNamespace='http://www.TEST.com' xmlns='http://www.TEST.com' xmlns:xs='http://www.w3.org/2001/XMLSchema' elementFormDefault='qualified'>"
+				+ "<xs:attributeGroup name='Audit'><xs:attribute name='Stamp' type='xs:string'/></xs:attributeGroup>"
+				+ "<xs:complexType name='PartyType'><xs:sequence><xs:element name='Name' type='xs:string'/></xs:sequence><xs:attributeGroup ref='Audit'/></xs:complexType>"
+				+ "<xs:element name='Party' type='PartyType'/></xs:schema>");
+			Editor editor = NewEditor();
+			editor.OpenSchema(file);
+			SchemaComplexType_Impl type = AllNodes(Tree(editor).Nodes).Select(n => n.Tag).OfType<SchemaComplexType_Impl>().Single();
+
+			AddThroughWizard<SchemaAttribute_Impl>(new SchemaAttributeForm(type.Attributes, type.SchemaObject, type.IsCct, type.Name),
+				attribute => { attribute.Name = "Code"; attribute.Type = new XmlQualifiedName("string", XmlSchema.Namespace); });
+			editor.SaveSchema(file, true);
+
+			XmlSchema saved;
+			using (XmlReader reader = XmlReader.Create(file))
+				saved = XmlSchema.Read(reader, null);
+			XmlSchemaComplexType written = saved.Items.OfType<XmlSchemaComplexType>().Single();
+			Assert.Equal("Audit", written.Attributes.OfType<XmlSchemaAttributeGroupRef>().Single().RefName.Name);
+			Assert.Equal("Code", written.Attributes.OfType<XmlSchemaAttribute>().Single().Name);
+		}
+
+		[Fact]
 		public void ValidationRefusesAnElementWithoutAType()
 		{
 			Editor editor = NewEditor();

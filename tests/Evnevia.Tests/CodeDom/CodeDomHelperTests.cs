@@ -34,6 +34,16 @@ namespace Evnevia.Tests.CodeDom
 		}
 
 		[Fact]
+		public void SourceWithOnlyAWarningStillCompiles()
+		{
+			string warned = "public class Adder { public static int Add(int a, int b) { int unused; return a + b; } }";
+
+			Assembly assembly = new CodeDomHelper().GenerateMemoryAssemblyFromSource(CodeDomLanguage.CSharp, warned, null, false);
+
+			Assert.Equal(5, CallAdd(assembly));
+		}
+
+		[Fact]
 		public void CompileErrorsAreThrownWithTheirLine()
 		{
 			ApplicationException e = Assert.Throws<ApplicationException>(() =>

@@ -124,5 +124,20 @@ namespace Evnevia.Tests.TextEditBox
 				Assert.Equal("Beta", box.LabelText);
 			}
 		}
+
+		[Fact]
+		public void DateTimeStyleKeepsAnAfternoonHourThroughItsText()
+		{
+			using (TextEditBoxControl.TextEditBox box = new TextEditBoxControl.TextEditBox())
+			{
+				box.EditTextStyle = enumTextStyle.DateTimeStyle;
+				DateTime afternoon = new DateTime(2020, 1, 2, 15, 30, 0);
+
+				box.DateTimeValue = afternoon;
+
+				Assert.Equal(afternoon, box.DateTimeValue);
+			}
+		}
+
 	}
 }

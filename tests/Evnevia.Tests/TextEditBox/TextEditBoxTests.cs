@@ -139,5 +139,17 @@ namespace Evnevia.Tests.TextEditBox
 			}
 		}
 
+		[Fact]
+		public void IntegerValueReadsBackThroughAGroupingOutputPattern()
+		{
+			using (TextEditBoxControl.TextEditBox box = new TextEditBoxControl.TextEditBox())
+			{
+				box.OutputFormatPattern = "N0";
+
+				box.IntegerValue = 1234;
+
+				Assert.Equal(1234, box.IntegerValue);
+			}
+		}
 	}
 }

@@ -79,8 +79,8 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
 		//update user login profile
 		public static bool UpdateUserProfileConfigurationInfo(string configFile,string user,string password)
 		{
-			// Stays false when the file or user is empty or the profile table is absent; true once
-			// the table is found, even if no row matched the user.
+			// Stays false when the file or user is empty, the profile table is absent or no row
+			// matched the user; true once the user's password is saved.
 			bool rb = false;
 			
 			try
@@ -125,7 +125,7 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
 							//release XML DataSet resource
 							DataSetDisposalHelper.DataSetDisposal(ref configDS);
 
-							rb = true;
+							rb = (dr != null);
 						}	//end if (configDS.Tables.Contains("WmsCommUserProfile"))
 					}	//end if (configDS != null)
 				}	//end if (!StringHelper.CheckNullEmptyString.IsNullEmptyString(configFile) && ...

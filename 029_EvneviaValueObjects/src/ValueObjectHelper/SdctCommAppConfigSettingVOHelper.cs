@@ -105,8 +105,8 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
                         //dispose memory object
                         DataSetDisposalHelper.DataSetDisposal(ref ds);
 
-                        //set return value to true
-                        rtnFlag = true;
+                        //set return value to true when the user was found
+                        rtnFlag = (row != null);
                     }
                 }
             } catch (Exception ex) {

@@ -204,10 +204,10 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
 
                         //remove all existing the datatable rows
                         if ((dt.Rows != null) && (dt.Rows.Count > 0)) {
-                            while (dt.Rows.Count > 0) {
+                            for (int i = dt.Rows.Count - 1; i >= 0; i--) {
                                 //delete the rows in table
-                                dt.Rows[0].Delete();
-                            }//end_while...
+                                dt.Rows[i].Delete();
+                            }//end_for...
 
                             //accept changes
                             dt.AcceptChanges();

@@ -221,10 +221,10 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
 
                         if ((lgInfToUpdate.Rows != null) && (lgInfToUpdate.Rows.Count > 0))
                         {
-                            // Deleting row 0 until none remain; AcceptChanges below then drops the
+                            // Deleting every row from the last one; AcceptChanges below then drops the
                             // deleted rows.
-                            while (lgInfToUpdate.Rows.Count > 0)
-                                lgInfToUpdate.Rows[0].Delete();
+                            for (int i = lgInfToUpdate.Rows.Count - 1; i >= 0; i--)
+                                lgInfToUpdate.Rows[i].Delete();
                             lgInfToUpdate.AcceptChanges();
                         }
 

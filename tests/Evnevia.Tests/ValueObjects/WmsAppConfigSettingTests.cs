@@ -65,6 +65,30 @@ namespace Evnevia.Tests.ValueObjects
 		}
 
 		[Fact]
+		public void ConfigWithBackupOffAndNoBackupFolderValidates()
+		{
+			string baseDir;
+			string file = PrepareConfig(out baseDir);
+			File.WriteAllText(file, File.ReadAllText(file)
+				.Replace("<WmsEnableBackup>true</WmsEnableBackup>", "<WmsEnableBackup>false</WmsEnableBackup>")
+				.Replace("<ProcessBackupFolder>" + baseDir + "/Backup</ProcessBackupFolder>", "<ProcessBackupFolder></ProcessBackupFolder>"));
+			Directory.CreateDirectory(Path.Combine(baseDir, "schemas"));
+			string madeDb = EnsureLoggerDb();
+			try
+			{
+				Assert.True(WmsAppConfigSettingVOHelper.GetWmsAppConfigSetting(file));
+				Assert.Equal("", WmsAppConfigSetting.GetInstance().WmsConfigInstance.ProcessBackupFolder);
+
+				WmsAppConfigSettingVOHelper.ValidateWmsConfigurationSetting();
+			}
+			finally
+			{
+				if (madeDb != null)
+					File.Delete(madeDb);
+			}
+		}
+
+		[Fact]
 		public void MissingSchemaFolderIsReported()
 		{
 			string baseDir;

@@ -106,6 +106,18 @@ namespace Evnevia.Tests.WmsComm
 		}
 
 		[Fact]
+		public void PasswordUpdateOfAnUnknownUserIsRefused()
+		{
+			using (WmsCommHost host = StartWithWmsSvc())
+			{
+				IRemoteWmsComm comm = NewRemoteWmsComm(host);
+				Assert.False(comm.UpdateLoginUserPassword("wmsadmin2", "new-secret", false));
+
+				Assert.True(comm.IsValidLoginUser(SampleUser, SamplePassword, false));
+			}
+		}
+
+		[Fact]
 		public void UploadWritesTheFileIntoTheHostFolder()
 		{
 			byte[] content = Enumerable.Range(0, 150000).Select(i => (byte)i).ToArray();

@@ -118,8 +118,8 @@ namespace Evnevia.FolderMonitorManager.Helper
         }
 
         /// <summary>
-        /// Sends the message and then stores its message file. An empty file name from name
-        /// generation skips both steps without raising an error.
+        /// Sends the message and then stores its message file. A failed name generation raises
+        /// its error, so the caller counts the message as failed.
         /// </summary>
         private void SendSmtpEmailNotification(NotifyEmailVO neVO, ProjectInfoVO prjVO)
         {
@@ -254,8 +254,8 @@ namespace Evnevia.FolderMonitorManager.Helper
 
         /// <summary>
         /// The unique name is created in the dissemination folder and prefixed with the project ID,
-        /// or an empty prefix for error notices. On failure an empty string is returned, which
-        /// makes the caller skip the send.
+        /// or an empty prefix for error notices. On failure the error is logged and rethrown, so
+        /// the caller counts the message as not sent.
         /// </summary>
         private string PrepareEmailNotificationEmlFileName(ProjectInfoVO prjVO)
         {
@@ -271,6 +271,7 @@ namespace Evnevia.FolderMonitorManager.Helper
             {
                 emlFileName = string.Empty;
                 Log4NetHelper.WriteExceptionLog(this.iLog, ExceptionMessageHelper.PrepareTracingExceptionMessage(ex), System.Reflection.MethodBase.GetCurrentMethod().Name);
+                throw;
             }
             return emlFileName;
         }

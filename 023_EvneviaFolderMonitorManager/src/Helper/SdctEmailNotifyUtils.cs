@@ -484,6 +484,7 @@ namespace Evnevia.FolderMonitorManager.Helper
                     iLog, 
                     ExceptionMessageHelper.PrepareTracingExceptionMessage(ex), 
                     MethodInfo.GetCurrentMethod().Name);
+                throw;
             }
 
             return emailFileName;

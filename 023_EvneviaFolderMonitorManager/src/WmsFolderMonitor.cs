@@ -114,7 +114,7 @@ namespace Evnevia.FolderMonitorManager
 			{
 				if (fObj != null)
 				{
-					if (!(fObj.FolderState == FolderState.Deleted && fObj.FolderState == 0))
+					if (fObj.FolderState != FolderState.Deleted)
 					{
 						DisseminationProtocolValidator _dpValidator = new DisseminationProtocolValidator(fObj.FolderMonitorName, this.wmsAppConfig.WmsConfigInstance.EvneviaSchemaFolder);
 						_dpValidator.StartValidation();

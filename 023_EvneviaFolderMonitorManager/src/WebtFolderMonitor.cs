@@ -72,7 +72,7 @@ namespace Evnevia.FolderMonitorManager {
         protected override void PerformFolderMonitorProcess(FolderMonitorVO fObj) {
             try {
                 // Processing runs only for a non-null monitor object that has not been finalised.
-                if (fObj != null && (fObj.FolderState != FolderState.Deleted || fObj.FolderState != default(FolderState))) {
+                if (fObj != null && fObj.FolderState != FolderState.Deleted) {
                     // The validator's folder object replaces any one from an earlier pass, so the
                     // status is rebuilt on every retry.
                     WebtDisseminationProtocolValidator validator = new WebtDisseminationProtocolValidator(fObj.FolderMonitorName, webtAppConfig.WebtConfigInstance.EvneviaSchemaFolder);

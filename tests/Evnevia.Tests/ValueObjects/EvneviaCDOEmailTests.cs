@@ -104,6 +104,38 @@ namespace Evnevia.Tests.ValueObjects
 		}
 
 		[Fact]
+		public void ReusedInstanceSendsNoEarlierCcOrAttachment()
+		{
+			string dir = TestFolder.Create();
+			string attachment = Path.Combine(dir, "Order.xml");
+			File.WriteAllText(attachment, "<Order/>");
+			string eml = Path.Combine(dir, "second.eml");
+
+			using (EvneviaCDOEmail mail = new EvneviaCDOEmail())
+			{
+				mail.SmtpServer = "127.0.0.1";
+				using (SmtpListener first = new SmtpListener())
+				{
+					mail.SmtpPortNo = first.Port;
+					mail.SendMail("wms@localhost", "a@localhost", "c@localhost", "d@localhost", "First", "Body", false, new ArrayList { attachment }, null);
+				}
+				using (SmtpListener second = new SmtpListener())
+				{
+					mail.SmtpPortNo = second.Port;
+					mail.SendMail("wms@localhost", "b@localhost", null, null, "Second", "Body", false, null, eml);
+					second.Dispose();
+
+					string received = second.Received.ToString();
+					Assert.Contains("RCPT TO:<b@localhost>", received);
+					Assert.DoesNotContain("c@localhost", received);
+					Assert.DoesNotContain("d@localhost", received);
+					Assert.DoesNotContain("Order.xml", second.Data);
+				}
+			}
+			Assert.DoesNotContain("Order.xml", File.ReadAllText(eml));
+		}
+
+		[Fact]
 		public void FailedSendLeavesNoEml()
 		{
 			string eml = Path.Combine(TestFolder.Create(), "notify.eml");

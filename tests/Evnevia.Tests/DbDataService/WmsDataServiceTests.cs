@@ -106,6 +106,17 @@ namespace Evnevia.Tests.DbDataService
 		}
 
 		[Fact]
+		public void StatisticsWithAFromDateAndNoToDateReachToTheLatestRecord()
+		{
+			NewLogger();
+			DisseminationFolderVO folder = ValidatedMessage(DateTime.Now);
+			new WmsDataService().InsertFolderMonitorRecord(folder);
+
+			WmsStatisticVO stat = (WmsStatisticVO)Assert.Single(new WmsDataService().GetWmsStatisticInfoList(DateTime.Today.AddDays(-1), DateTime.MinValue));
+			Assert.Equal(folder.ObjectID, stat.EvneviaMessageDO.MessageID);
+		}
+
+		[Fact]
 		public void MessageFolderWithoutProtocolIsStoredWithItsError()
 		{
 			string db = NewLogger();

@@ -208,6 +208,32 @@ namespace Evnevia.Tests.FolderMonitor
 		}
 
 		[Fact]
+		public void MonitoringResumesAfterDeactivateAndActivate()
+		{
+			using (SmtpListener smtp = new SmtpListener())
+			{
+				LoadServiceConfig(smtp.Port);
+				Directory.CreateDirectory(Dir("Incoming"));
+
+				using (WmsFolderMonitor monitor = new WmsFolderMonitor(Dir("Incoming")))
+				{
+					monitor.Deactivate();
+					Thread.Sleep(1000);
+					monitor.Activate();
+					DropMessage("resumed");
+
+					Stopwatch watch = Stopwatch.StartNew();
+					while (Directory.GetDirectories(Dir("Incoming")).Length > 0 && watch.Elapsed < TimeSpan.FromSeconds(30))
+						Thread.Sleep(200);
+				}
+				smtp.Dispose();
+
+				Assert.Empty(Directory.GetDirectories(Dir("Incoming")));
+				AssertFiles(Dir("Backup", "resumed"), "PRJ-001.dis", "Order.xml", "Order.txt");
+			}
+		}
+
+		[Fact]
 		public void MessageWithMissingDataFileGoesToErrorFolderAndOfficersAreNotified()
 		{
 			using (SmtpListener smtp = new SmtpListener())

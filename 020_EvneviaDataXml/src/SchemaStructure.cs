@@ -59,9 +59,7 @@ namespace Evnevia.Data.Xml
 			this.elementRoots	= SchemaParser.FindRootElements(this.schema);
 
 			FileInfo fi = new FileInfo( strSchemaFile );
-			// Replace removes every occurrence of the extension text in the name, not only the
-			// trailing one.
-			string strCodeListFile = fi.DirectoryName + Path.DirectorySeparatorChar + fi.Name.Replace(fi.Extension, "") + "_CodeList.xml";
+			string strCodeListFile = fi.DirectoryName + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(fi.Name) + "_CodeList.xml";
 			if ( File.Exists( strCodeListFile ) == true )
 			{
 				this.docCodeList = new XmlDocument();

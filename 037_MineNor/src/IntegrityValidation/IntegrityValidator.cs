@@ -171,9 +171,8 @@ namespace MineNor.IntegrityValidation
 						else
 						{
 							// The code list name swaps the extension, e.g. "a.xsd" gives
-							// "a_CodeList.xml". Replace changes every occurrence of ".xsd" in the
-							// full path, not only the last one.
-							string schemaCodelistFilename = file.FullName.Replace(file.Extension, "_CodeList.xml");
+							// "a_CodeList.xml".
+							string schemaCodelistFilename = Path.Combine(file.DirectoryName, Path.GetFileNameWithoutExtension(file.Name) + "_CodeList.xml");
 							// A missing code list is not an error; only the schema check counts
 							// then.
 							if ( File.Exists(schemaCodelistFilename) )

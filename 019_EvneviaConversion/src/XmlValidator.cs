@@ -60,7 +60,7 @@ namespace Evnevia.Conversion
 
 		public void Validate( string schema_file_path, string xml_file_path )
 		{
-			Validate( new FileStream( schema_file_path, FileMode.Open), new FileStream(xml_file_path, FileMode.Open) );
+			Validate( new FileStream( schema_file_path, FileMode.Open, FileAccess.Read), new FileStream(xml_file_path, FileMode.Open, FileAccess.Read) );
 		}
 	}
 }

@@ -37,6 +37,18 @@ namespace Evnevia.Tests.Integrity
 		}
 
 		[Fact]
+		public void ValidatorReusedAfterAFailedFileStillChecksTheNextOne()
+		{
+			IntegrityValidator validator = Validate(Sample.Path("schemas"), Sample.Path("data", "Order-missing.xml"));
+			Assert.True(validator.HasError);
+
+			validator.ValidateXmlDocument(Sample.Path("data", "Order-invalid.xml"));
+
+			Assert.False(validator.HasError);
+			Assert.False(validator.IsXmlValid);
+		}
+
+		[Fact]
 		public void SchemaWithChangedBytesIsRefused()
 		{
 			string root = Sample.CopySchemas();

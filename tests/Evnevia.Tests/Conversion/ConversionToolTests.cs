@@ -111,6 +111,15 @@ namespace Evnevia.Tests.Conversion
 			Assert.Contains("The PDF output has no template namespace.", (string)tool.ErrorList[0]);
 		}
 
+		[Fact]
+		public void TemplateFunctionsGiveTheDayDifference()
+		{
+			wt functions = new wt();
+
+			Assert.Equal("7", functions.subtractDateByDate("2026-12-08", "2026-12-01"));
+			Assert.Equal("7", functions.subtractDateTimeByDate("2026-12-08T10:00:00", "2026-12-01T10:00:00"));
+		}
+
 		[Theory]
 		[InlineData("Order.xml", "Order-Form.cnv Order-Html.xsl Order-Lines.cnv Order-Shipment.cnv")]
 		[InlineData("OrderForm.pdf", "OrderForm-Order.cnv")]

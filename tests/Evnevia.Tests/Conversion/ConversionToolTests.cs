@@ -120,6 +120,19 @@ namespace Evnevia.Tests.Conversion
 			Assert.Equal("7", functions.subtractDateTimeByDate("2026-12-08T10:00:00", "2026-12-01T10:00:00"));
 		}
 
+		[Fact]
+		public void EmptyNodeRemovalKeepsCDataAndEscapedAttributes()
+		{
+			string result = new XmlManipulationHelper.XmlIgnoreEmptyNode().IgnoreEmptyNodeFromXmlFragment(
+				"<Order To=\"Smith &amp; Sons\"><Note><![CDATA[Keep <this>]]></Note><Empty></Empty></Order>");
+
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(result);
+			Assert.Equal("Smith & Sons", doc.DocumentElement.GetAttribute("To"));
+			Assert.Equal("Keep <this>", doc.DocumentElement["Note"].InnerText);
+			Assert.Null(doc.DocumentElement["Empty"]);
+		}
+
 		[Theory]
 		[InlineData("Order.xml", "Order-Form.cnv Order-Html.xsl Order-Lines.cnv Order-Shipment.cnv")]
 		[InlineData("OrderForm.pdf", "OrderForm-Order.cnv")]

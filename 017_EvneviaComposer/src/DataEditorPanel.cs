@@ -443,7 +443,7 @@ namespace Evnevia.Composer
                         // Builds the Save As name from configuration and the map file name. For
                         // example, country "XX", agent "A1" and map file "abc.xsd" give
                         // "XX-A1-PROJECT_ID-abc.xml".
-                        this.AppInfo.SaveAs = cConfig.CCountryCode + "-" + cConfig.CAgentCode + "-" + "PROJECT_ID-" + file.Name.Replace(file.Extension, ".xml");
+                        this.AppInfo.SaveAs = cConfig.CCountryCode + "-" + cConfig.CAgentCode + "-" + "PROJECT_ID-" + Path.GetFileNameWithoutExtension(file.Name) + ".xml";
                         CSchemaEditorNodeSchemaMapper.MapTreeNode((CTreeNode.CTreeNodeBase)this.treeView.Nodes[0], newStructure.RootValue);
                         newStructure.RootValue.DirtyChanged += RootValue_DirtyChanged;
                         // An opened file starts clean. The handler is attached first so that later
@@ -1012,7 +1012,7 @@ namespace Evnevia.Composer
                 CAppConfiguration cConfig = ComposerConfigHelper.GetAppConfiguration();
 
                 FileInfo file = new FileInfo(this.AppInfo.Open);
-                this.AppInfo.SaveAs = cConfig.CCountryCode + "-" + cConfig.CAgentCode + "-" + "PROJECT_ID-" + file.Name.Replace(file.Extension, ".xml");
+                this.AppInfo.SaveAs = cConfig.CCountryCode + "-" + cConfig.CAgentCode + "-" + "PROJECT_ID-" + Path.GetFileNameWithoutExtension(file.Name) + ".xml";
                 CSchemaEditorNodeSchemaMapper.MapTreeNode((CTreeNode.CTreeNodeBase)this.treeView.Nodes[0], newStructure.RootValue);
                 newStructure.RootValue.DirtyChanged += RootValue_DirtyChanged;
                 newStructure.RootValue.IsDirty = false;

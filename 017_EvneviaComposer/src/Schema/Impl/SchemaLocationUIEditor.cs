@@ -112,7 +112,7 @@ namespace Evnevia.Composer.Schema.Impl
 			// while reading.
 			settings.XmlResolver = null;
 
-			FileStream fs = new FileStream(fileName, FileMode.Open);
+			FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 
 			try
 			{

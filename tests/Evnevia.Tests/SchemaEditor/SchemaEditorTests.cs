@@ -342,6 +342,20 @@ namespace Evnevia.Tests.SchemaEditor
 		}
 
 		[Fact]
+		public void GenerateDocumentOfTwoSchemasThatIncludeEachOther()
+		{
+			string source = TestFolder.Create();
+			File.WriteAllText(Path.Combine(source, "A.xsd"),
+				"<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns='urn:a' targetNamespace='urn:a'>" +
+				"<xs:include schemaLocation='B.xsd'/><xs:element name='Order' type='BType'/><xs:simpleType name='AType'><xs:restriction base='xs:string'/></xs:simpleType></xs:schema>");
+			File.WriteAllText(Path.Combine(source, "B.xsd"),
+				"<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns='urn:a' targetNamespace='urn:a'>" +
+				"<xs:include schemaLocation='A.xsd'/><xs:simpleType name='BType'><xs:restriction base='AType'/></xs:simpleType></xs:schema>");
+			string html = GenerateHtml(Path.Combine(source, "A.xsd"));
+			Assert.Contains("BType", html);
+		}
+
+		[Fact]
 		public void GenerateDocumentWritesTheSchemaAsHtml()
 		{
 			string html = GenerateHtml(TestFolder.Data("SchemaEditor", "Shipment.xsd"));

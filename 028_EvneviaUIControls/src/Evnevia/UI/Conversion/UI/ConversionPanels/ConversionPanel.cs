@@ -102,9 +102,7 @@ namespace Evnevia.UI.Conversion.UI.ConversionPanels
 						AddBox(box);
 						box.InputFile.Text = file.Name;	
 						box.FullFile = file.FullName;	
-						// Replace strips every occurrence of the extension text, not just the
-						// trailing one, so "a.csv.csv" becomes "a".
-						box.SingleFileName = file.Name.Replace(file.Extension, string.Empty);	
+						box.SingleFileName = Path.GetFileNameWithoutExtension(file.Name);	
 						box.Checked = false;
 						box.InitialPath = InitialPath;	
 					}

@@ -36,7 +36,7 @@ namespace Evnevia.UI.Conversion.UI.BatchConversionPanels
 				BatchConversion.SaveAs (strFile, new BatchConversion ());
 
 			XmlSerializer s = new XmlSerializer (typeof(BatchConversion));
-			FileStream fs = new FileStream (strFile, FileMode.Open);
+			FileStream fs = new FileStream (strFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 			object obj = s.Deserialize (fs);
 			fs.Close();
 

@@ -240,7 +240,7 @@ namespace Evnevia.UI.Controls.ReportWriters.RoportWriterTempletes
         public static ReportWriterTemplate LoadTemplate(string strFile)
         {
             System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(ReportWriterTemplate));
-            System.IO.FileStream fs = new System.IO.FileStream(strFile, System.IO.FileMode.Open);
+            System.IO.FileStream fs = new System.IO.FileStream(strFile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
             Object result = serializer.Deserialize(fs);
             fs.Close();
             return (ReportWriterTemplate)result;

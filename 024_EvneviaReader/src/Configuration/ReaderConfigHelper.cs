@@ -22,7 +22,7 @@ namespace Evnevia.Reader.Configuration {
             RAppConfiguration appConfiguration = new RAppConfiguration();
 
             Microsoft.Win32.RegistryKey rkConfigKey;
-            rkConfigKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(ReaderUtil.ConfigRegistry, true);
+            rkConfigKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(ReaderUtil.ConfigRegistry, false);
 
             if (rkConfigKey == null) {
                 // The default is the drive root of the application folder, e.g. C:\ for a tool

@@ -48,6 +48,8 @@ namespace Evnevia.ValueObjects
         /// </summary>
         private static bool mCheckFlag;
 
+        private static readonly object mInitLock = new object();
+
         /// <summary>
         /// 建構式
         /// </summary>
@@ -61,17 +63,19 @@ namespace Evnevia.ValueObjects
         /// <returns></returns>
         public static SyncLockObject GetInstance()
         {
-            // No lock is taken. Two threads that enter together can each create an instance, so
-            // callers can get different LockObjects. Call this once during startup, before other
-            // threads start.
-            if (mCheckFlag == false)
+            // The check-then-create runs under a lock, so first calls on different threads share
+            // one instance and so one LockObject.
+            lock (mInitLock)
             {
-                mObj = new SyncLockObject();
-                mCheckFlag = true;
-                return mObj;
+                if (mCheckFlag == false)
+                {
+                    mObj = new SyncLockObject();
+                    mCheckFlag = true;
+                    return mObj;
+                }
+                else
+                    return mObj;
             }
-            else
-                return mObj;
         }
     }
 	

@@ -123,14 +123,18 @@ namespace Evnevia.Tests.FolderMonitor
 			return db;
 		}
 
-		/// <summary>A copy of the sample message folder in the monitored folder, less the named files.</summary>
+		/// <summary>
+		/// A copy of the sample message folder, less the named files, made beside the monitored folder and moved
+		/// in whole, so that a running monitor never meets it half copied.
+		/// </summary>
 		private void DropMessage(string name, params string[] missingFiles)
 		{
-			string msg = Dir("Incoming", name);
+			string msg = Dir(name);
 			Directory.CreateDirectory(msg);
 			foreach (string file in Directory.GetFiles(TestFolder.Data("FolderMonitor", "Message")))
 				if (Array.IndexOf(missingFiles, Path.GetFileName(file)) < 0)
 					File.Copy(file, Path.Combine(msg, Path.GetFileName(file)));
+			Directory.Move(msg, Dir("Incoming", name));
 		}
 
 		/// <summary>Runs the monitor on the Incoming folder until it has processed and removed every message folder.</summary>

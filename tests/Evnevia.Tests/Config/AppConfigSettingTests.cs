@@ -75,7 +75,7 @@ namespace Evnevia.Tests.Config
 			Assert.True(back.Tables.Contains("WmsAdminUserLoginProfile"));
 			DataTable dt = back.Tables["appconfig"];
 			Assert.Equal("zh-tw", dt.Rows[0]["LangCode"]);
-			// The 029 helpers empty a table with "while (Rows.Count > 0) Rows[0].Delete()", which ends only for Added rows.
+			// The 029 helpers delete a table's rows from the last one, which removes Added rows at once.
 			Assert.Equal(DataRowState.Added, dt.Rows[0].RowState);
 		}
 	}

@@ -72,12 +72,12 @@ namespace PDFLib
                 }
 
 
-                for (i = 0; i <= checked(xImageNodeList.Count - 1); i = checked(i + 1L))
+                for (i = 0; i <= xImageNodeList.Count - 1; i++)
                 {
-                    xImageNode = xImageNodeList.Item(checked((int)i));
+                    xImageNode = xImageNodeList.Item((int)i);
                     // Needs at least as many extension nodes as image nodes. Otherwise Item
                     // returns null and the next line throws.
-                    xImageExtNode = xImageExtNodeList.Item(checked((int)i));
+                    xImageExtNode = xImageExtNodeList.Item((int)i);
 
                     sFileBase64 = xImageNode.InnerText;
                     sFileExt = xImageExtNode.InnerText;
@@ -171,9 +171,9 @@ namespace PDFLib
 
                 byte[] bFileContent;
 
-                for (i = 0; i <= checked(xImageNodeList.Count - 1); i = checked(i + 1L))
+                for (i = 0; i <= xImageNodeList.Count - 1; i++)
                 {
-                    xImageNode = xImageNodeList.Item(checked((int)i));
+                    xImageNode = xImageNodeList.Item((int)i);
                     sFile = xImageNode.InnerText;
 
                     if (!(Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(sFile)))

@@ -56,9 +56,9 @@ namespace Evnevia.Reader.Configuration {
             Microsoft.Win32.RegistryKey rkConfigKey;
             rkConfigKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(ReaderUtil.ConfigRegistry, true);
 
-            rkConfigKey.SetValue(ReaderUtil.SchemaRootFolderRegistryName, (object)config.RSchemaRootFolder);
-            rkConfigKey.SetValue(ReaderUtil.AgentCodeRegistryName, (object)config.RAgentCode);
-            rkConfigKey.SetValue(ReaderUtil.CountryCodeRegistryName, (object)config.RCountryCode);
+            rkConfigKey.SetValue(ReaderUtil.SchemaRootFolderRegistryName, config.RSchemaRootFolder);
+            rkConfigKey.SetValue(ReaderUtil.AgentCodeRegistryName, config.RAgentCode);
+            rkConfigKey.SetValue(ReaderUtil.CountryCodeRegistryName, config.RCountryCode);
             rkConfigKey.Flush();
         }
     }

@@ -33,7 +33,7 @@ namespace Evnevia.UI.Controls.DataTreeViews
                 // goes in first, then B in front of it, then A.
                 for (int i = nodeParent.AttributeNodes.Count - 1; i >= 0; i--)
                 {
-                    ETreeNodeFactory.InsertChildNode((ETreeView)(object)nodeParent.TreeView, nodeParent.Id, nodeParent.AttributeNodes[i] as DataAttributeTreeNode, 0);
+                    ETreeNodeFactory.InsertChildNode((ETreeView)nodeParent.TreeView, nodeParent.Id, nodeParent.AttributeNodes[i] as DataAttributeTreeNode, 0);
                 }
             }
             // 不顯示屬性

@@ -119,7 +119,7 @@ namespace Common.StringHelper
 				// Null is refused with -1 instead of being stored, so the list never holds null
 				// values added through Add.
 				if (value == null) return -1;
-				return m_ArrayList.Add((object) value);
+				return m_ArrayList.Add(value);
 			}
 			catch {return -1;}
 		}

@@ -100,7 +100,7 @@ namespace Evnevia.Composer.Schema.Impl
 					{
 						// If one side is an element with an inline type, its name is still null
 						// here, so its declared Name is compared instead.
-						return String.Compare((object)ptr1 != null ? ptr1.Name : xsde1.Name, (object)ptr2 != null ? ptr2.Name : xsde2.Name);
+						return String.Compare(ptr1 != null ? ptr1.Name : xsde1.Name, ptr2 != null ? ptr2.Name : xsde2.Name);
 					}
 					else if( xsde1 != null && xsde2 == null )
 						return 1;

@@ -15,6 +15,22 @@ namespace Evnevia.Tests.MapControls
 {
 	public class ReportWriterPageTests
 	{
+		/// <summary>A report page shown on the form, as the Reader's designer holds it.</summary>
+		private static ReportWriterPage ShowPage(Form form)
+		{
+			ReportWriterPage page = new ReportWriterPage();
+			page.Size = new System.Drawing.Size(800, 700);
+			form.Controls.Add(page);
+			form.Show();
+			return page;
+		}
+
+		/// <summary>The page's XSLT for the sample order schema.</summary>
+		private static string RenderXsl(ReportWriterPage page)
+		{
+			return page.RenderXsl("Order", "http://schemas.example.org/evnevia/wdd/1.0", "", "");
+		}
+
 		/// <summary>Drops a palette button's control on the page's section, as a drag from the palette does.</summary>
 		private static void Drop(ReportWriterPage page, ReportWriterSelectButton button, int y)
 		{
@@ -28,15 +44,12 @@ namespace Evnevia.Tests.MapControls
 		{
 			using (Form form = new Form())
 			{
-				ReportWriterPage page = new ReportWriterPage();
-				page.Size = new System.Drawing.Size(800, 700);
-				form.Controls.Add(page);
-				form.Show();
+				ReportWriterPage page = ShowPage(form);
 				Drop(page, new ReportWriterLabelSelectButton(), 10);
 				Drop(page, new ReportWriterTableSelectButton(), 60);
 				Assert.Equal(2, page.FirstPage.Adapter.DragDropControls.Controls.Count);
 
-				string xsl = page.RenderXsl("Order", "http://schemas.example.org/evnevia/wdd/1.0", "", "");
+				string xsl = RenderXsl(page);
 				XslCompiledTransform transform = new XslCompiledTransform();
 				transform.Load(XmlReader.Create(new StringReader(xsl)));
 				StringWriter html = new StringWriter();
@@ -54,13 +67,10 @@ namespace Evnevia.Tests.MapControls
 		{
 			using (Form form = new Form())
 			{
-				ReportWriterPage page = new ReportWriterPage();
-				page.Size = new System.Drawing.Size(800, 700);
-				form.Controls.Add(page);
-				form.Show();
+				ReportWriterPage page = ShowPage(form);
 				Drop(page, new ReportWriterDummySelectButton(), 10);
 
-				string xsl = page.RenderXsl("Order", "http://schemas.example.org/evnevia/wdd/1.0", "", "");
+				string xsl = RenderXsl(page);
 				// A dummy keeps its default black border.
 				Assert.Contains("BORDER-TOP: Black 1px solid;", xsl);
 			}
@@ -75,15 +85,12 @@ namespace Evnevia.Tests.MapControls
 			{
 				using (Form form = new Form())
 				{
-					ReportWriterPage page = new ReportWriterPage();
-					page.Size = new System.Drawing.Size(800, 700);
-					form.Controls.Add(page);
-					form.Show();
+					ReportWriterPage page = ShowPage(form);
 					Drop(page, new ReportWriterLabelSelectButton(), 10);
 					ReportWriterRow row = (ReportWriterRow)page.FirstPage.Adapter.DragDropControls.Controls[0];
 					((IReportWriter)row.Adapter.DragDropControls.Controls[0]).ReportWriterPropertyObject.FontSize = 10.5f;
 
-					string xsl = page.RenderXsl("Order", "http://schemas.example.org/evnevia/wdd/1.0", "", "");
+					string xsl = RenderXsl(page);
 					Assert.Contains("FONT-SIZE: 10.5pt;", xsl);
 				}
 			}

@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Xml;
 
 namespace MineNor
 {
@@ -119,12 +120,13 @@ namespace MineNor
         public static bool ValidateIntegrity(string schema_file, string integrity_file)
         {
             bool isValid = false;
-            IntegrityFile integrityFile = new IntegrityFile(integrity_file);
+            XmlDocument integrityFile = new XmlDocument();
+            integrityFile.Load(integrity_file);
             string fileChecksum = IntegrityHelper.GenerateFileChecksum(schema_file);
 
             // The comparison is ordinal and case-sensitive, so the stored checksum must use the
             // same uppercase hex form that GenerateFileChecksum produces.
-            if (integrityFile.Checksum.Equals(fileChecksum))
+            if (integrityFile.GetElementsByTagName(DllVars.ChecksumNodeTagName)[0].InnerText.Equals(fileChecksum))
                 isValid = true;
 
             return isValid;

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Xml;
+using MineNor;
 using MineNor.IntegrityValidation;
 using Xunit;
 
@@ -86,6 +87,16 @@ namespace Evnevia.Tests.Integrity
 
 			Assert.True(validator.HasError);
 			Assert.Contains("There is no target namespace for integrity checking", validator.Message());
+		}
+
+		[Fact]
+		public void DescriptorWrittenForASchemaValidatesThatSchema()
+		{
+			string schema = Sample.Path("schemas", "Wdd", "1.0", "Order.xsd");
+			string descriptor = Path.Combine(TestFolder.Create(), "Order.integrity.xml");
+			File.WriteAllText(descriptor, IntegrityHelper.GenerateXMLSource(1, "1.0", schema, IntegrityHelper.GenerateFileChecksum(schema)));
+
+			Assert.True(IntegrityHelper.ValidateIntegrity(schema, descriptor));
 		}
 	}
 }

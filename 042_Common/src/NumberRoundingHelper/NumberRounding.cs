@@ -573,10 +573,7 @@ namespace Common.NumberRoundingHelper
 			}
 			finally
 			{
-				//Assume the preset value take priority over passed values(if any error occured when execution)
-				this.m_intDecPlace = intDecimalPlace;
-				this.m_intRoundValue = intDecimalRoundUpValue;
-				this.m_enumRoundPolicy = RoundPolicy;
+				//The preset decimal place, round value and policy take priority over passed values; only the input is kept
 				this.m_dblValue = dblInput;
 			}
 			return this.m_RoundedValue;
@@ -742,7 +739,7 @@ namespace Common.NumberRoundingHelper
 				// whereas a single-step RoundValue gives 2.34.
 				while(intTemp >= intDecimalPlace ) //For loop current Decimal place to specified decimal place
 				{
-                    //Preset the decimal place, round policy and round value
+                    //Round at this decimal place with the given round policy and round value
                     dblTemp=this.RoundValue(dblTemp,intTemp,intDecimalRoundUpValue,RoundPolicy);					
 					// Stop as soon as a new exception has been recorded on this instance. In that
 					// case the unrounded input is returned below.
@@ -776,10 +773,7 @@ namespace Common.NumberRoundingHelper
 			}
 			finally
 			{
-				//Assume the preset value take priority over passed values(if any error occured when execution)
-				this.m_intDecPlace = intDecimalPlace;
-				this.m_intRoundValue = intDecimalRoundUpValue;
-				this.m_enumRoundPolicy = RoundPolicy;
+				//The preset decimal place, round value and policy take priority over passed values; only the input is kept
 				this.m_dblValue = dblInput;
 			}
 			return this.m_RoundedValue;

@@ -309,5 +309,28 @@ namespace Evnevia.Tests.MapControls
 				Assert.Equal(0, panel.LineControlsAdapter.Lines.Count);
 			}
 		}
+
+		[Fact]
+		public void GeneratedXsltOfAnIfBoxFeedingAConcatBoxTransformsTheDataFile()
+		{
+			AppConfigSetting setting = AppConfigSetting.GetInstance();
+			setting.XslTagPrefix = "xsl";
+			setting.W3CXslNamespaceUri = "http://www.w3.org/1999/XSL/Transform";
+			using (Form form = new Form())
+			{
+				// concat(if(Number = Number) then Customer/Name, Number) into Receiver.
+				MapperPanel panel = LoadPanel(form, SchemaRoot(), TestFolder.Data("MapControls", "Order-IfIntoConcat.cnv"));
+				string xsl = Path.Combine(TestFolder.Create(), "map.xsl");
+				panel.GenXslt(xsl);
+				XslCompiledTransform transform = new XslCompiledTransform();
+				transform.Load(xsl);
+				StringWriter output = new StringWriter();
+				transform.Transform(Sample.Path("data", "Order-valid.xml"), null, output);
+				XmlDocument result = new XmlDocument();
+				result.LoadXml(output.ToString());
+				Assert.Equal("Sample CustomerA-1001", result.DocumentElement["Receiver", "http://schemas.example.org/evnevia/shp/1.0"].InnerText);
+			}
+		}
+
 	}
 }

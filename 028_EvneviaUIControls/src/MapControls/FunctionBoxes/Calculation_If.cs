@@ -122,9 +122,12 @@ namespace Evnevia.UI.Controls.MapControls.FunctionBoxes
 					}
 				}
 				
-				//Add choose to working xml node
-				param.CurrentWorkingXmlNode.AppendChild(choose);
-				param.CurrentXmlNode.AppendChild(choose);
+				//Add choose to working xml node (the variable) when the If feeds another function;
+				//with a target tree node the choose writes the target itself into the current xml node
+				if (schemaNode == null)
+					param.CurrentWorkingXmlNode.AppendChild(choose);
+				else
+					param.CurrentXmlNode.AppendChild(choose);
 			}
 			else
 			{

@@ -120,9 +120,9 @@ namespace Evnevia.UI.Controls.MapControls
         {
             get
             {
-                // Returns "n1:" whenever a source namespace is set, otherwise an empty string, so
+                // Returns "n1:" whenever a non-empty source namespace is set, otherwise an empty string, so
                 // source paths stay unprefixed when there is no source namespace.
-                if (source_namespace != null)
+                if (!Common.StringHelper.CheckNullEmptyString.IsNullEmptyString(source_namespace))
                     return ns_prefix + ":";
                 return string.Empty;
             }

@@ -332,5 +332,28 @@ namespace Evnevia.Tests.MapControls
 			}
 		}
 
+		[Fact]
+		public void XsltOfASourceWithAnEmptyNamespaceTransformsItsData()
+		{
+			string template = Path.Combine(TestFolder.Create(), "m.cnv");
+			File.WriteAllText(template, Template);
+			using (Form form = new Form())
+			{
+				MapperPanel panel = LoadPanel(form, SchemaRoot(), template);
+				Click(SourcePoint(panel, "Number"));
+				Click(TargetPoint(panel, "OrderRef"));
+				new BuildXsltEngine(panel).StartWrap();
+				XsltGenerator generator = new XsltGenerator((ISchemaTreeNode)panel.TreeViewSource.Nodes[0].Nodes[0], (ISchemaTreeNode)panel.TreeViewTarget.Nodes[0].Nodes[0]);
+				generator.SourceNamespace = string.Empty;
+				generator.TargetNamespace = "http://schemas.example.org/evnevia/shp/1.0";
+				XslCompiledTransform transform = new XslCompiledTransform();
+				transform.Load(generator.Generate());
+				StringWriter output = new StringWriter();
+				transform.Transform(XmlReader.Create(new StringReader("<Order><Number>A-7</Number></Order>")), null, output);
+				XmlDocument result = new XmlDocument();
+				result.LoadXml(output.ToString());
+				Assert.Equal("A-7", result.DocumentElement.InnerText);
+			}
+		}
 	}
 }

@@ -166,21 +166,21 @@ namespace Evnevia.UI.Controls.ETreeViews
 
         protected override void OnMouseWheel(MouseEventArgs e)
         {
-            ReCalculatePluginControlLocation();
             base.OnMouseWheel(e);
+            ReCalculatePluginControlLocation();
         }
 		/// <summary>
-		/// Raises the custom events before default processing, so handlers run before the scroll
-		/// itself.
+		/// Raises the custom events after default processing, so handlers see the tree already
+		/// scrolled.
 		/// </summary>
 		protected override void WndProc(ref Message m)
 		{
+			base.WndProc (ref m);
+
             if(m.Msg == WM_HSRCOLL) 
                 OnHScroll(new EventArgs());
 			else if (m.Msg == WM_VSRCOLL)
                 OnVScroll(new EventArgs());
-
-			base.WndProc (ref m);
 		}
 		
 		/// <summary>

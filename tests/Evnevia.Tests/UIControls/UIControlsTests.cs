@@ -255,5 +255,49 @@ namespace Evnevia.Tests.UIControls
 				Assert.Contains("Deliver to gate", viewer.Text);
 			}
 		}
+
+		/// <summary>Scrolls as the native tree does while it handles WM_VSCROLL.</summary>
+		private class ScrolledTree : ETreeView
+		{
+			protected override void DefWndProc(ref Message m)
+			{
+				if (m.Msg == 0x115)
+					TopNode = Nodes[10];
+				base.DefWndProc(ref m);
+			}
+
+			public void ScrollDown()
+			{
+				Message m = Message.Create(Handle, 0x115, IntPtr.Zero, IntPtr.Zero);
+				WndProc(ref m);
+			}
+
+			public void WheelDown()
+			{
+				OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 5, 5, -120));
+			}
+		}
+
+		[Fact]
+		public void PlugInControlStaysBesideItsNodeWhenTheTreeScrolls()
+		{
+			using (Form form = new Form())
+			{
+				ScrolledTree tree = new ScrolledTree();
+				form.Controls.Add(tree);
+				form.Show();
+				for (int i = 0; i < 40; i++)
+					tree.Nodes.Add(new ETreeNode { Text = "Line " + i });
+				ETreeNode node = (ETreeNode)tree.Nodes[2];
+				node.PlugInControl = new TreeViewTextBox();
+				tree.SelectedNode = node;
+				node.ShowPlugInControl();
+
+				tree.ScrollDown();
+				Assert.Equal(node.Bounds.Y, node.PlugInControl.Top);
+				tree.WheelDown();
+				Assert.Equal(node.Bounds.Y, node.PlugInControl.Top);
+			}
+		}
 	}
 }

@@ -249,5 +249,23 @@ namespace Evnevia.Tests.Composer
 			doc.LoadXml(panel.BuildXml(true, true));
 			return SignatureEngine.CheckSignature(doc);
 		}
+
+		[Fact]
+		public void LeavingAFieldEditorSelectsTheNextEditableField()
+		{
+			DataEditorPanel panel = NewDataFile();
+			CTreeView tree = (CTreeView)panel.Controls.Find("treeView", true)[0];
+			CTreeNodeBase number = Node(tree.Nodes, "Number");
+			tree.SelectedNode = number;
+			number.OnDblClick(EventArgs.Empty);
+			((TextEditBoxControl.TextEditBox)number.PlugInControl).StringValue = "PO-1001";
+			Application.DoEvents();
+
+			tree.Focus();
+			Application.DoEvents();
+
+			Assert.Equal("PO-1001", number.ValueInstance.Value);
+			Assert.Same(Node(tree.Nodes, "Name"), tree.SelectedNode);
+		}
 	}
 }

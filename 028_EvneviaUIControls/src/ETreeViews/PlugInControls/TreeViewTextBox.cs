@@ -4,7 +4,7 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
 {
     /// <summary>
     /// Text editor for a tree node. Value is the text of the box; a leave that passes validation
-    /// hides the control again.
+    /// hides the control again and selects the next node.
     /// </summary>
     public class TreeViewTextBox : TextEditBoxControl.TextEditBox, ITreeViewPlugInControl
     {
@@ -85,6 +85,29 @@ namespace Evnevia.UI.Controls.ETreeViews.PlugInControls
                 if (treeNode != null)
                     treeNode.HidePlugInControl();
                 base.OnLeave(e);
+                SetNextNode();
+            }
+        }
+
+        #endregion
+
+        #region Private Method
+
+        /// <summary>
+        /// Selects the node after the edited one, as the other plug-in editors do: the next sibling,
+        /// else the next sibling of the nearest ancestor that has one. After the last node the
+        /// selection stays.
+        /// </summary>
+        private void SetNextNode()
+        {
+            System.Windows.Forms.TreeNode node = treeNode;
+            while (node != null && node.NextNode == null)
+                node = node.Parent;
+            if (node != null)
+            {
+                treeNode.TreeView.SelectedNode = node.NextNode;
+                treeNode.TreeView.SelectedNode.EnsureVisible();
+                treeNode.TreeView.Invalidate();
             }
         }
 

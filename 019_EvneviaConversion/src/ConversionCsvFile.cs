@@ -609,7 +609,7 @@ namespace Evnevia.Conversion
 			// ConversionSchema; the document itself stays empty.
 			return xe.OuterXml;
 		} // end of ToXmlSchmeString()
-		private static char[] m_quotes = new char[]{'\'', '"'};
+		private static char[] m_quotes = new char[]{'"'};
 		private static string m_xml_schema_uri = "http://www.w3.org/2001/XMLSchema";
 	} // end of ConversionCSVFile
 } // Evnevia.Conversion

@@ -152,5 +152,17 @@ namespace Evnevia.Tests.Conversion
 			ns.AddNamespace("o", "http://schemas.example.org/evnevia/wdd/1.0");
 			return doc.SelectSingleNode(xpath, ns).InnerText;
 		}
+
+		[Fact]
+		public void CsvValueWithAnApostropheStaysOneField()
+		{
+			ConversionCSVFile csv = new ConversionCSVFile();
+			csv.FirstLineField = true;
+
+			System.Data.DataTable table = csv.ParseCsvFile(new StringReader("Name,City\nO'Brien,Dublin\n\"Smith, J\",Oslo\n"));
+
+			Assert.Equal(new object[] { "O'Brien", "Dublin" }, table.Rows[0].ItemArray);
+			Assert.Equal(new object[] { "Smith, J", "Oslo" }, table.Rows[1].ItemArray);
+		}
 	}
 }

@@ -299,5 +299,46 @@ namespace Evnevia.Tests.UIControls
 				Assert.Equal(node.Bounds.Y, node.PlugInControl.Top);
 			}
 		}
+
+		[Fact]
+		public void CsvGridHeaderRenamedToAnotherColumnsNameIsRefusedAndKept()
+		{
+			System.Data.DataTable table = new System.Data.DataTable();
+			table.Columns.Add("Name");
+			table.Columns.Add("City");
+			using (Form form = new Form())
+			using (Timer user = new Timer())
+			{
+				CsvDataGrid grid = new CsvDataGrid();
+				grid.Size = new System.Drawing.Size(400, 200);
+				form.Controls.Add(grid);
+				form.Show();
+				grid.DataSource = table;
+				Application.DoEvents();
+				int refused = 0;
+				user.Interval = 300;
+				user.Tick += delegate
+				{
+					foreach (MessageBoxComponent.MessageBoxForm box in Application.OpenForms.OfType<MessageBoxComponent.MessageBoxForm>().ToArray())
+					{
+						refused++;
+						box.Close();
+					}
+				};
+				user.Start();
+
+				// The user double-clicks the first header, types the second column's name and presses Enter.
+				int header = Enumerable.Range(0, 100).First(y => grid.HitTest(grid.RowHeaderWidth + 10, y).Type == DataGrid.HitTestType.ColumnHeader);
+				System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+				typeof(Control).GetMethod("OnMouseDown", flags).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 2, grid.RowHeaderWidth + 10, header, 0) });
+				TextBox edit = grid.Controls.OfType<TextBox>().Single(t => t.Visible && t.Text == "Name");
+				edit.Text = "City";
+				typeof(Control).GetMethod("OnKeyDown", flags).Invoke(edit, new object[] { new KeyEventArgs(Keys.Enter) });
+				Application.DoEvents();
+
+				Assert.Equal(1, refused);
+				Assert.Equal(new[] { "Name", "City" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName).ToArray());
+			}
+		}
 	}
 }

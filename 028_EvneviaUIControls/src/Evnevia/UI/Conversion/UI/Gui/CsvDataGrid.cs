@@ -69,8 +69,17 @@ namespace Evnevia.UI.Conversion.UI.Gui
 		private void m_textbox_LostFocus(object sender, EventArgs e) 
 		{
 			// The rename goes straight to the DataTable column, which is assumed to have been set
-			// by a header double click.
-			m_focus_column.ColumnName = m_textbox.Text;
+			// by a header double click. A refused name (empty or another column's) is reported and
+			// the header keeps its name.
+			try
+			{
+				m_focus_column.ColumnName = m_textbox.Text;
+			}
+			catch(Exception ex)
+			{
+				m_textbox.Text = m_focus_column.ColumnName;
+				MessageBoxComponent.MsgBox.Show(ex.Message, MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
+			}
 			m_textbox.Hide();
 		}
 
@@ -78,7 +87,15 @@ namespace Evnevia.UI.Conversion.UI.Gui
 		{
 			if (e.KeyCode == Keys.Enter) 
 			{
-				m_focus_column.ColumnName = m_textbox.Text;
+				try
+				{
+					m_focus_column.ColumnName = m_textbox.Text;
+				}
+				catch(Exception ex)
+				{
+					m_textbox.Text = m_focus_column.ColumnName;
+					MessageBoxComponent.MsgBox.Show(ex.Message, MessageBoxComponent.DialogType.Error, "Error", false, MessageBoxButtons.OK);
+				}
 				m_textbox.Hide();
 			}
 		}

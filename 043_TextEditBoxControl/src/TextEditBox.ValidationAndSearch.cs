@@ -484,9 +484,10 @@ namespace TextEditBoxControl
         {
             try
             {
-                // The dialog result is ignored. After Cancel, the current FileName or FileNames
-                // are still written to the text box and OnDialogBoxActivated is still raised.
-                this.OpenFileDialog.ShowDialog();
+                // Only an OK result writes the chosen names and raises OnDialogBoxActivated.
+                // Cancel leaves the text untouched.
+                if (this.OpenFileDialog.ShowDialog() != DialogResult.OK)
+                    return;
                 if (this.OpenFileDialog.Multiselect)
                 {
                     // In multiselect mode, the new picks are appended to the list built by

@@ -151,5 +151,35 @@ namespace Evnevia.Tests.TextEditBox
 				Assert.Equal(1234, box.IntegerValue);
 			}
 		}
+
+		[Fact]
+		public void CancelOnTheFileDialogKeepsTheTextAndRaisesNoEvent()
+		{
+			using (Form form = new Form())
+			using (Timer user = new Timer())
+			{
+				TextEditBoxControl.TextEditBox box = new TextEditBoxControl.TextEditBox();
+				box.AllowSearchOrFileDialogFunction = enumSearchableField.OpenFileDialog;
+				box.TextBoxText = "order.xml";
+				int raised = 0;
+				box.OnDialogBoxActivated += delegate { raised++; };
+				form.Controls.Add(box);
+				form.Show();
+
+				// The user closes the file dialog without choosing a file.
+				user.Interval = 300;
+				user.Tick += delegate
+				{
+					foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+						open.Close();
+				};
+				user.Start();
+
+				box.Controls.OfType<ArrowKeyButton>().Single().PerformClick();
+
+				Assert.Equal("order.xml", box.TextBoxText);
+				Assert.Equal(0, raised);
+			}
+		}
 	}
 }

@@ -99,5 +99,21 @@ namespace Evnevia.Tests.MapControls
 				Thread.CurrentThread.CurrentCulture = culture;
 			}
 		}
+
+		[Fact]
+		public void RepeatElementSelectsItsPathWithoutNamespaceAndInsideItsOwnRepeat()
+		{
+			using (Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFreeStyleElements.ReportWriterFreeStyleElement element =
+				new Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFreeStyleElements.ReportWriterFreeStyleElement())
+			{
+				element.ReportWriterPropertyObject.SchemaPath = "Order/Line";
+
+				Assert.Contains("<xsl:for-each select='/n1:Order/n1:Line'>", element.RenderXsl(false, "", "/n1:"));
+				// A schema without a target namespace gets no prefix.
+				Assert.Contains("<xsl:for-each select='Order/Line'>", element.RenderXsl(false, "", ""));
+				// Dropped inside the repeat of the same element, it repeats the current node.
+				Assert.Contains("<xsl:for-each select='.'>", element.RenderXsl(true, "Order/Line", "/n1:"));
+			}
+		}
 	}
 }

@@ -50,7 +50,7 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFre
         /// <summary>
         /// Emits a table whose rows repeat with xsl:for-each over the element's schema path. In a
         /// repeat, the path is made relative by cutting the enclosing repeat path and its following
-        /// '/'.
+        /// '/'; a path equal to the repeat path becomes ".".
         /// </summary>
         public override string RenderXsl(bool bRepeat, string strRepeat, string strN1)
         {
@@ -59,14 +59,14 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFre
             {
                 int rst = strRst.IndexOf(strRepeat);
                 if (rst > -1)
-                    strRst = strRst.Substring(rst + strRepeat.Length + 1);
+                    strRst = strRst.Length > rst + strRepeat.Length ? strRst.Substring(rst + strRepeat.Length + 1) : ".";
             }
             string strWhere = string.Empty;
             int iCount = 0;
-            if (strN1 != string.Empty)
+            if (strN1 != string.Empty && strRst != ".")
             {
-                // Each path step gets the strN1 prefix; inside a repeat a leading "." is added, so
-                // "A/B" with "n1:" gives ".n1:An1:B".
+                // Each path step gets the strN1 prefix ("/n1:", which brings the "/"); inside a
+                // repeat a leading "." is added, so "A/B" gives "./n1:A/n1:B".
                 string[] path = strRst.Split('/');
                 foreach (string wsPath in path)
                 {
@@ -77,6 +77,8 @@ namespace Evnevia.UI.Controls.ReportWriters.ReportWriterControls.ReportWriterFre
                     iCount++;
                 }
             }
+            else
+                strWhere = strRst;
 
             //progress border width
             TableHelper tHelper = new TableHelper();

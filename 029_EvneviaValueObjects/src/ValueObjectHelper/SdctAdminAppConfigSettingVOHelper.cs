@@ -228,8 +228,8 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
                             lgInfToUpdate.AcceptChanges();
                         }
 
-                        // With an empty list the table has already been emptied in memory but the
-                        // file is not written, so on disk the old profiles remain.
+                        // With an empty list no row is added, and the emptied table is still
+                        // written, so profiles removed in memory are removed from the file too.
                         if ((sdctSetting.LoginProfileList != null) && (sdctSetting.LoginProfileList.Count > 0))
                         {
                             foreach (SdctAdminUserLoginProfileVO pObj in sdctSetting.LoginProfileList)
@@ -248,13 +248,13 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
                                     newRow["LoginPassword"] = pObj.SdctServerPwd;
                                     lgInfToUpdate.Rows.Add(newRow);
                                 }
-
-                            lgInfToUpdate.AcceptChanges();
-
-                            DataSetFromToXML.PerformWriteDSToFormattedXML(ds, appSetting.ApplicationConfigurationFile, System.Text.Encoding.UTF8, true);
-                            // udpate the related dataset in AppConfigSetting Object Context
-                            sdctSetting.SdctAdminConfigDS = ds;
                         }
+
+                        lgInfToUpdate.AcceptChanges();
+
+                        DataSetFromToXML.PerformWriteDSToFormattedXML(ds, appSetting.ApplicationConfigurationFile, System.Text.Encoding.UTF8, true);
+                        // udpate the related dataset in AppConfigSetting Object Context
+                        sdctSetting.SdctAdminConfigDS = ds;
                     }
                 }
             }

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Text;
 using DBHelper.DataSetHelper;
 using Evnevia.AppSettingConfiguration;
+using Evnevia.ValueObjects.SdctAdminConfigurationVO;
+using Evnevia.ValueObjects.ValueObjectHelper;
 using Xunit;
 
 namespace Evnevia.Tests.Config
@@ -77,6 +79,24 @@ namespace Evnevia.Tests.Config
 			Assert.Equal("zh-tw", dt.Rows[0]["LangCode"]);
 			// The 029 helpers delete a table's rows from the last one, which removes Added rows at once.
 			Assert.Equal(DataRowState.Added, dt.Rows[0].RowState);
+		}
+
+		[Fact]
+		public void RemovingEveryLoginProfileIsSavedToTheFile()
+		{
+			// A settings file with one saved profile, as the admin program writes it.
+			AppConfigSetting setting = AppConfigSetting.GetInstance();
+			setting.ApplicationConfigurationFile = Path.Combine(TestFolder.Create(), "Admin.config");
+			File.WriteAllText(setting.ApplicationConfigurationFile, "<AppConfigDS><SdctAdminUserLoginProfile><LastUsedFlag>true</LastUsedFlag>"
+				+ "<ProfileName>Office</ProfileName><ServerChannel>tcp</ServerChannel><CommunicationFormatter>binary</CommunicationFormatter>"
+				+ "<ServerName>localhost</ServerName><PortNumber>4604</PortNumber><LoginName>admin</LoginName><LoginPassword /></SdctAdminUserLoginProfile></AppConfigDS>");
+
+			Assert.True(SdctAdminAppConfigSettingVOHelper.GetSdctAdminAppConfigSetting(setting.ApplicationConfigurationFile));
+			SdctAdminAppProfileSetting.GetInstance().LoginProfileList.Clear();
+			SdctAdminAppConfigSettingVOHelper.UpdateSdctAdminUserLoginProfileContent();
+
+			Assert.True(SdctAdminAppConfigSettingVOHelper.GetSdctAdminAppConfigSetting(setting.ApplicationConfigurationFile));
+			Assert.Null(SdctAdminAppProfileSetting.GetInstance().LoginProfileList);
 		}
 	}
 }

@@ -234,16 +234,16 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
                                     dt.Rows.Add(row);
                                 }
                             }//end_foreach...
-
-                            //accept changes
-                            dt.AcceptChanges();
-
-                            //serialized back to xml file
-                            DataSetFromToXML.PerformWriteDSToFormattedXML(ds, appConfig.ApplicationConfigurationFile, Encoding.UTF8, true);
-
-                            //update back the container VO : WebtAdminAppProfileSetting
-                            adminAppProfile.WebtAdminConfigDS = ds;
                         }
+
+                        //accept changes
+                        dt.AcceptChanges();
+
+                        //serialized back to xml file
+                        DataSetFromToXML.PerformWriteDSToFormattedXML(ds, appConfig.ApplicationConfigurationFile, Encoding.UTF8, true);
+
+                        //update back the container VO : WebtAdminAppProfileSetting
+                        adminAppProfile.WebtAdminConfigDS = ds;
                     }
                 }
             } catch (Exception ex) {

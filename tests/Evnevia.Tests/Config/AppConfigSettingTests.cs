@@ -7,6 +7,7 @@ using DBHelper.DataSetHelper;
 using Evnevia.AppSettingConfiguration;
 using Evnevia.ValueObjects.SdctAdminConfigurationVO;
 using Evnevia.ValueObjects.ValueObjectHelper;
+using Evnevia.ValueObjects.WebtAdminConfigurationVO;
 using Xunit;
 
 namespace Evnevia.Tests.Config
@@ -84,19 +85,26 @@ namespace Evnevia.Tests.Config
 		[Fact]
 		public void RemovingEveryLoginProfileIsSavedToTheFile()
 		{
-			// A settings file with one saved profile, as the admin program writes it.
+			// A settings file with one saved profile of each admin program, as the programs write them.
 			AppConfigSetting setting = AppConfigSetting.GetInstance();
 			setting.ApplicationConfigurationFile = Path.Combine(TestFolder.Create(), "Admin.config");
-			File.WriteAllText(setting.ApplicationConfigurationFile, "<AppConfigDS><SdctAdminUserLoginProfile><LastUsedFlag>true</LastUsedFlag>"
-				+ "<ProfileName>Office</ProfileName><ServerChannel>tcp</ServerChannel><CommunicationFormatter>binary</CommunicationFormatter>"
-				+ "<ServerName>localhost</ServerName><PortNumber>4604</PortNumber><LoginName>admin</LoginName><LoginPassword /></SdctAdminUserLoginProfile></AppConfigDS>");
+			string profile = "<LastUsedFlag>true</LastUsedFlag><ProfileName>Office</ProfileName><ServerChannel>tcp</ServerChannel>"
+				+ "<CommunicationFormatter>binary</CommunicationFormatter><ServerName>localhost</ServerName><PortNumber>4604</PortNumber>"
+				+ "<LoginName>admin</LoginName><LoginPassword />";
+			File.WriteAllText(setting.ApplicationConfigurationFile, "<AppConfigDS><SdctAdminUserLoginProfile>" + profile + "</SdctAdminUserLoginProfile>"
+				+ "<WebtAdminUserLoginProfile>" + profile + "</WebtAdminUserLoginProfile></AppConfigDS>");
 
 			Assert.True(SdctAdminAppConfigSettingVOHelper.GetSdctAdminAppConfigSetting(setting.ApplicationConfigurationFile));
 			SdctAdminAppProfileSetting.GetInstance().LoginProfileList.Clear();
 			SdctAdminAppConfigSettingVOHelper.UpdateSdctAdminUserLoginProfileContent();
+			Assert.True(WebtAdminAppConfigSettingVOHelper.GetWebtAdminAppConfigSetting(setting.ApplicationConfigurationFile));
+			WebtAdminAppProfileSetting.GetInstance().LoginProfileList.Clear();
+			WebtAdminAppConfigSettingVOHelper.UpdateWebtAdminUserLoginProfileContent();
 
 			Assert.True(SdctAdminAppConfigSettingVOHelper.GetSdctAdminAppConfigSetting(setting.ApplicationConfigurationFile));
 			Assert.Null(SdctAdminAppProfileSetting.GetInstance().LoginProfileList);
+			Assert.True(WebtAdminAppConfigSettingVOHelper.GetWebtAdminAppConfigSetting(setting.ApplicationConfigurationFile));
+			Assert.Null(WebtAdminAppProfileSetting.GetInstance().LoginProfileList);
 		}
 	}
 }

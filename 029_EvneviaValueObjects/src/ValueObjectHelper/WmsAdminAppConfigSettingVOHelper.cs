@@ -258,16 +258,16 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
                                     dt.Rows.Add(drItem);
                                 }
                             }
-
-                            dt.AcceptChanges();
-
-                            DataSetFromToXML.PerformWriteDSToFormattedXML(ds,
-                                WmsAdminConfigObj.ApplicationConfigurationFile,
-                                Encoding.UTF8,
-                                true);
-
-                            wmsConfigObj.WmsAdminConfigDS = ds;
                         }
+
+                        dt.AcceptChanges();
+
+                        DataSetFromToXML.PerformWriteDSToFormattedXML(ds,
+                            WmsAdminConfigObj.ApplicationConfigurationFile,
+                            Encoding.UTF8,
+                            true);
+
+                        wmsConfigObj.WmsAdminConfigDS = ds;
                     }
                 }
             }

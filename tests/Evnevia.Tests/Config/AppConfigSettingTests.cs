@@ -8,6 +8,7 @@ using Evnevia.AppSettingConfiguration;
 using Evnevia.ValueObjects.SdctAdminConfigurationVO;
 using Evnevia.ValueObjects.ValueObjectHelper;
 using Evnevia.ValueObjects.WebtAdminConfigurationVO;
+using Evnevia.ValueObjects.WmsAdminConfigurationVO;
 using Xunit;
 
 namespace Evnevia.Tests.Config
@@ -92,7 +93,8 @@ namespace Evnevia.Tests.Config
 				+ "<CommunicationFormatter>binary</CommunicationFormatter><ServerName>localhost</ServerName><PortNumber>4604</PortNumber>"
 				+ "<LoginName>admin</LoginName><LoginPassword />";
 			File.WriteAllText(setting.ApplicationConfigurationFile, "<AppConfigDS><SdctAdminUserLoginProfile>" + profile + "</SdctAdminUserLoginProfile>"
-				+ "<WebtAdminUserLoginProfile>" + profile + "</WebtAdminUserLoginProfile></AppConfigDS>");
+				+ "<WebtAdminUserLoginProfile>" + profile + "</WebtAdminUserLoginProfile>"
+				+ "<WmsAdminUserLoginProfile>" + profile + "</WmsAdminUserLoginProfile></AppConfigDS>");
 
 			Assert.True(SdctAdminAppConfigSettingVOHelper.GetSdctAdminAppConfigSetting(setting.ApplicationConfigurationFile));
 			SdctAdminAppProfileSetting.GetInstance().LoginProfileList.Clear();
@@ -100,11 +102,16 @@ namespace Evnevia.Tests.Config
 			Assert.True(WebtAdminAppConfigSettingVOHelper.GetWebtAdminAppConfigSetting(setting.ApplicationConfigurationFile));
 			WebtAdminAppProfileSetting.GetInstance().LoginProfileList.Clear();
 			WebtAdminAppConfigSettingVOHelper.UpdateWebtAdminUserLoginProfileContent();
+			Assert.True(WmsAdminAppConfigSettingVOHelper.GetWmsAdminAppConfigSetting(setting.ApplicationConfigurationFile));
+			WmsAdminAppProfileSetting.GetInstance().LoginProfileList.Clear();
+			WmsAdminAppConfigSettingVOHelper.UpdateWmsAdminUserLoginProfileContent();
 
 			Assert.True(SdctAdminAppConfigSettingVOHelper.GetSdctAdminAppConfigSetting(setting.ApplicationConfigurationFile));
 			Assert.Null(SdctAdminAppProfileSetting.GetInstance().LoginProfileList);
 			Assert.True(WebtAdminAppConfigSettingVOHelper.GetWebtAdminAppConfigSetting(setting.ApplicationConfigurationFile));
 			Assert.Null(WebtAdminAppProfileSetting.GetInstance().LoginProfileList);
+			Assert.True(WmsAdminAppConfigSettingVOHelper.GetWmsAdminAppConfigSetting(setting.ApplicationConfigurationFile));
+			Assert.Null(WmsAdminAppProfileSetting.GetInstance().LoginProfileList);
 		}
 	}
 }

@@ -661,8 +661,8 @@ namespace Evnevia.ValueObjects.ValueObjectHelper
 						wpvo.Pop3AccountName = NullVal.IfNullStringVal(dr["Pop3AccountName"], string.Empty);
 						wpvo.Pop3EmailAddress = NullVal.IfNullStringVal(dr["Pop3EmailAddress"], string.Empty);
 						wpvo.Pop3Password = NullVal.IfNullStringVal(dr["Pop3Password"], string.Empty);
-						// A null Pop3Port column gets 25.
-						wpvo.Pop3Port = NullVal.IfNullIntegerVal(dr["Pop3Port"], 25);
+						// A null Pop3Port column gets 110, the standard POP3 port.
+						wpvo.Pop3Port = NullVal.IfNullIntegerVal(dr["Pop3Port"], 110);
 						wpvo.Pop3Server = NullVal.IfNullStringVal(dr["Pop3Server"], string.Empty);
 						wpvo.Pop3UserName = NullVal.IfNullStringVal(dr["Pop3UserName"], string.Empty);
 						wmsConfigSetting.AddPop3MonitorInfo(wpvo);

@@ -112,5 +112,16 @@ namespace Evnevia.Tests.ValueObjects
 			ArgumentNullException e = Assert.Throws<ArgumentNullException>(() => WmsAppConfigSettingVOHelper.ValidateWmsConfigurationSetting());
 			Assert.Contains("logger database", e.Message);
 		}
+
+		[Fact]
+		public void Pop3RowWithoutPortGetsThePop3Port()
+		{
+			string baseDir;
+			string file = PrepareConfig(out baseDir);
+			File.WriteAllText(file, File.ReadAllText(file).Replace("<Pop3Port>110</Pop3Port>", "<Pop3Port></Pop3Port>"));
+
+			Assert.True(WmsAppConfigSettingVOHelper.GetWmsAppConfigSetting(file));
+			Assert.Equal(110, ((WmsPop3SettingVO)Assert.Single(WmsAppConfigSetting.GetInstance().WmsPop3MonitorList)).Pop3Port);
+		}
 	}
 }

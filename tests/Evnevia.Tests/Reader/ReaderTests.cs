@@ -115,5 +115,39 @@ namespace Evnevia.Tests.Reader
 				key.Close();
 			}
 		}
+
+		[Fact]
+		public void InformationDialogReportsAMissingCountryFile()
+		{
+			// The program's folder without its CountryCode.xml; the error box is answered as a user would.
+			string oldDirectory = ReaderUtil.AppicationDirectory;
+			ReaderUtil.AppicationDirectory = TestFolder.Create();
+			string shown = null;
+			Timer answer = new Timer();
+			answer.Interval = 200;
+			answer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+					if (form is MessageBoxComponent.MessageBoxForm)
+					{
+						shown = form.Controls.Find("txtMsg", true)[0].Text;
+						((FlatButtonControl.FlatButton)form.Controls.Find("btnOne", true)[0]).PerformClick();
+						return;
+					}
+			};
+			answer.Start();
+			try
+			{
+				using (RInfoConfig dialog = new RInfoConfig())
+					dialog.Show();
+			}
+			finally
+			{
+				answer.Dispose();
+				ReaderUtil.AppicationDirectory = oldDirectory;
+			}
+
+			Assert.Contains(ReaderUtil.CountryCodeFile, shown);
+		}
 	}
 }

@@ -298,13 +298,15 @@ namespace Evnevia.Composer.Configuration
                 // outside the try, so a missing parent throws from the finally block.
                 this.ParentForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 this.PerformControlsSetting();
-                // Any failure in these three steps is swallowed by the empty catch, leaving the
-                // panel partly filled with no message shown.
+                // Any failure in these three steps is shown in an error box; the panel is left
+                // filled only as far as the failing step.
                 this.LoadCountryCodeInfo();
                 this.LoadAppConfigSetting();
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                ErrorDialog.Show(this.ParentForm, ex);
+            }
             finally
             {
                 this.ParentForm.Cursor = System.Windows.Forms.Cursors.Default;

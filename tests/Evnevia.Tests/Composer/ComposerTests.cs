@@ -267,5 +267,40 @@ namespace Evnevia.Tests.Composer
 			Assert.Equal("PO-1001", number.ValueInstance.Value);
 			Assert.Same(Node(tree.Nodes, "Name"), tree.SelectedNode);
 		}
+
+		[Fact]
+		public void InformationDialogReportsAMissingCountryFile()
+		{
+			// The program's folder without its CountryCode.xml; the error box is answered here, so its text is kept.
+			string oldDirectory = ComposerUtil.AppicationDirectory;
+			ComposerUtil.AppicationDirectory = TestFolder.Create();
+			string shown = null;
+			Timer record = new Timer();
+			record.Interval = 200;
+			record.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form is MessageBoxForm)
+					{
+						shown = form.Controls.Find("txtMsg", true)[0].Text;
+						((FlatButton)form.Controls.Find("btnOne", true)[0]).PerformClick();
+					}
+			};
+			answer.Stop();
+			record.Start();
+			try
+			{
+				using (CInfoConfig dialog = new CInfoConfig())
+					dialog.Show();
+			}
+			finally
+			{
+				record.Dispose();
+				answer.Start();
+				ComposerUtil.AppicationDirectory = oldDirectory;
+			}
+
+			Assert.Contains(ComposerUtil.CountryCodeFile, shown);
+		}
 	}
 }

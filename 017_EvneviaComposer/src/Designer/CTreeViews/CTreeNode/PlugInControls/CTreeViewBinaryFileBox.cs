@@ -83,8 +83,8 @@ namespace Evnevia.Composer.Designer.CTreeViews.CTreeNode.PlugInControls
 		}
 		protected override void OnLeave(EventArgs e)
 		{
-			// The base class already moves to the next node, so this runs that step a second time,
-			// starting from the node it just chose.
+			// The base class already moves to the next node; this keeps that node when it has its
+			// own control, else goes on to the next one that has.
 			base.OnLeave (e);
 			try
 			{

@@ -33,7 +33,8 @@ namespace Evnevia.Composer.Designer.CTreeViews.CTreeNode.PlugInControls
 		}
 		protected override void OnLeave(EventArgs e)
 		{
-			// The base class also moves the selection, so the move happens twice.
+			// The base class moves the selection; this keeps that node when it has its own control,
+			// else goes on to the next one that has.
 			base.OnLeave (e);
 			try
 			{

@@ -112,6 +112,20 @@ namespace Evnevia.Tests.MapControls
 			return box;
 		}
 
+		/// <summary>Generates the panel's XSLT as Generate Xslt does and transforms a data file with it.</summary>
+		private static XmlDocument Transform(MapperPanel panel, string data)
+		{
+			string xsl = Path.Combine(TestFolder.Create(), "map.xsl");
+			panel.GenXslt(xsl);
+			XslCompiledTransform transform = new XslCompiledTransform();
+			transform.Load(xsl);
+			StringWriter output = new StringWriter();
+			transform.Transform(data, null, output);
+			XmlDocument result = new XmlDocument();
+			result.LoadXml(output.ToString());
+			return result;
+		}
+
 		[Fact]
 		public void MappingIsDrawnSavedLoadedAndTurnedIntoXslt()
 		{
@@ -234,14 +248,7 @@ namespace Evnevia.Tests.MapControls
 				// concat(Number, Customer/Name) into To, then concat(Number, Line/Code) into Item/Code of Line's loop:
 				// the second loop declares Number for itself, not the first loop's.
 				MapperPanel panel = LoadPanel(form, Sample.Path("schemas"), TestFolder.Data("MapControls", "Order-TwoScopes.cnv"));
-				string xsl = Path.Combine(TestFolder.Create(), "map.xsl");
-				panel.GenXslt(xsl);
-				XslCompiledTransform transform = new XslCompiledTransform();
-				transform.Load(xsl);
-				StringWriter output = new StringWriter();
-				transform.Transform(Sample.Path("conversion", "Order-A1002.xml"), null, output);
-				XmlDocument result = new XmlDocument();
-				result.LoadXml(output.ToString());
+				XmlDocument result = Transform(panel, Sample.Path("conversion", "Order-A1002.xml"));
 				XmlNamespaceManager ns = new XmlNamespaceManager(result.NameTable);
 				ns.AddNamespace("s", "http://schemas.example.org/evnevia/wdd/1.0");
 				Assert.Equal("A-1002Second Customer", result.SelectSingleNode("/s:Shipment/s:To", ns).InnerText);
@@ -277,14 +284,7 @@ namespace Evnevia.Tests.MapControls
 				Click(outer.TargetPoint);
 				Click(TargetPoint(panel, "Receiver"));
 
-				string xsl = Path.Combine(TestFolder.Create(), "map.xsl");
-				panel.GenXslt(xsl);
-				XslCompiledTransform transform = new XslCompiledTransform();
-				transform.Load(xsl);
-				StringWriter output = new StringWriter();
-				transform.Transform(Sample.Path("data", "Order-valid.xml"), null, output);
-				XmlDocument result = new XmlDocument();
-				result.LoadXml(output.ToString());
+				XmlDocument result = Transform(panel, Sample.Path("data", "Order-valid.xml"));
 				Assert.Equal("A-1001Sample CustomerA-1001", result.DocumentElement["Receiver", "http://schemas.example.org/evnevia/shp/1.0"].InnerText);
 			}
 		}
@@ -320,14 +320,7 @@ namespace Evnevia.Tests.MapControls
 			{
 				// concat(if(Number = Number) then Customer/Name, Number) into Receiver.
 				MapperPanel panel = LoadPanel(form, SchemaRoot(), TestFolder.Data("MapControls", "Order-IfIntoConcat.cnv"));
-				string xsl = Path.Combine(TestFolder.Create(), "map.xsl");
-				panel.GenXslt(xsl);
-				XslCompiledTransform transform = new XslCompiledTransform();
-				transform.Load(xsl);
-				StringWriter output = new StringWriter();
-				transform.Transform(Sample.Path("data", "Order-valid.xml"), null, output);
-				XmlDocument result = new XmlDocument();
-				result.LoadXml(output.ToString());
+				XmlDocument result = Transform(panel, Sample.Path("data", "Order-valid.xml"));
 				Assert.Equal("Sample CustomerA-1001", result.DocumentElement["Receiver", "http://schemas.example.org/evnevia/shp/1.0"].InnerText);
 			}
 		}
